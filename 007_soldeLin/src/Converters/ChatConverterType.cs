@@ -1,0 +1,18 @@
+using System.Windows;
+using _soldeLin.MyPhoneClient.Chat;
+using MyPhone.Notifications;
+using UserControls;
+using _soldeLin.ViewModel;
+
+namespace _soldeLin.Converters
+{
+    /// <summary>
+    /// Text length used when formatting chat content.
+    /// </summary>
+    public enum ChatConverterType
+    {
+        Title,
+        Long,
+        Short
+    }
+}

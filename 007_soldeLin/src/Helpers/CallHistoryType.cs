@@ -1,0 +1,13 @@
+namespace _soldeLin.Helpers
+{
+    /// <summary>
+    /// Filter for the call history list.
+    /// </summary>
+    public enum CallHistoryType
+    {
+        AllCalls,
+        Missed,
+        Receieved,
+        Outgoing
+    }
+}

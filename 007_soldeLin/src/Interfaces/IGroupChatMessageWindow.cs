@@ -1,0 +1,10 @@
+namespace _soldeLin.Interfaces
+{
+    /// <summary>
+    /// Group chat window that can be emptied.
+    /// </summary>
+    public interface IGroupChatMessageWindow
+    {
+        void Clear();
+    }
+}

@@ -1,0 +1,251 @@
+namespace _soldeLin.MyPhoneClient.ActiveCalls
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using MyPhone.Notifications;
+    using MyPhoneClientChannelNet.Interfaces;
+
+    using ViewModel;
+    using ViewModel.ActiveCalls;
+
+    static internal class ActiveCallFuncs
+    {
+        /// <summary>
+        /// A divert sends a call that is still ringing to a new destination; only failures are
+        /// logged.
+        /// </summary>
+        static void MakeDivert(LocalConnection locaConnection, string destination)
+        {
+            var divertReq = new RequestDivertCall
+            {
+                IsLocal = false,
+                LocalConnectionId = locaConnection.Id,
+                Destination = destination,
+                vmail = false
+            };
+
+            var responce = App.Channel.Request(divertReq) as ResponseAcknowledge;
+            if (responce != null)
+            {
+                if (responce.Success == false)
+                {
+                    Log.Error(responce.Message);
+                }
+            }
+        }
+
+        static void MakeTransfer(LocalConnection locaConnection, string destination)
+        {
+            var transferReq = new RequestTransferCall
+            {
+                IsLocal = false,
+                LocalConnectionId = locaConnection.Id,
+                Destination = destination
+            };
+
+            var responce = App.Channel.Request(transferReq) as ResponseAcknowledge;
+            if (responce != null)
+            {
+                if (responce.Success == false)
+                {
+                    Log.Error(responce.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns null when there are no connections, or when several exist and the state is
+        /// neither initiating, ringing nor talking.
+        /// </summary>
+        static LocalConnection GuessLocalConnection(IActiveCallInfo callInfo)
+        {
+            // From the connections list, find the one most likely to be used, based on its state
+            LocalConnection selectedLC = null;
+
+            if (callInfo.Connections.Count == 1)
+            {
+                // There's only one LC, so that's it
+                selectedLC = callInfo.Connections[0];
+            }
+            else if (callInfo.Connections.Count > 1)
+            {
+                // Initiating or Ringing
+                if (callInfo.RawState == LocalConnectionState.Initiating || 
+                    callInfo.RawState == LocalConnectionState.Ringing)
+                {
+                    List<LocalConnection> lcs = new List<LocalConnection>();
+                    foreach (LocalConnection li in callInfo.Connections)
+                    {
+                        if (li != null)
+                        {
+                            // Capability bit 8 means transfer is possible; when ringing the first
+                            // connection that has it is chosen.
+                            int callCapabilities = LocalConnectionUtils.UpdateConnectionCapabilities(li);
+                            if (0 != callCapabilities)
+                            {
+                                // transfer capability
+                                if (8 == (callCapabilities & 8))
+                                {
+                                    lcs.Add(li);
+                                }
+                            }
+                        }
+                    }
+                    if (lcs.Count > 0)
+                    {
+                        selectedLC = lcs[0];
+                    }
+                }
+                // Talking
+                else if (callInfo.RawState == LocalConnectionState.Talking)
+                {
+                    if (callInfo.IsMyCall)
+                    {
+                        selectedLC = callInfo.Connections.Where(x => x.OwnerDn == DialPadOperationsVM.Instance.CurrentUserProfileInfo.ExtensionNumber).FirstOrDefault();
+                    }
+                    else
+                    {
+                        // In the remote call case, use the second one which is the remote callee
+                        selectedLC = callInfo.Connections[1];
+                    }
+                }
+            }
+            return selectedLC;
+        }
+
+        public static void MakeBlindTransfer(IActiveCallInfo callInfo, string destination)
+        {
+            // From the connections list, find the one most likely to be used, based on its state
+            LocalConnection locaConnection = GuessLocalConnection(callInfo);
+
+            // Divert or Transfer the call
+            if (locaConnection != null)
+            {
+                // Connections owned by a phone are always transferred, never diverted, and only
+                // while initiating, ringing or talking.
+                if (locaConnection.OwnerType == DnType.Phone)
+                {
+                    if (callInfo.RawState == LocalConnectionState.Initiating ||
+                        callInfo.RawState == LocalConnectionState.Ringing ||
+                        callInfo.RawState == LocalConnectionState.Talking)
+                    {
+                        MakeTransfer(locaConnection, destination);
+                    }
+                    return;
+                }
+                
+                switch (callInfo.RawState)
+                {
+                    case LocalConnectionState.Initiating:
+                    case LocalConnectionState.Ringing:
+
+                        MakeDivert(locaConnection, destination);
+                        break;
+
+                    case LocalConnectionState.Talking:
+
+                        MakeTransfer(locaConnection, destination);
+                        break;
+                }
+            }
+        }
+
+        public static bool IsBlindTransferAllowed(IActiveCallInfo callInfo)
+        {
+            if (callInfo == null) { return false; }
+            if (callInfo.Connections == null) { return false; }
+
+            // Blind transfer is offered if any connection has divert (bit 4) or transfer (bit 8).
+            foreach (LocalConnection ci in callInfo.Connections.Where(x => x != null))
+            {
+                int callCapabilities = LocalConnectionUtils.UpdateConnectionCapabilities(ci);
+                if (callCapabilities != 0)
+                {
+                    // divert capability
+                    if (4 == (callCapabilities & 4))
+                    {
+                        return true;
+                    }
+
+                    // transfer capability
+                    if (8 == (callCapabilities & 8))
+                    {
+                        return true;
+                    }
+                }
+            }
+
+            return false;
+        }
+
+        
+		public static MyPhoneLocalConnection FindAttendedTransferConnection(IActiveCallInfo callInfo)
+        {
+           
+            // Candidates are the user's own talking connections that belong to this call.
+            var callsUnderMe = DialPadOperationsVM.Instance.MyConnections.MyPhoneLocalConnections.Where(x => callInfo.Connections.Any(y => x.ID == y.Id && x.State == LocalConnectionState.Talking));
+            foreach (var call in callsUnderMe)
+            {
+                if (IsMyConnection(call))
+                {
+                    if (IsBargeIn(call))
+                    {
+                        // eavesdropping or barge in
+                        continue;
+                    }
+
+                
+                    int slotIndex = Biz.Instance.GetSlot(call);
+                    // The connection must own a dialpad slot that is not already an attended
+                    // transfer source, so one slot never starts two transfers.
+                    if (slotIndex != -1 && Biz.Instance.GetAttendedTransferToSlot(slotIndex) == -1)
+                    {
+                        return call;
+                    }
+                }
+            }
+            return null;
+        }
+
+		static bool IsMyConnection(MyPhoneLocalConnection myConnection)
+		{
+			var me = DialPadOperationsVM.Instance.CurrentUserProfileInfo.ExtensionNumber;
+
+			return
+				(myConnection.OwnerDNType == DnType.Extension && myConnection.OwnerDN == me) ||
+				(myConnection.OtherPartyDNType == DnType.Extension && myConnection.OtherPartyCallerID == me);
+		}
+
+		static bool IsBargeIn(MyPhoneLocalConnection myConnection)
+		{
+			// Barge-in legs are recognised by a system party with this exact display name.
+			return myConnection.OtherPartyDNType == DnType.System && myConnection.OtherPartyDisplayName == "Barge In";
+		}
+
+		public static bool IsAttendedTransferAllowed(IActiveCallInfo callInfo)
+		{
+			// When profiles run through CTI, a phone model without CTI support cannot do attended
+			// transfer.
+			if (Biz.Instance.IsProfilesUsingCTI && !Biz.Instance.IsPhoneModelSupportsCTI) return false;
+
+			var myConnectiion = FindAttendedTransferConnection(callInfo);
+			if (myConnectiion == null)
+				return false;
+
+			return true;
+		}
+
+		public static void MakeAttendedTransfer(IActiveCallInfo activeCallInfo, string destination)
+		{
+			var myConnection = FindAttendedTransferConnection(activeCallInfo);
+			if (myConnection != null)
+			{
+
+				// The main window comes to the front first, since the attended transfer goes on in
+				// the user's dialpad.
+				App.ActivateMainWindow();
+				Biz.Instance.OnMyCallAction(new Helpers.MyCallActionEventArgs(myConnection.CallIdStr, Helpers.MyCallActionType.AttendedTransfer, destination));
+			}
+		}
+    }
+}

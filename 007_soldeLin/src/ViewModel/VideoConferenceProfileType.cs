@@ -1,0 +1,11 @@
+namespace _soldeLin.ViewModel
+{
+    /// <summary>
+    /// Kinds of video conference.
+    /// </summary>
+    public enum VideoConferenceProfileType
+    {
+        WebMeeting,
+        Webinar
+    }
+}

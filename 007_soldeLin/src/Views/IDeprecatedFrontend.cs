@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+using _soldeLin.Helpers;
+using _soldeLin.ViewModel;
+using _BRIVOLIAPhoneSkins;
+using MyPhone.Notifications;
+
+namespace _soldeLin.Views
+{
+    public interface IDeprecatedFrontend
+    {
+        void UpdateLineStatusMessage();
+        void ShowMultipleIPPhoneRegistrationValidationMessage(List<DeviceRegistration> ctiRegistrations);
+    }
+}

@@ -1,0 +1,142 @@
+using MyPhone.Notifications;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media.Animation;
+using _soldeLin.ViewModel;
+using Telerik.Windows.Controls.DataControls;
+using Telerik.Windows.Controls.GridView;
+using _soldeLin.Model;
+using Telerik.Windows.Controls;
+using _soldeLin.Helpers;
+using _soldeLin.AppWindows;
+using _soldeLin.UnhandledExceptionManagement;
+
+
+namespace _soldeLin.Views
+{
+	/// <summary>
+	/// Interaction logic for MyCallsView.xaml
+	/// </summary>
+	public partial class MyCallsView : UserControl
+	{
+		public MyCallsView()
+		{
+			InitializeComponent();
+			BindToViewModel();
+		}
+
+		// role: intializes the data source of this view
+		void BindToViewModel()
+		{
+			// Every view bound to this shared instance sees the same calls and state.
+			this.DataContext = ViewModel.DialPadOperationsVM.Instance;
+		}
+
+		private void grdMyCals_RowActivated(object sender, RowEventArgs e)
+		{
+            // Marking the activation handled keeps a double-click or Enter on a row from doing
+            // anything further.
+            e.Handled = true;
+		}
+
+		private void menuPickUp_Click(object sender, Telerik.Windows.RadRoutedEventArgs e)
+		{
+			if (grdMyCals.SelectedItem != null)
+				Biz.Instance.OnMyCallAction(new MyCallActionEventArgs((MyPhoneLocalConnection)grdMyCals.SelectedItem, MyCallActionType.PickUp, string.Empty));
+		}
+
+		private void menuDivertToVoiceMail_Click(object sender, Telerik.Windows.RadRoutedEventArgs e)
+		{
+			if (grdMyCals.SelectedItem != null)
+				Biz.Instance.OnMyCallAction(new MyCallActionEventArgs((MyPhoneLocalConnection)grdMyCals.SelectedItem, MyCallActionType.DivertToVoiceMail, string.Empty));
+		}
+
+		private void menuTransfer_Click(object sender, Telerik.Windows.RadRoutedEventArgs e)
+		{
+			if (grdMyCals.SelectedItem != null)
+			{
+				InputBoxWindow inputWindow = new InputBoxWindow();
+				inputWindow.WindowTitle = this.TryFindResource("InputNumber").ToString();
+				inputWindow.InputLabel = this.TryFindResource("Destination").ToString();
+
+				// ShowDialog returns true only when the dialog closed with a true DialogResult;
+				// false or null (closed by other means) means the user cancelled.
+				bool result = inputWindow.ShowDialog().Value;
+
+				// The selection is checked again because the grid's calls can change while the
+				// modal dialog is open, and the cast below needs a selected item.
+				if (result && grdMyCals.SelectedItem != null)
+					Biz.Instance.OnMyCallAction(new MyCallActionEventArgs((MyPhoneLocalConnection)grdMyCals.SelectedItem, MyCallActionType.Transfer, inputWindow.Destination));
+			}
+		}
+
+		private void menuDrop_Click(object sender, Telerik.Windows.RadRoutedEventArgs e)
+		{
+			if (grdMyCals.SelectedItem != null)
+				Biz.Instance.OnMyCallAction(new MyCallActionEventArgs((MyPhoneLocalConnection)grdMyCals.SelectedItem, MyCallActionType.Drop, string.Empty));
+		}
+
+		private void menuDivert_Click(object sender, Telerik.Windows.RadRoutedEventArgs e)
+		{
+			if (grdMyCals.SelectedItem != null)
+			{
+				InputBoxWindow inputWindow = new InputBoxWindow();
+				inputWindow.WindowTitle = this.TryFindResource("InputNumber").ToString();
+				inputWindow.InputLabel = this.TryFindResource("Destination").ToString();
+
+				bool result = inputWindow.ShowDialog().Value;
+
+				if (result && grdMyCals.SelectedItem != null)
+					Biz.Instance.OnMyCallAction(new MyCallActionEventArgs((MyPhoneLocalConnection)grdMyCals.SelectedItem, MyCallActionType.Divert, inputWindow.Destination));
+			}
+		}
+
+		private void myCallsContextMenu_Opening(object sender, Telerik.Windows.RadRoutedEventArgs e)
+		{
+			if (grdMyCals.SelectedItem == null)
+			{
+				// Closing the menu here stops it from showing with no call selected, which every
+				// menu action needs.
+				myCallsContextMenu.IsOpen = false;
+				return;
+			}
+
+			// A selected item that isn't a MyPhoneLocalConnection leaves every menu item with its
+			// previous enabled state.
+			MyPhoneLocalConnection callConnection = (grdMyCals.SelectedItem as MyPhoneLocalConnection);
+
+			if (callConnection != null)
+			{
+				// Each item is enabled only when its capability bit is set; the mask check works
+				// because the enum is combined bitwise, e.g. Drop|Transfer enables both of those
+				// items.
+				menuDivertToVoiceMail.IsEnabled = ((callConnection.CallCapabilities & LocalConnectionCapabilities.DivertToVoiceMail) == LocalConnectionCapabilities.DivertToVoiceMail);
+				menuTransfer.IsEnabled = ((callConnection.CallCapabilities & LocalConnectionCapabilities.Transfer) == LocalConnectionCapabilities.Transfer);
+				menuDrop.IsEnabled = ((callConnection.CallCapabilities & LocalConnectionCapabilities.Drop) == LocalConnectionCapabilities.Drop);
+				// Pick up also needs the profiles to use CTI, so a call that allows pickup can
+				// still have this item disabled.
+				menuPickUp.IsEnabled = ((callConnection.CallCapabilities & LocalConnectionCapabilities.Pickup) == LocalConnectionCapabilities.Pickup) && Model.Biz.Instance.IsProfilesUsingCTI;
+
+				// Divert is enabled by the call state being Established, not by a capability flag.
+				menuDivert.IsEnabled = callConnection.State == LocalConnectionState.Established;
+			}
+		}
+
+		
+		private void grdMyCals_MouseRightButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
+		{
+			// A right-click on a cell's text selects its row before the menu reads SelectedItem;
+			// clicks on other elements leave the selection unchanged.
+			FrameworkElement element = e.OriginalSource as FrameworkElement;
+			if (element is TextBlock)
+			{
+				GridViewRow row = element.ParentOfType<GridViewRow>();
+				if (row != null)
+				{
+					row.IsSelected = true;
+				}
+			}
+		}
+	}
+}

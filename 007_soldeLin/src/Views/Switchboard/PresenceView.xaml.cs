@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+namespace _soldeLin.Views.Switchboard
+{
+    public partial class PresenceView : UserControl
+    {
+        public PresenceView()
+        {
+            this.InitializeComponent();
+        }
+    }
+}
