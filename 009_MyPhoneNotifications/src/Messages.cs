@@ -267,7 +267,24 @@ namespace MyPhone.Notifications
 		PersonalPhonebook = 2,
 			
 		[ProtoEnum(Name = @"BridgeExtension", Value = 3)]
-		BridgeExtension = 3
+		BridgeExtension = 3,
+			
+		[ProtoEnum(Name = @"SimpleNumber", Value = 4)]
+		SimpleNumber = 4
+	}
+
+	[ProtoContract(Name = @"ChatDeliveryStatus")]
+	public enum ChatDeliveryStatus
+	{
+			
+		[ProtoEnum(Name = @"Undelivered", Value = 0)]
+		Undelivered = 0,
+			
+		[ProtoEnum(Name = @"Delivered", Value = 1)]
+		Delivered = 1,
+			
+		[ProtoEnum(Name = @"Failed", Value = 2)]
+		Failed = 2
 	}
 
    /// <summary>
