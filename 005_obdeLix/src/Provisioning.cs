@@ -323,11 +323,11 @@ namespace _obdeLix
 			string tag = RandomString(8);
 			string callid = RandomString(16);
 			return string.Format("SUBSCRIBE sip:MAC%3a{0}@provisioning.pbx.example SIP/2.0\r\n" + 
-				"Via: SIP/2.0/UDP {1}:{2};branch=z9hG4bK-{7}\r\n" +
+				"Via: SIP/2.0/UDP {1}:{2};branch=z9hG4bK-{5}\r\n" +
 				"Contact: <sip:{1}:{2}>\r\n" +
 				"From: <sip:MAC%3a{0}@provisioning.pbx.example>; tag={6}\r\n" +
 				"To: <sip:MAC%3a{0}@provisioning.pbx.example>\r\n" +
-				"Call-ID: {5}\r\n" +
+				"Call-ID: {7}\r\n" +
 				"CSeq: 1 SUBSCRIBE\r\n" +
 				"Event: ua-profile;version=\"{3}\";Model=\"{8}\"\r\n" +
 				"User-Agent: {4}\r\n" +

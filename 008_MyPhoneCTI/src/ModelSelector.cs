@@ -37,7 +37,7 @@ namespace MyPhoneCTI
                     host = uri_pending.Substring(0, p);
                     if (uri_pending[p] == ':')
                     {
-                        ushort.TryParse(uri_pending.Substring(p + 1), out port);
+                        ushort.TryParse(uri_pending.Substring(p + 1).Split(';', '>')[0], out port);
                     }
                 }
                 else

@@ -103,6 +103,7 @@ namespace MyPhoneCTI
             _transfer_cmd = null;
             _attxfer_cmd = null;
             _f_xfer_cmd = null;
+            _dtmf_cmds.Clear();
 
             _supported_model = false;
             _supp_funcs.Clear();
