@@ -1,6 +1,9 @@
 // Stand-in for the native SIP/RTP engine behind VCEWindows8Agent (not available here):
 // the data types the engine hands to and takes from the managed interfaces in 004.
 // Compiled into the VCEWindows8Agent assembly by 004_VCEWindows8Agent/VCEWindows8Agent.csproj.
+using System.Collections.Generic;
+using System.ComponentModel;
+
 namespace VCEWindows8Agent
 {
     /// <summary>What a line controller (the program) is asked to do by the engine.</summary>
@@ -49,7 +52,7 @@ namespace VCEWindows8Agent
         public int dtmfType;
     }
 
-    /// <summary>The set of account configurations a line registers.</summary>
+    /// <summary>The set of account configurations a line registers (local address first, then remote).</summary>
     public class VCELineSetCfg
     {
         public VCELineCfg[] config;
@@ -63,16 +66,94 @@ namespace VCEWindows8Agent
         public string otherSIPIDDisplayName;
     }
 
-    /// <summary>A video window or device reported with a video event.</summary>
+    /// <summary>A sound device the engine can capture from or play to.</summary>
+    public class VCEAudioDeviceInfo
+    {
+        public string name { get; set; }
+        public string guid { get; set; }
+        public bool isCapture { get; set; }
+        public bool isPlayback { get; set; }
+    }
+
+    /// <summary>A video source (camera, desktop) or sink the engine knows.</summary>
+    public class VCEVideoDeviceInfo
+    {
+        public string name { get; set; }
+        public string guid { get; set; }
+        public bool isCapture { get; set; }
+    }
+
+    /// <summary>One adjustable parameter of a video stream; Id is the index SetVideoQualityParam takes.</summary>
+    public class QualityParam : INotifyPropertyChanged
+    {
+        private int _value;
+        private bool _auto;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public int Id { get; set; }
+        public int DefaultValue { get; set; }
+        public bool IsAutoCapability { get; set; }
+
+        public int Value
+        {
+            get { return _value; }
+            set { if (_value != value) { _value = value; OnPropertyChanged("Value"); } }
+        }
+
+        public bool Auto
+        {
+            get { return _auto; }
+            set { if (_auto != value) { _auto = value; OnPropertyChanged("Auto"); } }
+        }
+
+        private void OnPropertyChanged(string name)
+        {
+            var handler = PropertyChanged;
+            if (handler != null)
+                handler(this, new PropertyChangedEventArgs(name));
+        }
+    }
+
+    /// <summary>A video frame buffer reported with a video event: the shared memory section holding
+    /// Width x Height 32-bit pixels, and the stream's quality parameters.</summary>
     public class VCEVideoDeviceDesc
     {
-        public System.IntPtr Handle;
+        public long Handle;
         public int Width;
         public int Height;
+        public List<QualityParam> QualityParams = new List<QualityParam>();
     }
 
     /// <summary>Counters of a video stream.</summary>
     public class VCEVideoStreamStat
     {
     }
+
+    /// <summary>Raised by the engine each time a frame was written into a video buffer.</summary>
+    public static class VideoEvent
+    {
+        public class VideoFrameReadyArgs
+        {
+            public long Handle;
+        }
+
+        public delegate void VideoFrameReadyHandler(VideoFrameReadyArgs args);
+
+        public static event VideoFrameReadyHandler VideoFrameReady;
+    }
+
+    public class LogEventArgs
+    {
+        public string message;
+    }
+
+    /// <summary>The engine was told (by the phone server) to fetch its profile again from url.</summary>
+    public class ProvisionEventArgs
+    {
+        public string url;
+    }
+
+    public delegate void LogEventHandler(LogEventArgs e);
+    public delegate void ProvisionEventHandler(ProvisionEventArgs e);
 }
