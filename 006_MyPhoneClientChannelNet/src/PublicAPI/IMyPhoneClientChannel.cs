@@ -9,7 +9,7 @@ namespace MyPhoneClientChannelNet.PublicAPI
     /// Public channel that adds the signed-in user's directory and parking data; disposing it
     /// releases the connection.
     /// </summary>
-    public interface IMyPhoneClientChannel : IClientChannel, IDisposable
+    public interface IMyPhoneClientChannel : IClientChannel, IDisposable, IContactSearchable
     {
         MyExtensionInfo MyInfo { get; }
         IList<ExtensionInfo> AllExtensions { get; }
@@ -26,5 +26,10 @@ namespace MyPhoneClientChannelNet.PublicAPI
         TimeSync ServerSynchronization { get; }
         string EndpointDescription { get; }
         string EndpointAddress { get; }
+        /// <summary>
+        /// Directory behind LookupContactName; a null one makes lookups throw ContactDbNotSet.
+        /// </summary>
+        IContactDb ContactDb { get; set; }
+        bool IsRequestControlCallRecordingSupported();
     }
 }

@@ -23,7 +23,7 @@ namespace MyPhoneClientChannelNet.PublicAPI
         {
             PropertyInfo action = obj.GetType().GetProperty("Action", BindingFlags.Instance | BindingFlags.Public);
             if (action == null)
-                return ActionType.Add;
+                return ActionType.FullUpdate;
             return (ActionType)action.GetValue(obj, null);
         }
 
@@ -48,11 +48,11 @@ namespace MyPhoneClientChannelNet.PublicAPI
         /// </summary>
         public static void Merge<T>(ref T my, T with) where T : class, IExtensible
         {
-            if (Action(with) == ActionType.Add)
+            if (Action(with) == ActionType.FullUpdate)
             {
                 my = Serializer.DeepClone(with);
             }
-            else if (Action(with) == ActionType.Update)
+            else if (Action(with) == ActionType.Updated)
             {
                 foreach (PropertyInfo p in with.GetType().GetProperties())
                 {
@@ -110,7 +110,7 @@ namespace MyPhoneClientChannelNet.PublicAPI
                                                 // Any action from Add through Update inserts or
                                                 // merges by Id; Remove drops the Id; anything else
                                                 // is ignored.
-                                                if (action >= ActionType.Add && action <= ActionType.Update)
+                                                if (action >= ActionType.FullUpdate && action <= ActionType.Updated)
                                                 {
                                                     if (old_item == null)
                                                         dictionary[id] = Serializer.DeepClone(extItem);
@@ -120,7 +120,7 @@ namespace MyPhoneClientChannelNet.PublicAPI
                                                         dictionary[id] = old_item;
                                                     }
                                                 }
-                                                else if (action == ActionType.Remove)
+                                                else if (action == ActionType.Deleted)
                                                 {
                                                     dictionary.Remove(id);
                                                 }

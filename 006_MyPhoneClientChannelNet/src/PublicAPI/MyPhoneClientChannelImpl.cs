@@ -25,7 +25,36 @@ namespace MyPhoneClientChannelNet.PublicAPI
         TimeSync ts;
         Parkings parkings;
 
+        IContactDb contactDb = new ContactDb(null);
+
         public MyPhoneClientChannelImpl(List<Uri> serverUris): base(serverUris) { ts = new TimeSync(this); }
+
+        /// <summary>
+        /// Names for numbers, fed from the groups, the extension directory and phone-book changes.
+        /// The host may hand in one with a parent (such as its external contacts) before login.
+        /// </summary>
+        public IContactDb ContactDb
+        {
+            get { return contactDb; }
+            set { contactDb = value; }
+        }
+
+        public string LookupContactName(string number, string defaultName)
+        {
+            IContactDb db = contactDb;
+            if (db == null)
+                throw new ContactDbNotSet("No contact directory set on the channel");
+            return db.LookupContactName(number, defaultName);
+        }
+
+        /// <summary>
+        /// The server of this protocol takes RequestControlCallRecording once the session is
+        /// logged in.
+        /// </summary>
+        public bool IsRequestControlCallRecordingSupported()
+        {
+            return IsAuthenticated;
+        }
 
         public override void Dispose()
         {
@@ -39,27 +68,28 @@ namespace MyPhoneClientChannelNet.PublicAPI
         }
 
         /// <summary>
-        /// Applies one directory change. Add replaces an entry with the same Id, so repeated Adds
-        /// never duplicate; Update actions are not handled here.
+        /// Applies one directory change. An added or updated entry replaces the one with the same
+        /// Id, so repeated Adds never duplicate.
         /// </summary>
         void ProcessExtensionsChanged(ResponseExtensionsChanged msg)
         {
             lock (syncContactsAndExtensions)
             {
-                if (msg.Update.Action == ActionType.Remove)
+                if (msg.Update.Action == ActionType.Deleted)
                 {
                     int index = allExtensions.FindIndex(x => x.Id.Equals(msg.Update.Id));
                     if (index >= 0)
                     {
+                        contactDb?.RemoveExtensionInfo(allExtensions[index]);
                         allExtensions.RemoveAt(index);
                     }
                 }
-                else if (msg.Update.Action == ActionType.Add)
+                else if (msg.Update.Action >= ActionType.FullUpdate && msg.Update.Action <= ActionType.Updated)
                 {
                     ExtensionInfo item = new ExtensionInfo();
                     item.Id = msg.Update.Id;
                     item.Type = msg.Type;
-                    item.Action = ActionType.Add;
+                    item.Action = ActionType.FullUpdate;
                     item.Number = msg.Update.ExtensionNumber;
                     item.FirstName = msg.Update.FirstName;
                     item.LastName = msg.Update.LastName;
@@ -67,9 +97,13 @@ namespace MyPhoneClientChannelNet.PublicAPI
                     item.EmailAddress = msg.Update.AddressNumberOrData5;
                     int index = allExtensions.FindIndex(x => x.Id.Equals(msg.Update.Id));
                     if (index >= 0)
+                    {
+                        contactDb?.RemoveExtensionInfo(allExtensions[index]);
                         allExtensions[index] = item;
+                    }
                     else
                         allExtensions.Add(item);
+                    contactDb?.AddExtensionInfo(item);
                 }
             }
         }
@@ -91,6 +125,11 @@ namespace MyPhoneClientChannelNet.PublicAPI
 
             if (message is ResponsePhonebookChanged && this.myConnected)
             {
+                Contact c = ((ResponsePhonebookChanged)message).Update;
+                if (c != null && c.Action == ActionType.Deleted)
+                    contactDb?.RemoveContact(c);
+                else if (c != null)
+                    contactDb?.AddContact(c);
                 base.OnServerEvent(message);
                 return;
             }
@@ -109,7 +148,7 @@ namespace MyPhoneClientChannelNet.PublicAPI
                     Parkings upd = message as Parkings;
                     // Parking updates before the first Add are dropped, because there is nothing
                     // to merge into.
-                    if (upd.Action == ActionType.Add)
+                    if (upd.Action == ActionType.FullUpdate)
                         parkings = ProtoBuf.Serializer.DeepClone(upd);
                     else if (parkings != null)
                         JoinTool.Merge(ref parkings, upd);
@@ -127,7 +166,7 @@ namespace MyPhoneClientChannelNet.PublicAPI
             if (message is MyExtensionInfo)
             {
                 MyExtensionInfo info = message as MyExtensionInfo;
-                if (info.Action == ActionType.Add)
+                if (info.Action == ActionType.FullUpdate)
                 {
                     // The first full MyExtensionInfo is held back from listeners until the
                     // connection counts as ready; later full replacements are forwarded.
@@ -144,12 +183,15 @@ namespace MyPhoneClientChannelNet.PublicAPI
                 Groups grp = message as Groups;
                 // A group is local when flagged from the local PBX or when it has no bridge
                 // number; every other Add goes through the remote-group path.
-                if (grp.Action == ActionType.Add && 
+                if (grp.Action == ActionType.FullUpdate && 
                     ((grp.FromLocalPbx.HasValue && grp.FromLocalPbx.Value) || string.IsNullOrEmpty(grp.BridgeNumber)))
                 {
                     if (localGroups != null)
                         base.OnServerEvent(grp);
+                    if (localGroups != null)
+                        contactDb?.RemoveGroups(localGroups);
                     localGroups = ProtoBuf.Serializer.DeepClone(grp);
+                    contactDb?.AddGroups(localGroups);
                 }
                 else
                     PartialUpdate(grp);
@@ -182,13 +224,14 @@ namespace MyPhoneClientChannelNet.PublicAPI
             {
                 if (localGroups == null)
                     return;
-                if (a.Action == ActionType.Remove || (a.IsAllowed != null && !a.IsAllowed.Value))
+                if (a.Action == ActionType.Deleted || (a.IsAllowed != null && !a.IsAllowed.Value))
                 {
+                    contactDb?.RemoveGroups(localGroups);
                     localGroups = null;
                     return;
                 }
                 lock (syncLocGrp)
-                    UpdateGroup(localGroups, a);
+                    localGroups = UpdateGroup(localGroups, a);
             }
             else
             {
@@ -199,32 +242,46 @@ namespace MyPhoneClientChannelNet.PublicAPI
                 {
                     // Non-Add updates for an unknown bridge are ignored, because there is no base
                     // to merge into.
-                    if (a.Action == ActionType.Add)
+                    if (a.Action == ActionType.FullUpdate)
                     {
                         if (a.IsAllowed != null && !a.IsAllowed.Value)
                             return;
                         base.OnServerEvent(a);
                         lock (syncRemGrp)
                             remoteGroups.Add(ProtoBuf.Serializer.DeepClone(a));
+                        contactDb?.AddGroups(a);
                     }
                 }
-                else if (a.Action != ActionType.Remove && (a.IsAllowed == null || a.IsAllowed.Value))
+                else if (a.Action != ActionType.Deleted && (a.IsAllowed == null || a.IsAllowed.Value))
                     lock (syncRemGrp)
-                        UpdateGroup(el, a);
+                        remoteGroups[remoteGroups.IndexOf(el)] = UpdateGroup(el, a);
                 else
                 {
                     base.OnServerEvent(a);
                     lock (syncRemGrp)
                         remoteGroups.Remove(el);
+                    contactDb?.RemoveGroups(el);
                     return;
                 }
             }
         }
 
-        void UpdateGroup(Groups full, Groups upd)
+        /// <summary>
+        /// Returns the merged copy: a full update replaces the object, so callers store the result.
+        /// </summary>
+        Groups UpdateGroup(Groups full, Groups upd)
         {
             base.OnServerEvent(upd);
+            Groups old = full;
             JoinTool.Merge(ref full, upd);
+            if (full != old)
+            {
+                contactDb?.RemoveGroups(old);
+                contactDb?.AddGroups(full);
+            }
+            else
+                contactDb?.UpdateGroups(full, upd);
+            return full;
         }
 
         protected override void OnDisconnected()
@@ -236,6 +293,7 @@ namespace MyPhoneClientChannelNet.PublicAPI
             remoteGroups.Clear();
             lock (syncContactsAndExtensions)
                 allExtensions.Clear();
+            contactDb?.Clear();
             base.OnDisconnected();
         }
 
@@ -266,6 +324,8 @@ namespace MyPhoneClientChannelNet.PublicAPI
             {
                 lock (syncContactsAndExtensions)
                 {
+                    foreach (var item in ext.Items)
+                        contactDb?.AddExtensionInfo(item);
                     if (!type.HasValue)
                         allExtensions = ext.Items.OrderBy(x => x.Number).ToList();
                     else

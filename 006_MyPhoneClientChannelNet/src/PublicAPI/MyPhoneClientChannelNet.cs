@@ -183,9 +183,9 @@ namespace MyPhoneClientChannelNet.PublicAPI
                         {
                             foreach (var gmUpd in groupUpd.Members.Items)
                             {
-                                if (gmUpd.Action == MyPhone.Notifications.ActionType.Added ||
-                                    gmUpd.Action == MyPhone.Notifications.ActionType.Modified ||
-                                    gmUpd.Action == MyPhone.Notifications.ActionType.None)
+                                if (gmUpd.Action == MyPhone.Notifications.ActionType.Inserted ||
+                                    gmUpd.Action == MyPhone.Notifications.ActionType.Updated ||
+                                    gmUpd.Action == MyPhone.Notifications.ActionType.NoUpdates)
                                 {
                                     // Added, modified or unchanged members are refreshed only when
                                     // the update carries a first or last name. Number changes
@@ -203,7 +203,7 @@ namespace MyPhoneClientChannelNet.PublicAPI
                                         }
                                     }
                                 }
-                                else if (gmUpd.Action == MyPhone.Notifications.ActionType.Removed)
+                                else if (gmUpd.Action == MyPhone.Notifications.ActionType.Deleted)
                                 {
                                     // For removals, the member must still exist in the full
                                     // snapshot, or its numbers are never removed.

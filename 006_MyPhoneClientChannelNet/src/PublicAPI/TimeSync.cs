@@ -6,6 +6,7 @@ using ProtoBuf;
 using MyPhone.Notifications;
 using MyPhoneClientChannelNet.Interfaces;
 using System.Data.Common;
+using DateTime = System.DateTime;
 
 namespace MyPhoneClientChannelNet.PublicAPI
 {
@@ -44,8 +45,8 @@ namespace MyPhoneClientChannelNet.PublicAPI
         public TimeSpan RoundTrip { get { return tsTrip; } }
 
         /// <summary>
-        /// A null response leaves the previous estimate in place. The Value reads throw if the
-        /// server omits a timestamp.
+        /// A null response leaves the previous estimate in place. The millisecond reads throw if
+        /// the server omits them.
         /// </summary>
         public void Refresh()
         {
@@ -54,9 +55,9 @@ namespace MyPhoneClientChannelNet.PublicAPI
             if (response == null)
                 return;
             DateTime arrived = DateTime.UtcNow;
-            DateTime arrivedAt = response.ArrivedAtServerLocalUTCtime.Value;
+            DateTime arrivedAt = response.ArrivedAtServerLocalUTCtime;
             arrivedAt += TimeSpan.FromMilliseconds(response.ArrivedAtMSecs.Value);
-            DateTime sentAt = response.SentAtServerLocalUTCtime.Value;
+            DateTime sentAt = response.SentAtServerLocalUTCtime;
             sentAt += TimeSpan.FromMilliseconds(response.SentAtMSecs.Value);
 
             // Offset is the average of the two one-way differences. For example, sent at 0 ms,
