@@ -272,6 +272,8 @@ namespace PhoneServer
                         return ChangeStatus(session, change);
                     case RequestLookupContact lookup:
                         return Lookup(lookup);
+                    case RequestUpdateContact update:
+                        return UpdateContact(update);
                     default:
                         return Ack(true);
                 }
@@ -394,6 +396,34 @@ namespace PhoneServer
                 result.Items.Add(group);
             }
             return result;
+        }
+
+        /// <summary>
+        /// Adds, replaces (by Id) or deletes a phone-book contact and pushes the change to every
+        /// session.
+        /// </summary>
+        IExtensible UpdateContact(RequestUpdateContact update)
+        {
+            Contact contact = update.NewContact;
+            int index = contacts.FindIndex(c => c.Id == contact.Id);
+            if (update.Action == ActionType.Deleted)
+            {
+                if (index < 0)
+                    return Ack(false, "No contact " + contact.Id);
+                contact = contacts[index];
+                contacts.RemoveAt(index);
+            }
+            else if (index >= 0)
+                contacts[index] = contact;
+            else
+            {
+                contact.Id = contacts.Select(c => c.Id ?? 0).DefaultIfEmpty().Max() + 1;
+                contacts.Add(contact);
+            }
+            contact.Action = update.Action;
+            foreach (Session s in sessions.Values)
+                Push(s, new ResponsePhonebookChanged { Update = contact });
+            return Ack(true);
         }
 
         static ExtensionInfo ToExtensionInfo(MyExtensionInfo ext)

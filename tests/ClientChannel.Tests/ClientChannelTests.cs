@@ -128,6 +128,12 @@ namespace ClientChannel.Tests
             var found = channel.Request(new RequestLookupContact { Input = "walk", ExtIncluded = true }) as ResponseLookup;
 
             Assert.Equal(new[] { "Grace Walker" }, found.Entries.Select(c => c.FirstName + " " + c.LastName));
+
+            var added = new Contact { Id = 0, FirstName = "Hana", LastName = "Walker", Number = "+15550193", ContactType = ContactType.CompanyPhonebook };
+            Assert.True((channel.Request(new RequestUpdateContact { Action = ActionType.Inserted, NewContact = added }) as ResponseAcknowledge).Success);
+            found = channel.Request(new RequestLookupContact { Input = "walk" }) as ResponseLookup;
+            Assert.Equal(2, found.TotalCount);
+            WaitUntil(() => channel.LookupContactName("+15550193", "?") == "Hana Walker");
         }
 
         [Fact]

@@ -187,9 +187,10 @@ namespace MyPhoneClientChannelNet.PublicAPI
                     ((grp.FromLocalPbx.HasValue && grp.FromLocalPbx.Value) || string.IsNullOrEmpty(grp.BridgeNumber)))
                 {
                     if (localGroups != null)
+                    {
                         base.OnServerEvent(grp);
-                    if (localGroups != null)
                         contactDb?.RemoveGroups(localGroups);
+                    }
                     localGroups = ProtoBuf.Serializer.DeepClone(grp);
                     contactDb?.AddGroups(localGroups);
                 }
