@@ -62,7 +62,7 @@ namespace CRMPluginUtils
         {
             if (pendingOutboundCallDescriptor != null)
             {
-                LogHelper.Log(Environment.SpecialFolder.ApplicationData, this.loggerFileName, "Clearing pendingOutboundCallDescriptor, the establishment of the outgoing call has taken too long. If you're experiencing this problem too often, consider changing the configuration parameter 'OutboundCallFailureMillisecondsTimeout' in section [General] into the configuration file %AppData%\\BRIVOLIAPhone for Windows\\3CXCRM.ini. If the parameter is missing, the default value is 30000 (ie 30 seconds). Be aware that you will not be able to make a second outbound call until this time period elapses.");
+                LogHelper.Log(Environment.SpecialFolder.ApplicationData, this.loggerFileName, "Clearing pendingOutboundCallDescriptor, the establishment of the outgoing call has taken too long. If you're experiencing this problem too often, consider changing the configuration parameter 'OutboundCallFailureMillisecondsTimeout' in section [General] into the configuration file %AppData%\\BRIVOLIAPhone for Windows\\3CXCRMUser.ini. If the parameter is missing, the default value is 30000 (ie 30 seconds). Be aware that you will not be able to make a second outbound call until this time period elapses.");
                 pendingOutboundCallDescriptor = null;
             }
 

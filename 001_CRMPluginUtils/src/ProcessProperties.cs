@@ -109,7 +109,7 @@ namespace CRMPluginUtils
                 try
                 {
                     tcpTable = Marshal.AllocHGlobal(tcpTableLength);
-                    if (IpHelper.GetExtendedTcpTable(tcpTable, ref tcpTableLength, true, IpHelper.AF_INET, IpHelper.TcpTableType.OwnerPidAll, 0) == 0)
+                    if (IpHelper.GetExtendedTcpTable(tcpTable, ref tcpTableLength, sorted, IpHelper.AF_INET, IpHelper.TcpTableType.OwnerPidAll, 0) == 0)
                     {
                         IpHelper.TcpTable tcpRecordTable = (IpHelper.TcpTable)Marshal.PtrToStructure(tcpTable, typeof(IpHelper.TcpTable));
                         IntPtr tableRowPtr = (IntPtr)((long)tcpTable + Marshal.SizeOf(tcpRecordTable.length));

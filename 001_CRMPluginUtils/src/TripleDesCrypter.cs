@@ -46,11 +46,9 @@ namespace CRMPluginUtils
             ms.Seek(0, SeekOrigin.Begin);
             CryptoStream cs = new CryptoStream(ms, tripleDES.CreateDecryptor(key, IV), CryptoStreamMode.Read);
 
-            byte[] buffer = new byte[100];
-            int readBytes = cs.Read(buffer, 0, 100);
-            byte[] dest = new byte[readBytes];
-            for (int i = 0; i < readBytes; i++)
-                dest[i] = buffer[i];
+            MemoryStream plain = new MemoryStream();
+            cs.CopyTo(plain);
+            byte[] dest = plain.ToArray();
 
             cs.Close();
             ms.Close();

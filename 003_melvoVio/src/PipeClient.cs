@@ -195,8 +195,8 @@ namespace _melvoVio
 		}
 		void RecvLength(IAsyncResult asyncResult)
 		{
-			_stream.EndRead(asyncResult);
-			if (!asyncResult.IsCompleted)
+			byte[] len_bytes = (byte[])asyncResult.AsyncState;
+			if (!EndReadAll(asyncResult, len_bytes))
 			{
 				Reset();
 			}
@@ -204,7 +204,6 @@ namespace _melvoVio
 			{
 				try
 				{
-					byte[] len_bytes = (byte[])asyncResult.AsyncState;
 					// Rebuilds the little-endian length written by SendMessage: bytes 0x2C, 0x01
 					// give 300.
 					int length = len_bytes[0] + len_bytes[1] * 256;
@@ -220,19 +219,40 @@ namespace _melvoVio
 		}
 		void RecvData(IAsyncResult asyncResult)
 		{
-			_stream.EndRead(asyncResult);
-			if (!asyncResult.IsCompleted)
+			byte[] data = (byte[])asyncResult.AsyncState;
+			if (!EndReadAll(asyncResult, data))
 			{
 				Reset();
 			}
 			else
 			{
-				byte[] data = (byte[])asyncResult.AsyncState;
 				// A zero-length body decodes to an empty string and still raises MessageReceived.
 				string strData = Encoding.Unicode.GetString(data);
 				this.OnMessageReceived(strData);
 				this._recv_state = RcvState.Idle;
 				_wait.Set();
+			}
+		}
+		/// <summary>
+		/// Ends the read and reads on until the buffer is full, as a pipe may hand a frame over in
+		/// pieces; false at end of stream or when the stream has failed or closed.
+		/// </summary>
+		bool EndReadAll(IAsyncResult asyncResult, byte[] buffer)
+		{
+			try
+			{
+				int have = _stream.EndRead(asyncResult);
+				while (have > 0 && have < buffer.Length)
+				{
+					int n = _stream.Read(buffer, have, buffer.Length - have);
+					if (n == 0) { return false; }
+					have += n;
+				}
+				return have == buffer.Length;
+			}
+			catch
+			{
+				return false;
 			}
 		}
 		void Reset()

@@ -13,7 +13,7 @@ namespace _melvoVio
 		
 		internal PipeMessage(string str)
 		{
-			// Values cannot contain commas; a repeated key makes Add throw.
+			// Values cannot contain commas; a repeated key keeps its last value.
 			string[] arr = str.Split(new Char[] { ',' });
 			foreach (string itm in arr)
 			{
@@ -21,11 +21,11 @@ namespace _melvoVio
 				// An item starting with '=' is stored whole as a key with an empty value.
 				if (idx > 0)
 				{
-					_content.Add(itm.Substring(0, idx).Trim(), itm.Substring(idx + 1).Trim());
+					_content[itm.Substring(0, idx).Trim()] = itm.Substring(idx + 1).Trim();
 				}
 				else
 				{
-					_content.Add(itm.Trim(), "");
+					_content[itm.Trim()] = "";
 				}
 			}
 		}
