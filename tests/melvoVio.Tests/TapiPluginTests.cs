@@ -5,6 +5,7 @@ using System.Text;
 using System.Threading;
 using MyPhonePlugins;
 using TapiServer;
+using PluginTestHelpers;
 using Xunit;
 using _melvoVio;
 

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Concurrent;
 using MyPhonePlugins;
 
-namespace melvoVio.Tests
+namespace PluginTestHelpers
 {
 	/// <summary>
 	/// The program's side as a plug-in sees it: raises status events and records the requests.
 	/// </summary>
-	class FakeCallHandler : IMyPhoneCallHandler, IExtensionInfo
+	public class FakeCallHandler : IMyPhoneCallHandler, IExtensionInfo
 	{
 		public readonly BlockingCollection<string> Requests = new BlockingCollection<string>();
 		public Func<string, CallStatus> OnMakeCall = n => new Call { CallID = "c-" + n, State = CallState.Dialing };
@@ -50,7 +50,7 @@ namespace melvoVio.Tests
 		public void Show(Views view, ShowOptions options) { throw new NotSupportedException(); }
 	}
 
-	class Call : CallStatus
+	public class Call : CallStatus
 	{
 		public string CallID { get; set; }
 		public bool Incoming { get; set; }
