@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Windows;
@@ -104,8 +105,8 @@ namespace Telerik.Windows.Controls
 				{
 					if (value == null)
 						break;
-					var property = value.GetType().GetProperty(name);
-					value = property == null ? null : property.GetValue(value, null);
+					var property = TypeDescriptor.GetProperties(value)[name];
+					value = property == null ? null : property.GetValue(value);
 				}
 			}
 			return value == null ? string.Empty : Convert.ToString(value, CultureInfo.CurrentCulture);
