@@ -96,10 +96,34 @@ namespace Telerik.Windows.Controls
 		public new static readonly RoutedEvent ClickEvent =
 			EventManager.RegisterRoutedEvent("Click", RoutingStrategy.Bubble, typeof(RadRoutedEventHandler), typeof(RadMenuItem));
 
+		/// <summary>The template the icon is drawn with; the item's data is its content.</summary>
+		public static readonly DependencyProperty IconTemplateProperty =
+			DependencyProperty.Register("IconTemplate", typeof(DataTemplate), typeof(RadMenuItem), new PropertyMetadata(null, OnIconTemplateChanged));
+
+		public DataTemplate IconTemplate
+		{
+			get { return (DataTemplate)GetValue(IconTemplateProperty); }
+			set { SetValue(IconTemplateProperty, value); }
+		}
+
 		public new event RadRoutedEventHandler Click
 		{
 			add { AddHandler(ClickEvent, value); }
 			remove { RemoveHandler(ClickEvent, value); }
+		}
+
+		private static void OnIconTemplateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+		{
+			var item = (RadMenuItem)d;
+			var template = e.NewValue as DataTemplate;
+			if (template == null)
+				item.ClearValue(IconProperty);
+			else
+			{
+				var presenter = new ContentPresenter { ContentTemplate = template };
+				presenter.SetBinding(ContentPresenter.ContentProperty, new Binding("DataContext") { Source = item });
+				item.Icon = presenter;
+			}
 		}
 
 		protected override void OnClick()

@@ -151,11 +151,17 @@ namespace Telerik.Windows.Controls.GridView
 		public GridViewRow ParentRow { get; private set; }
 	}
 
-	public class RowEventArgs : EventArgs
+	public class RowEventArgs : RadRoutedEventArgs
 	{
-		public RowEventArgs(GridViewRowItem row)
+		public RowEventArgs(RoutedEvent routedEvent, object source, GridViewRowItem row)
+			: base(routedEvent, source)
 		{
 			Row = row;
+		}
+
+		protected override void InvokeEventHandler(Delegate genericHandler, object genericTarget)
+		{
+			((EventHandler<RowEventArgs>)genericHandler)(genericTarget, this);
 		}
 
 		public GridViewRowItem Row { get; private set; }

@@ -45,6 +45,9 @@ namespace Telerik.Windows.Controls
 		public static readonly DependencyProperty RowDetailsTemplateProperty =
 			DependencyProperty.Register("RowDetailsTemplate", typeof(DataTemplate), typeof(RadGridView), new PropertyMetadata(null, OnRowsLayoutChanged));
 
+		public static readonly RoutedEvent RowActivatedEvent =
+			EventManager.RegisterRoutedEvent("RowActivated", RoutingStrategy.Bubble, typeof(EventHandler<RowEventArgs>), typeof(RadGridView));
+
 		private readonly GridViewColumnCollection columns = new GridViewColumnCollection();
 		private readonly ObservableCollection<object> selectedItems = new ObservableCollection<object>();
 		private readonly ObservableCollection<SortDescriptor> sortDescriptors = new ObservableCollection<SortDescriptor>();
@@ -68,7 +71,12 @@ namespace Telerik.Windows.Controls
 
 		public event EventHandler<SelectionChangeEventArgs> SelectionChanged;
 
-		public event EventHandler<RowEventArgs> RowActivated;
+		/// <summary>Raised when a row is double-clicked or Enter is pressed on the selected row.</summary>
+		public event EventHandler<RowEventArgs> RowActivated
+		{
+			add { AddHandler(RowActivatedEvent, value); }
+			remove { RemoveHandler(RowActivatedEvent, value); }
+		}
 
 		public event EventHandler<GridViewCurrentCellChangedEventArgs> CurrentCellChanged;
 
@@ -140,6 +148,12 @@ namespace Telerik.Windows.Controls
 		{
 			Items.Refresh();
 			RebuildRows();
+		}
+
+		/// <summary>Selects every item, whatever the selection mode.</summary>
+		public void SelectAll()
+		{
+			SetSelection(Items.Cast<object>().ToList());
 		}
 
 		public void ScrollIntoView(object item)
@@ -318,9 +332,7 @@ namespace Telerik.Windows.Controls
 
 		private void RaiseRowActivated(GridViewRowItem row)
 		{
-			var handler = RowActivated;
-			if (handler != null)
-				handler(this, new RowEventArgs(row));
+			RaiseEvent(new RowEventArgs(RowActivatedEvent, this, row));
 		}
 
 		private void OnRowLoaded(object sender, RoutedEventArgs e)
