@@ -2,10 +2,14 @@
 // manager. An element with AllowDrag set starts a drag once the pointer moves past the system drag
 // distance with the left button down; DragInitialize handlers supply the data. Drop, DragOver and
 // GiveFeedback handlers receive the system drag-and-drop events in the library's argument types.
+// The drag visual a DragInitialize handler supplies follows the pointer during the drag.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 
 namespace Telerik.Windows.DragDrop
@@ -35,22 +39,13 @@ namespace Telerik.Windows.DragDrop
 			set { inner.Effects = value; }
 		}
 
-		public DragDropKeyStates KeyStates { get { return inner.KeyStates; } }
-
 		public bool Handled
 		{
 			get { return inner.Handled; }
 			set { inner.Handled = value; }
 		}
 
-		public object Source { get { return inner.Source; } }
-
 		public object OriginalSource { get { return inner.OriginalSource; } }
-
-		public Point GetPosition(IInputElement relativeTo)
-		{
-			return inner.GetPosition(relativeTo);
-		}
 	}
 
 	public class GiveFeedbackEventArgs : EventArgs
@@ -64,19 +59,11 @@ namespace Telerik.Windows.DragDrop
 
 		public DragDropEffects Effects { get { return inner.Effects; } }
 
-		public bool UseDefaultCursors
-		{
-			get { return inner.UseDefaultCursors; }
-			set { inner.UseDefaultCursors = value; }
-		}
-
 		public bool Handled
 		{
 			get { return inner.Handled; }
 			set { inner.Handled = value; }
 		}
-
-		public object OriginalSource { get { return inner.OriginalSource; } }
 
 		/// <summary>Shows the given cursor for the rest of this feedback step.</summary>
 		public void SetCursor(Cursor cursor)
@@ -89,27 +76,22 @@ namespace Telerik.Windows.DragDrop
 
 	public class DragInitializeEventArgs : RoutedEventArgs
 	{
-		internal DragInitializeEventArgs(RoutedEvent routedEvent, object source, Point relativeStartPoint)
+		internal DragInitializeEventArgs(RoutedEvent routedEvent, object source)
 			: base(routedEvent, source)
 		{
-			RelativeStartPoint = relativeStartPoint;
 			AllowedEffects = DragDropEffects.All;
 		}
 
 		/// <summary>What is dragged; the drag starts only when a handler sets it.</summary>
 		public object Data { get; set; }
 
+		/// <summary>What is shown under the pointer while dragging: an element, or data shown as content.</summary>
 		public object DragVisual { get; set; }
-
-		public Point DragVisualOffset { get; set; }
 
 		public DragDropEffects AllowedEffects { get; set; }
 
 		/// <summary>Set to true to start no drag.</summary>
 		public bool Cancel { get; set; }
-
-		/// <summary>Where the button went down, relative to the dragged element.</summary>
-		public Point RelativeStartPoint { get; private set; }
 
 		protected override void InvokeEventHandler(Delegate genericHandler, object genericTarget)
 		{
@@ -273,10 +255,64 @@ namespace Telerik.Windows.DragDrop
 			if (Math.Abs(moved.X) < SystemParameters.MinimumHorizontalDragDistance && Math.Abs(moved.Y) < SystemParameters.MinimumVerticalDragDistance)
 				return;
 			element.ClearValue(DragStartProperty);
-			var args = new DragInitializeEventArgs(DragInitializeEvent, element, start.Value);
+			var args = new DragInitializeEventArgs(DragInitializeEvent, element);
 			element.RaiseEvent(args);
-			if (!args.Cancel && args.Data != null)
+			if (args.Cancel || args.Data == null)
+				return;
+			var visual = ShowDragVisual(args.DragVisual);
+			System.Windows.GiveFeedbackEventHandler follow = (s, f) => MoveToCursor(visual);
+			if (visual != null)
+				element.GiveFeedback += follow;
+			try
+			{
 				System.Windows.DragDrop.DoDragDrop(element, args.Data, args.AllowedEffects);
+			}
+			finally
+			{
+				if (visual != null)
+				{
+					element.GiveFeedback -= follow;
+					visual.IsOpen = false;
+				}
+			}
 		}
+
+		// The drag visual rides in a popup that follows the pointer while the drag lasts.
+		private static Popup ShowDragVisual(object dragVisual)
+		{
+			if (dragVisual == null)
+				return null;
+			var popup = new Popup
+			{
+				Child = dragVisual as UIElement ?? new ContentControl { Content = dragVisual },
+				AllowsTransparency = true,
+				IsHitTestVisible = false,
+				Placement = PlacementMode.AbsolutePoint
+			};
+			MoveToCursor(popup);
+			popup.IsOpen = true;
+			return popup;
+		}
+
+		private static void MoveToCursor(Popup popup)
+		{
+			NativePoint point;
+			if (GetCursorPos(out point))
+			{
+				popup.HorizontalOffset = point.X + 12;
+				popup.VerticalOffset = point.Y + 12;
+			}
+		}
+
+		[StructLayout(LayoutKind.Sequential)]
+		private struct NativePoint
+		{
+			public int X;
+			public int Y;
+		}
+
+		[DllImport("user32.dll")]
+		[return: MarshalAs(UnmanagedType.Bool)]
+		private static extern bool GetCursorPos(out NativePoint point);
 	}
 }

@@ -18,8 +18,7 @@ namespace Telerik.Windows.Controls.GridView
 			Focusable = false;
 		}
 
-		/// <summary>The grid the row belongs to.</summary>
-		public RadGridView GridViewDataControl { get; internal set; }
+		internal RadGridView GridViewDataControl { get; set; }
 
 		/// <summary>The data item the row shows.</summary>
 		public object Item { get; internal set; }
@@ -51,11 +50,6 @@ namespace Telerik.Windows.Controls.GridView
 		{
 			get { return (bool)GetValue(IsSelectedProperty); }
 			set { SetValue(IsSelectedProperty, value); }
-		}
-
-		public IEnumerable<GridViewCell> Cells
-		{
-			get { return cells == null ? Enumerable.Empty<GridViewCell>() : cells.Cells; }
 		}
 
 		internal void Build()
@@ -91,8 +85,6 @@ namespace Telerik.Windows.Controls.GridView
 	/// <summary>Lays out the cells of one row in the grid's columns.</summary>
 	public class DataCellsPresenter : ContentControl
 	{
-		private readonly List<GridViewCell> cells = new List<GridViewCell>();
-
 		public DataCellsPresenter()
 		{
 			Focusable = false;
@@ -101,13 +93,10 @@ namespace Telerik.Windows.Controls.GridView
 		/// <summary>The data item of the row.</summary>
 		public object Item { get; internal set; }
 
-		public GridViewRow ParentRow { get; internal set; }
-
-		internal IEnumerable<GridViewCell> Cells { get { return cells; } }
+		internal GridViewRow ParentRow { get; set; }
 
 		internal void Build(RadGridView grid)
 		{
-			cells.Clear();
 			if (grid == null)
 			{
 				Content = null;
@@ -121,7 +110,6 @@ namespace Telerik.Windows.Controls.GridView
 				cell.Content = column.CreateCellElement(cell, Item);
 				Grid.SetColumn(cell, index++);
 				layout.Children.Add(cell);
-				cells.Add(cell);
 			}
 			Content = layout;
 		}
@@ -148,7 +136,7 @@ namespace Telerik.Windows.Controls.GridView
 
 		public GridViewColumn Column { get; private set; }
 
-		public GridViewRow ParentRow { get; private set; }
+		internal GridViewRow ParentRow { get; private set; }
 	}
 
 	public class RowEventArgs : RadRoutedEventArgs
@@ -169,15 +157,12 @@ namespace Telerik.Windows.Controls.GridView
 
 	public class RowLoadedEventArgs : EventArgs
 	{
-		public RowLoadedEventArgs(GridViewRowItem row, object dataElement)
+		public RowLoadedEventArgs(GridViewRowItem row)
 		{
 			Row = row;
-			DataElement = dataElement;
 		}
 
 		public GridViewRowItem Row { get; private set; }
-
-		public object DataElement { get; private set; }
 	}
 
 	public class RowUnloadedEventArgs : EventArgs

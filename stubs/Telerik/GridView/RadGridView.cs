@@ -340,7 +340,7 @@ namespace Telerik.Windows.Controls
 			var row = (GridViewRow)sender;
 			var handler = RowLoaded;
 			if (handler != null)
-				handler(this, new RowLoadedEventArgs(row, row.Item));
+				handler(this, new RowLoadedEventArgs(row));
 		}
 
 		private void OnRowUnloaded(object sender, RoutedEventArgs e)
