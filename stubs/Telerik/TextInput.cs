@@ -268,9 +268,10 @@ namespace Telerik.Windows.Controls
 			pickingItem = true;
 			try
 			{
-				SelectedItem = item;
+				// The text first, so a SelectionChanged handler may still replace it.
 				SearchText = ItemText.Get(item, TextSearchPath ?? DisplayMemberPath);
 				IsDropDownOpen = false;
+				SelectedItem = item;
 			}
 			finally
 			{
