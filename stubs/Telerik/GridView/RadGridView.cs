@@ -301,7 +301,15 @@ namespace Telerik.Windows.Controls
 			var row = (GridViewRow)sender;
 			var item = row.Item;
 			var modifiers = Keyboard.Modifiers;
+			var cell = FindCell(e.OriginalSource as DependencyObject);
 			Focus();
+			if (cell != null && cell.Column is GridViewSelectColumn)
+			{
+				// The select column's check box changes the selection itself.
+				CurrentItem = item;
+				SetCurrentCell(cell);
+				return;
+			}
 			if (SelectionMode == SelectionMode.Multiple || (SelectionMode == SelectionMode.Extended && (modifiers & ModifierKeys.Control) != 0))
 			{
 				if (selectedItems.Contains(item))
@@ -322,7 +330,7 @@ namespace Telerik.Windows.Controls
 				anchorItem = item;
 			}
 			CurrentItem = item;
-			SetCurrentCell(FindCell(e.OriginalSource as DependencyObject));
+			SetCurrentCell(cell);
 		}
 
 		private void OnRowDoubleClick(object sender, MouseButtonEventArgs e)
