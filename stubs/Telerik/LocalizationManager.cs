@@ -1,5 +1,5 @@
 // Stand-in for the third-party WPF control library that can't be had here: looks up the texts
-// the controls show (pane menu, data pager), letting an application supply its own manager.
+// the controls show (the data pager's), letting an application supply its own manager.
 namespace Telerik.Windows.Controls
 {
 	public class LocalizationManager
@@ -28,11 +28,6 @@ namespace Telerik.Windows.Controls
 		{
 			switch (key)
 			{
-				case "Hide": return "Hide";
-				case "Auto_hide": return "Auto hide";
-				case "Floating": return "Floating";
-				case "Dockable": return "Dockable";
-				case "Tabbed_document": return "Tabbed document";
 				case "RadDataPagerPage": return "Page";
 				case "RadDataPagerOf": return "of";
 				default: return key;
