@@ -115,23 +115,16 @@ namespace Telerik.Windows.Controls.GridView
 		}
 	}
 
-	public class GridViewCellBase : ContentControl
-	{
-		public GridViewCellBase()
-		{
-			Focusable = false;
-			Padding = new Thickness(3, 1, 3, 1);
-			VerticalContentAlignment = VerticalAlignment.Center;
-		}
-	}
-
 	/// <summary>One cell: the element its column makes for the row's item.</summary>
-	public class GridViewCell : GridViewCellBase
+	public class GridViewCell : ContentControl
 	{
 		internal GridViewCell(GridViewColumn column, GridViewRow row)
 		{
 			Column = column;
 			ParentRow = row;
+			Focusable = false;
+			Margin = new Thickness(3, 1, 3, 1);
+			VerticalContentAlignment = VerticalAlignment.Center;
 		}
 
 		public GridViewColumn Column { get; private set; }
