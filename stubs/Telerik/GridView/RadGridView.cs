@@ -550,7 +550,7 @@ namespace Telerik.Windows.Controls
 			int index = 0;
 			foreach (var column in ShownColumns)
 			{
-				var header = new ContentControl { Padding = new Thickness(3, 2, 3, 2), FontWeight = FontWeights.SemiBold, Focusable = false };
+				var header = new ContentControl { Margin = new Thickness(3, 2, 3, 2), FontWeight = FontWeights.SemiBold, Focusable = false };
 				header.SetBinding(ContentControl.ContentProperty, new Binding("Header") { Source = column });
 				Grid.SetColumn(header, index++);
 				layout.Children.Add(header);
