@@ -20,6 +20,7 @@ using _obdeLix;
 using _soldeLin.Helpers;
 using _soldeLin.ViewModel;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using VCEWindows8Agent;
 
 namespace _soldeLin

@@ -47,4 +47,21 @@ namespace _soldeLin.Annotations
         Members = 2,
         WithMembers = Itself | Members
     }
+
+    /// <summary>
+    /// Marks a parameter, field or return value that is never null.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Parameter | AttributeTargets.Property |
+                    AttributeTargets.Delegate | AttributeTargets.Field)]
+    public sealed class NotNullAttribute : Attribute
+    {
+    }
+
+    /// <summary>
+    /// Marks a method that raises PropertyChanged for the property it is given.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class NotifyPropertyChangedInvocatorAttribute : Attribute
+    {
+    }
 }

@@ -8,7 +8,7 @@ using _soldeLin.Interfaces;
 
 namespace _soldeLin.Model
 {
-	public class CallHistory : IBaseNotifyPropertyChanged
+	public class CallHistory : BaseNotifyPropertyChanged
 	{
 		public PhoneBookContact Contact { get; private set; }
 

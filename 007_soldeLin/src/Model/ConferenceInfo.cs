@@ -1,3 +1,4 @@
+using _soldeLin.Collections;
 using _soldeLin.Helpers;
 using _soldeLin.Helpers.Concurrent;
 using System;

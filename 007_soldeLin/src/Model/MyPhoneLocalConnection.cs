@@ -1,6 +1,7 @@
 using System;
 using _soldeLin.Interfaces;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 
 namespace _soldeLin.Model
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using _soldeLin.ViewModel;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using MyPhoneClientChannelNet.Interfaces;
 using System.Runtime.Caching;
 using _soldeLin.MyPhoneClient.Contacts;

@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using _soldeLin.Collections;
 using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
 using _soldeLin.Model;
 
 namespace _soldeLin.ViewModel
 {
-	public class CallHistoryVM : IBaseNotifyPropertyChanged
+	public class CallHistoryVM : BaseNotifyPropertyChanged
 	{
 		#region Constructor
 

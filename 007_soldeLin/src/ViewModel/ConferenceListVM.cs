@@ -15,6 +15,7 @@ namespace _soldeLin.ViewModel
     using _soldeLin.Views.Conference;
 
     using MyPhone.Notifications;
+    using DateTime = System.DateTime;
 
     using MyPhoneClientChannelNet.Interfaces;
     using MyPhoneClientChannelNet.PublicAPI;

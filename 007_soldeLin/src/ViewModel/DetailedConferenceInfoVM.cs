@@ -7,6 +7,7 @@ using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
 using _soldeLin.Views.Conference;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using Newtonsoft.Json;
 
 namespace _soldeLin.ViewModel

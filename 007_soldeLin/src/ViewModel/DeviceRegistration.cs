@@ -2,6 +2,7 @@ using System;
 using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using MyPhoneCTI;
 
 namespace _soldeLin.ViewModel

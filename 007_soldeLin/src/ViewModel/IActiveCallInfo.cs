@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using _soldeLin.Collections;
 using _soldeLin.MyPhoneClient.ActiveCalls;
 

@@ -1,5 +1,6 @@
 using _soldeLin.ViewModel.Chat;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using System;
 using System.ComponentModel;
 

@@ -1,5 +1,6 @@
 using _soldeLin.Helpers;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using System;
 using System.ComponentModel;
 using System.Windows.Media;

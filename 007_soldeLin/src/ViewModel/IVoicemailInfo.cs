@@ -1,5 +1,6 @@
 using System;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 
 namespace _soldeLin.ViewModel
 {

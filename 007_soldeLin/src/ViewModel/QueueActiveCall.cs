@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Threading;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using MyPhoneClientChannelNet.PublicAPI;
 using _soldeLin.Helpers;
 using QueueStatusType = _soldeLin.Helpers.ActiveQueueCallState;

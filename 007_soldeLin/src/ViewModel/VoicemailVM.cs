@@ -7,6 +7,7 @@ using HWebClientNet;
 using MyPhoneClientChannelNet.Interfaces;
 using MyPhone;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using ProtoBuf;
 using System.IO;
 using Microsoft.Win32;

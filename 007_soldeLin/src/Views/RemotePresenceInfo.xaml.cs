@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using _soldeLin.Collections;
 using _soldeLin.Helpers;
 using _soldeLin.Model;
 using _soldeLin.ViewModel;

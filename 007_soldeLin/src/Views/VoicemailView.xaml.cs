@@ -7,6 +7,7 @@ using _soldeLin.AppWindows;
 using _soldeLin.ViewModel;
 using _soldeLin.Helpers;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using _soldeLin.Interfaces;
 using Telerik.Windows;
 using Telerik.Windows.Controls.GridView;

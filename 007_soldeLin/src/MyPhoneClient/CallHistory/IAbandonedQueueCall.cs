@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Media;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using _soldeLin.ViewModel;
 
 namespace _soldeLin.MyPhoneClient.CallHistory

@@ -5,6 +5,7 @@ using _soldeLin.Collections;
 using _soldeLin.Helpers;
 using _soldeLin.ViewModel;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 
 namespace _soldeLin.MyPhoneClient.MyConnections
 {

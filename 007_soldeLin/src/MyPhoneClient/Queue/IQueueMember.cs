@@ -7,6 +7,7 @@ using _soldeLin.MyPhoneClient.Queue.DistinctQueueMember;
 using _soldeLin.Presenters;
 using _soldeLin.ViewModel;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 
 using Colors = _soldeLin.Helpers.Colors;
 using System.Windows.Media;

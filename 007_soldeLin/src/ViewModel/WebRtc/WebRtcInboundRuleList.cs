@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Telerik.Windows.Controls;
+using _soldeLin.Collections;
 using _soldeLin.Helpers;
 using _soldeLin.Helpers.Concurrent;
 using _soldeLin.Model;
