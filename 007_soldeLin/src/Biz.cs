@@ -22,6 +22,7 @@ using _soldeLin.ViewModel;
 using MyPhone.Notifications;
 using DateTime = System.DateTime;
 using VCEWindows8Agent;
+using _soldeLin.Model;
 
 namespace _soldeLin
 {
@@ -684,7 +685,7 @@ namespace _soldeLin
 				return false;
 
 			var localConnection = GetLocalConnectionInSlot(slot); 
-			if (localConnection == null || localConnection.State == LocalConnectionState.Idle)
+			if (localConnection == null || localConnection.State == LocalConnectionState.UnknownState)
 			{
 				return false;
 			}
@@ -750,7 +751,7 @@ namespace _soldeLin
 			if (IsProfilesUsingCTI)
 			{
 				var localConnection = GetLocalConnectionInSlot(slot);
-			    if (localConnection == null || localConnection.State != LocalConnectionState.Inuse)
+			    if (localConnection == null || localConnection.State != LocalConnectionState.Connected)
 			    {
 					return INVALID_INDEX;
 			    }

@@ -169,7 +169,7 @@ namespace _soldeLin
                 // waits for the Dialing state.
                 bool isCtiProfiles = Biz.Instance.IsProfilesUsingCTI && !Biz.Instance.IsPhoneModelSupportsCTI;
                 if ((!isCtiProfiles && !cs.Incoming && cs.State == CallState.Dialing) ||
-                    (isCtiProfiles && !cs.Incoming && cs.State == CallState.Setup && data.Action == ActionType.Add))
+                    (isCtiProfiles && !cs.Incoming && cs.State == CallState.Setup && data.Action == ActionType.Inserted))
                 {
                     // make call request was accepted
                     lock (_makeCallMonitor)
@@ -182,7 +182,7 @@ namespace _soldeLin
                 }
                 // Calls still in Transition, or with no state at all, stay silent until they
                 // settle. Removals always fire, so add-ins see every call finish.
-                if (data.Action == ActionType.Remove || data.State.GetValueOrDefault(LocalConnectionState.Transition) != LocalConnectionState.Transition)
+                if (data.Action == ActionType.Deleted || data.State.GetValueOrDefault(LocalConnectionState.Transition) != LocalConnectionState.Transition)
                     FireCallStatusChanged(cs);
             }
         }
@@ -354,7 +354,7 @@ namespace _soldeLin
             var pbContact = new PhoneBookContact()
             {
                 FullName = sbContact.DisplayName,
-                ContactType = new ContactTypeVM(ExternalContacts.ExtendedContactType.ActiveDirectory),
+                ContactType = new ContactTypeVM(global::ExternalContacts.ExtendedContactType.ActiveDirectory),
                 Number = sbContact.GetPhoneNumberByType(SfbPhoneType.MobilePhone),
                 Other = sbContact.GetPhoneNumberByType(SfbPhoneType.OtherPhone)
             };
@@ -456,10 +456,10 @@ namespace _soldeLin
             // Sends only the profile id and its custom message as an Edit, marked on both the
             // profile and the list.
             ForwardingProfiles profiles = new ForwardingProfiles();
-            profiles.Items.Add(new ForwardingProfile { Id = ProfileId, CustomMessage = status, Action = ActionType.Edit});
+            profiles.Items.Add(new ForwardingProfile { Id = ProfileId, CustomMessage = status, Action = ActionType.Updated});
             RequestUpdateFwdProfile request = new RequestUpdateFwdProfile();
             request.Update = profiles;
-            request.Update.Action = ActionType.Edit;
+            request.Update.Action = ActionType.Updated;
 
             MakeRequest(request);
         }

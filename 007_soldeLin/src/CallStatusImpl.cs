@@ -91,17 +91,17 @@ namespace _soldeLin
                     case DnType.RingGroup:
                         OriginatorType = OriginatorType.RingGroup;
                         break;
-                    case DnType.External:
+                    case DnType.ExternalLine:
                         OriginatorType = OriginatorType.External;
                         break;
-                    case DnType.IvrService:
+                    case DnType.IVR:
                         OriginatorType = OriginatorType.IvrApplication;
                         break;
-                    case DnType.ParkedCall:
+                    case DnType.Parking:
                         // Parked calls are shown to add-ins as External.
                         OriginatorType = OriginatorType.External;
                         break;
-                    case DnType.VoiceMail:
+                    case DnType.SpecialMenu:
                         OriginatorType = OriginatorType.VoiceMail;
                         break;
                     case DnType.DnGroup:

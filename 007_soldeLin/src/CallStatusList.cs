@@ -39,7 +39,7 @@ namespace _soldeLin
             {
                 // An Add for an id that already exists replaces the old call without firing a
                 // Finished event for it.
-                if (a.Action == ActionType.Add)
+                if (a.Action == ActionType.Inserted)
                 {
                     CallStatusImpl newCall = new CallStatusImpl(a);
                     // Id must be set on every message, because reading Value on an empty nullable
@@ -47,7 +47,7 @@ namespace _soldeLin
                     idToCallStatus[a.Id.Value] = newCall;
                     return newCall;
                 }
-                else if (a.Action == ActionType.Remove)
+                else if (a.Action == ActionType.Deleted)
                 {
                     if (idToCallStatus.ContainsKey(a.Id.Value))
                     {
@@ -59,7 +59,7 @@ namespace _soldeLin
                         return removed;
                     }
                 }
-                else if (a.Action == ActionType.Edit)
+                else if (a.Action == ActionType.Updated)
                 {
                     // Edits are partial: only the fields present in the message change, and a
                     // message for an unknown id returns null.
@@ -109,16 +109,16 @@ namespace _soldeLin
                                 case DnType.RingGroup:
                                     changed.OriginatorType = OriginatorType.RingGroup;
                                     break;
-                                case DnType.External:
+                                case DnType.ExternalLine:
                                     changed.OriginatorType = OriginatorType.External;
                                     break;
-                                case DnType.IvrService:
+                                case DnType.IVR:
                                     changed.OriginatorType = OriginatorType.IvrApplication;
                                     break;
-                                case DnType.ParkedCall:
+                                case DnType.Parking:
                                     changed.OriginatorType = OriginatorType.External;
                                     break;
-                                case DnType.VoiceMail:
+                                case DnType.SpecialMenu:
                                     changed.OriginatorType = OriginatorType.VoiceMail;
                                     break;
                                 case DnType.DnGroup:

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 using System.IO;
-using _BRIVOLIAPhoneClickTapi;
 using _soldeLin.ViewModel;
 using _soldeLin.ViewModel.Hotkey;
 

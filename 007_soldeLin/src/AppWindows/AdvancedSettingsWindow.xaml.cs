@@ -1,8 +1,3 @@
-using _BRIVOLIAPhone;
-using _BRIVOLIAPhone.EventWindows;
-using _BRIVOLIAPhone.MyPhoneMainWindow;
-using _BRIVOLIAPhone.Settings;
-using _soldeLin.CommonApp;
 using _soldeLin.ExtendedControls;
 using _soldeLin.ViewModel;
 using System;

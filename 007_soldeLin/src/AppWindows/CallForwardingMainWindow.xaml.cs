@@ -1,7 +1,6 @@
 using _soldeLin.Helpers;
 using _soldeLin.Views;
 using _soldeLin.Views.ForwardingRules;
-using _BRIVOLIAWinFone;
 using MyPhone.Notifications;
 using MyPhoneClientChannelNet.Interfaces;
 using System;
@@ -11,7 +10,6 @@ using System.Windows.Input;
 using Telerik.Windows.Controls;
 using _soldeLin.ViewModel;
 using _soldeLin.ExtendedControls;
-using _soldeLin.Constants;
 using System.Diagnostics;
 
 namespace _soldeLin.AppWindows

@@ -1,6 +1,5 @@
 using _soldeLin.ExtendedControls;
 using _soldeLin.Helpers;
-using _soldeLin.Helpers.Diagnostics;
 using _soldeLin.ViewModel;
 using System;
 using System.Linq;

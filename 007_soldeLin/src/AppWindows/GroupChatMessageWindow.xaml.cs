@@ -2,7 +2,6 @@ using _soldeLin.Interfaces;
 using System;
 using System.Windows;
 using System.Collections.Specialized;
-using _soldeLin.Properties;
 using System.ComponentModel;
 using _soldeLin.ViewModel;
 using _soldeLin.ViewModel.Chat;
@@ -66,7 +65,7 @@ namespace _soldeLin.AppWindows
             // Only a chat with a single SIP participant closes when that participant's ChatStatus
             // becomes Blocked. Sender is cast to UserPresenceInfo, so every item in the list must
             // be one.
-            if (e.PropertyName == "ChatStatus" && ChatMessagesVM.IsSingleSipChat(Participants) && ((UserPresenceInfo)sender).ChatStatus == MyPhone.Notifications.ChatStatusType.Blocked)
+            if (e.PropertyName == "ChatStatus" && ChatMessagesVM.IsSingleSipChat(Participants) && ((UserPresenceInfo)sender).ChatStatus == MyPhone.Notifications.ChatStatusType.Offline)
             {
                 this.Close();
             }

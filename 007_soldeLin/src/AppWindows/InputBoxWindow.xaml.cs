@@ -1,4 +1,3 @@
-using _soldeLin.ExtendedControls.Delay;
 using MyPhone.Notifications;
 using System;
 using System.Collections.ObjectModel;

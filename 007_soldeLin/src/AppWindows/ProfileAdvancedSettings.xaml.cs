@@ -1,5 +1,3 @@
-using _soldeLin.UserControls;
-using _soldeLin.Utilities;
 using _soldeLin.ViewModel;
 using System;
 using System.CodeDom.Compiler;

@@ -609,7 +609,7 @@ namespace _soldeLin.AppWindows
             {
                 switch (e.Action)
                 {
-                    case ActionType.Added:
+                    case ActionType.Inserted:
                         PresencePaneManager.GroupAdded(e.LocalGroup, myRadDock);
                         break;
                     case ActionType.Deleted:

@@ -18,9 +18,9 @@ namespace _soldeLin.Converters
             // falling back.
             switch ((QueueCallDealStatus)value)
             {
-                case QueueCallDealStatus.DealingWith:
+                case QueueCallDealStatus.Dealing:
                     return (ImageSource)Application.Current.TryFindResource("imgAbandonedQueueCall_DealingWith");
-                case QueueCallDealStatus.DealtWith:
+                case QueueCallDealStatus.Dealt:
                     return (ImageSource)Application.Current.TryFindResource("imgAbandonedQueueCall_DealtWith");
                 // Any status other than DealingWith or DealtWith shows the plain abandoned-call
                 // icon.

@@ -133,9 +133,9 @@ namespace _soldeLin.Converters
                         return Application.Current.TryFindResource("Ringing").ToString();
                     case MyPhone.Notifications.LocalConnectionState.TryingToTransfer:
                         return Application.Current.TryFindResource("TryingToTransfer").ToString();
-                    case MyPhone.Notifications.LocalConnectionState.Unknown:
+                    case MyPhone.Notifications.LocalConnectionState.UnknownState:
                         return string.Empty;
-                    case MyPhone.Notifications.LocalConnectionState.WaitingForOtherParty:
+                    case MyPhone.Notifications.LocalConnectionState.WaitingForNewParty:
                         return Application.Current.TryFindResource("WaitingForOtherParty").ToString();
                 }
             }

@@ -1,7 +1,6 @@
 using System.Windows;
 using _soldeLin.MyPhoneClient.Chat;
 using MyPhone.Notifications;
-using UserControls;
 using _soldeLin.ViewModel;
 
 namespace _soldeLin.Converters

@@ -1,4 +1,3 @@
-using _soldeLin.Utilities;
 using System;
 using System.Windows;
 using System.Windows.Media;

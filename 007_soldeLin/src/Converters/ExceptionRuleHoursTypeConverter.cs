@@ -21,10 +21,10 @@ namespace _soldeLin.Converters
                 case HoursType.AllHours: return App.Current.TryFindResource("AllHours").ToString();
                 case HoursType.OfficeHours: return App.Current.TryFindResource("OfficeHours").ToString();
                 case HoursType.OutOfOfficeHours: return App.Current.TryFindResource("OOOHours").ToString();
-                case HoursType.OutOfOfficeHoursSpecific: return App.Current.TryFindResource("OOOSpecificHours").ToString();
-                case HoursType.OutOfOfficeHoursSpecificWithHolidays: return App.Current.TryFindResource("OOOSpecificHoursIncHolidays").ToString();
+                case HoursType.OutOfSpecificHours: return App.Current.TryFindResource("OOOSpecificHours").ToString();
+                case HoursType.OutOfSpecificHoursIncludingHolidays: return App.Current.TryFindResource("OOOSpecificHoursIncHolidays").ToString();
                 case HoursType.SpecificHours: return App.Current.TryFindResource("SpecificHours").ToString();
-                case HoursType.SpecificHoursNoHolidays: return App.Current.TryFindResource("SpecificHoursExclHolidays").ToString();
+                case HoursType.SpecificHoursExcludingHolidays: return App.Current.TryFindResource("SpecificHoursExclHolidays").ToString();
             }
             // Reached only for HoursType values that no case handles.
             return String.Empty;

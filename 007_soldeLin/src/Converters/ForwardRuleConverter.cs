@@ -87,15 +87,15 @@ namespace _soldeLin.Converters
 
             switch (awayType.Value)
             {
-                case ForwardDestinationType.Voicemail:
+                case ForwardDestinationType.FD_VoiceMail:
                     return ConvertVoicemail(awayNumber, key, extensionNumber);
-                case ForwardDestinationType.External:
+                case ForwardDestinationType.FD_External:
                     return ConvertExternal(awayNumber, mobileNumber);
-                case ForwardDestinationType.ReboundNumber:
+                case ForwardDestinationType.FD_Rebound:
                     return ConvertRebound(awayNumber, mobileNumber);
-                case ForwardDestinationType.Internal:
+                case ForwardDestinationType.FD_Internal:
                     return ConvertInternal(awayNumber, key);
-                case ForwardDestinationType.Disconnect:
+                case ForwardDestinationType.FD_Disconnect:
                     return ConvertDisconnect();
             }
 

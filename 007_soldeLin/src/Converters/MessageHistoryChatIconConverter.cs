@@ -19,11 +19,11 @@ namespace _soldeLin.Converters
                 {
                     return App.Current.TryFindResource("imgGroupChat");
                 }
-                else if (participants[0].ChatStatus == ChatStatusType.Available)
+                else if (participants[0].ChatStatus == ChatStatusType.Online)
                 {
                     return App.Current.TryFindResource("imgMessageGreen");
                 }
-                else if (participants[0].ChatStatus == ChatStatusType.Busy)
+                else if (participants[0].ChatStatus == ChatStatusType.DoNotDisturb)
                 {
                     return App.Current.TryFindResource("imgMessageYellow");
                 }

@@ -5,7 +5,6 @@ using System.Windows.Media;
 using System.Windows;
 using _soldeLin.ViewModel;
 using _soldeLin.Helpers;
-using _soldeLin.UnhandledExceptionManagement;
 
 
 namespace _soldeLin.Converters
@@ -23,21 +22,21 @@ namespace _soldeLin.Converters
 				ConferenceParticipantStatus conferenceParticipantStatus = (ConferenceParticipantStatus)value;
 				switch (conferenceParticipantStatus)
 				{
-					case ConferenceParticipantStatus.Connected:
+					case ConferenceParticipantStatus.CONNECTED:
 						// The lookup is against application resources, so the text follows the
 						// loaded language; a missing key makes ToString throw.
 						return Application.Current.TryFindResource("Connected").ToString();
-					case ConferenceParticipantStatus.Disconnected:
+					case ConferenceParticipantStatus.DISCONNECTED:
 						return Application.Current.TryFindResource("DisConnected").ToString();
-					case ConferenceParticipantStatus.FailedToReach:
+					case ConferenceParticipantStatus.FAILEDTOREACH:
 						return Application.Current.TryFindResource("FailedToReach").ToString();
-					case ConferenceParticipantStatus.HeldByConference:
+					case ConferenceParticipantStatus.HELDBYCONFERENCE:
 						return Application.Current.TryFindResource("HeldByConference").ToString();
-					case ConferenceParticipantStatus.HeldByParticipant:
+					case ConferenceParticipantStatus.HELDBYPARTICIPANT:
 						return Application.Current.TryFindResource("HeldByParticipant").ToString();
-					case ConferenceParticipantStatus.Joining:
+					case ConferenceParticipantStatus.JOINING:
 						return Application.Current.TryFindResource("Joining").ToString();
-					case ConferenceParticipantStatus.Muted:
+					case ConferenceParticipantStatus.MUTED:
 						return Application.Current.TryFindResource("Muted").ToString();
 				}
 			}

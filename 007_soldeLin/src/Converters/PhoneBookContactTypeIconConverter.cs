@@ -15,11 +15,11 @@ namespace _soldeLin.Converters
             var contactType = (ContactType)value;
             switch (contactType)
             {
-                case ContactType.PhoneBook:
+                case ContactType.CompanyPhonebook:
                     return Application.Current.TryFindResource("imgCompanyContacts");
                 case ContactType.LocalCache:
                     return Application.Current.TryFindResource("imgLocalUserContacts");
-                case ContactType.Private:
+                case ContactType.PersonalPhonebook:
                     return Application.Current.TryFindResource("imgPersonalContacts");
                 default:
                     // Unmapped contact types show no icon.

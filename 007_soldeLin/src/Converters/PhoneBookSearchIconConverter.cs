@@ -103,10 +103,10 @@ namespace _soldeLin.Converters
             // this.
             switch ( contact.PhoneBookContactType )
             {
-                case ContactType.LocalUserContacts:
-                case ContactType.PBXCompanyContacts:
+                case ContactType.LocalUser:
+                case ContactType.CompanyPhonebook:
                     return GetImageForPersonalOrCompanyPhoneBookContact( contact );
-                case ContactType.PBXUserContacts:
+                case ContactType.PersonalPhonebook:
                     if ( contact.IsExtensionNumber )
                     {
                         // The presence entry is matched by comparing its extension number with the

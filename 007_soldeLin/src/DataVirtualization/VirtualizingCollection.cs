@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using DataVirtualization;
 
 namespace _soldeLin.DataVirtualization
 {

@@ -1,4 +1,3 @@
-using _soldeLin.ExtendedControls.Delay;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interactivity;

@@ -7,9 +7,7 @@ namespace _soldeLin.Helpers
     using System.Windows.Media.Animation;
     using _soldeLin;
     using _soldeLin.Helpers;
-    using _soldeLin.ViewModel.Contacts;
     using Telerik.Windows.Controls;
-    using _soldeLin.ViewModel.CallHistory;
     using _soldeLin.AppWindows;
 
 

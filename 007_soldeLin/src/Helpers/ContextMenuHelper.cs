@@ -11,7 +11,6 @@ using _soldeLin.MyPhoneClient.CallHistory;
 using _soldeLin.MyPhoneClient.Chat;
 using _soldeLin.MyPhoneClient.Presence;
 
-using _soldeLin.ViewModel.ActiveCalls;
 using MyPhonePlugins;
 using MyPhone.Notifications;
 
@@ -184,12 +183,12 @@ namespace _soldeLin.Helpers
                 var conf = DialPadOperationsVM.Instance.CurrentUserProfileInfo;
 
                 // A null ChatIsEnabled still lets chat through. Only an explicit false hides it.
-                if (conf != null && conf.ChatStatus != ChatStatusType.Off &&
+                if (conf != null && conf.ChatStatus != ChatStatusType.Offline &&
                     conf.SystemParameters.ChatIsEnabled != false) 
                     //in the case of a XA9 that does not support chat we would get a default of null
                 {
                     //exclude extensions that admin has blocked for chat  
-                    var onlyNonBlockedUsersForChat = onlyUidistinctMembers.Where(x => !conf.ChatBlock.IsExtensionBlockedForChat(x.ExtensionNumber, x.BridgeNumber) && (!x.IsSipParticipant || x.ChatStatus != ChatStatusType.Off)).ToList();
+                    var onlyNonBlockedUsersForChat = onlyUidistinctMembers.Where(x => !conf.ChatBlock.IsExtensionBlockedForChat(x.ExtensionNumber, x.BridgeNumber) && (!x.IsSipParticipant || x.ChatStatus != ChatStatusType.Offline)).ToList();
 
                     // generate dictionary from selected items, key is extension number, value is extension name
                     var dic = new SortedDictionary<string, string>(onlyNonBlockedUsersForChat.ToDictionary(x =>
@@ -306,7 +305,7 @@ namespace _soldeLin.Helpers
             }
 
             var conf = DialPadOperationsVM.Instance.CurrentUserProfileInfo;
-            if (contactExtIsOK && !inTransfer && !isMe && conf != null && conf.ChatStatus != ChatStatusType.Off &&
+            if (contactExtIsOK && !inTransfer && !isMe && conf != null && conf.ChatStatus != ChatStatusType.Offline &&
                 conf.SystemParameters.ChatIsEnabled != false) 
                 //in the case of a XA9 that does not support chat we would get a default of null
             {

@@ -4,6 +4,7 @@ using System.Windows;
 
 using _soldeLin.ViewModel;
 using _soldeLin.MyPhoneClient.CallHistory;
+using _soldeLin.Model;
 
 namespace _soldeLin.Helpers
 {

@@ -23,7 +23,7 @@ namespace _soldeLin.Helpers
                 {ControlInView.PhoneBookContacts, typeof (ContactsView)},
                 {ControlInView.CallHistory, typeof (CallHistoryView)},
                 {ControlInView.CallHistoryInfoOperations, typeof (CallHistoryInfoOperations)},
-                {ControlInView.ContactInfoPhoneOperations, typeof (ContactView)},
+                {ControlInView.ContactInfoPhoneOperations, typeof (ContactInfoOperations)},
                 {ControlInView.NewPhoneBookContact, typeof (NewPhoneBookContact)},
                 {ControlInView.VoiceMailInfo, typeof (VoicemailView)},
                 {ControlInView.ConferencesMain, typeof (ConferencesMainView)},

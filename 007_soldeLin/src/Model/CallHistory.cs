@@ -36,7 +36,7 @@ namespace _soldeLin.Model
                     break;
 
                 case MyPhone.Notifications.CallHistoryType.Missed:
-				case MyPhone.Notifications.CallHistoryType.Answered:
+				case MyPhone.Notifications.CallHistoryType.Received:
 					{
 						// The "MakeCall" marker means the last caller id is not a real number, so
 						// the record's caller id is used instead.

@@ -164,27 +164,27 @@ namespace _soldeLin.Model
             // it.
             switch ( Status )
             {
-                case ConferenceParticipantStatus.Connected:
+                case ConferenceParticipantStatus.CONNECTED:
                     // Connected and the held, joining and muted states show the drop icon, while
                     // DisConnected and FailedToReach show the green icon.
                     StatusIcon = Application.Current.TryFindResource( "imgConferenceContactDrop" ) as ImageSource;
                     break;
-                case ConferenceParticipantStatus.DisConnected:
+                case ConferenceParticipantStatus.DISCONNECTED:
                     StatusIcon = Application.Current.TryFindResource( "imgConferenceContactGreen" ) as ImageSource;
                     break;
-                case ConferenceParticipantStatus.FailedToReach:
+                case ConferenceParticipantStatus.FAILEDTOREACH:
                     StatusIcon = Application.Current.TryFindResource( "imgConferenceContactGreen" ) as ImageSource;
                     break;
-                case ConferenceParticipantStatus.HeldByConference:
+                case ConferenceParticipantStatus.HELDBYCONFERENCE:
                     StatusIcon = Application.Current.TryFindResource( "imgConferenceContactDrop" ) as ImageSource;
                     break;
-                case ConferenceParticipantStatus.HeldByParticipant:
+                case ConferenceParticipantStatus.HELDBYPARTICIPANT:
                     StatusIcon = Application.Current.TryFindResource( "imgConferenceContactDrop" ) as ImageSource;
                     break;
-                case ConferenceParticipantStatus.Joining:
+                case ConferenceParticipantStatus.JOINING:
                     StatusIcon = Application.Current.TryFindResource( "imgConferenceContactDrop" ) as ImageSource;
                     break;
-                case ConferenceParticipantStatus.Muted:
+                case ConferenceParticipantStatus.MUTED:
                     StatusIcon = Application.Current.TryFindResource( "imgConferenceContactDrop" ) as ImageSource;
                     break;
                 default:
@@ -201,25 +201,25 @@ namespace _soldeLin.Model
             // status text resource is absent from the application resources.
             switch ( Status )
             {
-                case ConferenceParticipantStatus.Connected:
+                case ConferenceParticipantStatus.CONNECTED:
                     StatusString = Application.Current.TryFindResource( "Connected" ).ToString();
                     break;
-                case ConferenceParticipantStatus.DisConnected:
+                case ConferenceParticipantStatus.DISCONNECTED:
                     StatusString = Application.Current.TryFindResource( "DisConnected" ).ToString();
                     break;
-                case ConferenceParticipantStatus.FailedToReach:
+                case ConferenceParticipantStatus.FAILEDTOREACH:
                     StatusString = Application.Current.TryFindResource( "FailedToReach" ).ToString();
                     break;
-                case ConferenceParticipantStatus.HeldByConference:
+                case ConferenceParticipantStatus.HELDBYCONFERENCE:
                     StatusString = Application.Current.TryFindResource( "HeldByConference" ).ToString();
                     break;
-                case ConferenceParticipantStatus.HeldByParticipant:
+                case ConferenceParticipantStatus.HELDBYPARTICIPANT:
                     StatusString = Application.Current.TryFindResource( "HeldByParticipant" ).ToString();
                     break;
-                case ConferenceParticipantStatus.Joining:
+                case ConferenceParticipantStatus.JOINING:
                     StatusString = Application.Current.TryFindResource( "Joining" ).ToString();
                     break;
-                case ConferenceParticipantStatus.Muted:
+                case ConferenceParticipantStatus.MUTED:
                     StatusString = Application.Current.TryFindResource( "Muted" ).ToString();
                     break;
                 default:
@@ -236,12 +236,12 @@ namespace _soldeLin.Model
             // the icon, text and colour setters, which keep the old value in their default branch.
             switch ( Status )
             {
-                case ConferenceParticipantStatus.Connected:
+                case ConferenceParticipantStatus.CONNECTED:
                     // Connected shows imgMuteOn and Muted shows imgMuteOff, so the icon stands for
                     // the action the user can take, not the current state.
                     MuteStatusIcon = Application.Current.TryFindResource( "imgMuteOn" ) as ImageSource;
                     break;
-                case ConferenceParticipantStatus.Muted:
+                case ConferenceParticipantStatus.MUTED:
                     MuteStatusIcon = Application.Current.TryFindResource( "imgMuteOff" ) as ImageSource;
                     break;
                 default:
@@ -259,10 +259,10 @@ namespace _soldeLin.Model
             // statuses that have a mute icon.
             switch ( Status )
             {
-                case ConferenceParticipantStatus.Connected:
+                case ConferenceParticipantStatus.CONNECTED:
                     MuteStatusVisibility = Visibility.Visible;
                     break;
-                case ConferenceParticipantStatus.Muted:
+                case ConferenceParticipantStatus.MUTED:
                     MuteStatusVisibility = Visibility.Visible;
                     break;
                 default:
@@ -280,25 +280,25 @@ namespace _soldeLin.Model
             // current colour, which is null until a listed status has been set.
             switch ( Status )
             {
-                case ConferenceParticipantStatus.Connected:
+                case ConferenceParticipantStatus.CONNECTED:
                     StatusColor = _normalColor;
                     break;
-                case ConferenceParticipantStatus.DisConnected:
+                case ConferenceParticipantStatus.DISCONNECTED:
                     StatusColor = _redColor;
                     break;
-                case ConferenceParticipantStatus.FailedToReach:
+                case ConferenceParticipantStatus.FAILEDTOREACH:
                     StatusColor = _redColor;
                     break;
-                case ConferenceParticipantStatus.HeldByConference:
+                case ConferenceParticipantStatus.HELDBYCONFERENCE:
                     StatusColor = _normalColor;
                     break;
-                case ConferenceParticipantStatus.HeldByParticipant:
+                case ConferenceParticipantStatus.HELDBYPARTICIPANT:
                     StatusColor = _normalColor;
                     break;
-                case ConferenceParticipantStatus.Joining:
+                case ConferenceParticipantStatus.JOINING:
                     StatusColor = _normalColor;
                     break;
-                case ConferenceParticipantStatus.Muted:
+                case ConferenceParticipantStatus.MUTED:
                     StatusColor = _normalColor;
                     break;
                 default:

@@ -4,7 +4,6 @@ using System.Windows.Media;
 using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
 using MyPhone.Notifications;
-using Telerik.Windows.Controls.Navigation;
 
 namespace _soldeLin.Model
 {
@@ -171,7 +170,7 @@ namespace _soldeLin.Model
                 case ChatStatusType.Online:
                     ChatStatusImage = Application.Current.TryFindResource("imgChatOnline") as ImageSource;
                     break;
-                case ChatStatusType.Busy:
+                case ChatStatusType.DoNotDisturb:
                 case ChatStatusType.DoNotDisturb:
                     ChatStatusImage = Application.Current.TryFindResource("imgChatBusy") as ImageSource;
                     break;
@@ -191,7 +190,7 @@ namespace _soldeLin.Model
                 case ChatStatusType.Online:
                     ChatStatusText = Application.Current.TryFindResource("ChatStatusOnline").ToString();
                     break;
-                case ChatStatusType.Busy:
+                case ChatStatusType.DoNotDisturb:
                 case ChatStatusType.DoNotDisturb:
                     // Busy and DoNotDisturb share one text and one icon.
                     ChatStatusText = Application.Current.TryFindResource("Busy").ToString();
@@ -707,7 +706,7 @@ namespace _soldeLin.Model
                 {
                     case ChatStatusType.Online:
                         return Application.Current.TryFindResource("ChatStatusOnline").ToString();
-                    case ChatStatusType.Busy:
+                    case ChatStatusType.DoNotDisturb:
                         return Application.Current.TryFindResource("ChatStatusBusy").ToString();
                     case ChatStatusType.Offline:
                         return Application.Current.TryFindResource("ChatStatusOffline").ToString();

@@ -123,7 +123,7 @@ namespace _soldeLin.Model
         {
             ID = contact.ID;
             PhoneBookContactType = contact.PhoneBookContactType;
-            if (contact.PhoneBookContactType != MyPhone.Notifications.ContactType.Private && string.IsNullOrEmpty(contact.FirstName) && string.IsNullOrEmpty(contact.LastName) && !string.IsNullOrEmpty(contact.CompanyName))
+            if (contact.PhoneBookContactType != MyPhone.Notifications.ContactType.PersonalPhonebook && string.IsNullOrEmpty(contact.FirstName) && string.IsNullOrEmpty(contact.LastName) && !string.IsNullOrEmpty(contact.CompanyName))
             {
                 FullName = contact.CompanyName;
                 FullNameReverse = contact.CompanyName;

@@ -267,7 +267,7 @@ namespace _soldeLin.MyPhoneClient
             MyPhoneClientChannelNet.PublicAPI.JoinTool.Merge<ForwardingProfiles>(ref _myProfiles, extensionInfo.MyProfiles);
 
             // If this is a full push, just recreate the data
-            if (extensionInfo.Action == ActionType.FULL_LIST)
+            if (extensionInfo.Action == ActionType.FullUpdate)
             {
                 ProfileStatusItems = CreateProfileStatusItems();
                 return;
@@ -426,7 +426,7 @@ namespace _soldeLin.MyPhoneClient
 
         private void ProcessParkings(Parkings parkings)
         {
-            if (parkings.Action == ActionType.FULL_LIST)
+            if (parkings.Action == ActionType.FullUpdate)
             {
                 // A full list replaces the local parkings with a deep copy, so later merges change
                 // the copy and never the message object.
@@ -909,7 +909,7 @@ namespace _soldeLin.MyPhoneClient
 
                     if (profile != null && profile.UseChatStatusFromProfile)
                     {
-                        ChatStatusType chatState = ChatStatusType.ONLINE;
+                        ChatStatusType chatState = ChatStatusType.Online;
                         if (profileStatus != null)
                         {
                             // Matches on the server profile Name, not the shown label, so renaming
@@ -920,14 +920,14 @@ namespace _soldeLin.MyPhoneClient
                                 case "available":
                                 case "custom 1":
 
-                                    chatState = ChatStatusType.ONLINE;
+                                    chatState = ChatStatusType.Online;
                                     break;
                                 case "away":
-                                    chatState = ChatStatusType.AWAY;
+                                    chatState = ChatStatusType.Away;
                                     break;
                                 case "out of office":
                                 case "custom 2":
-                                    chatState = ChatStatusType.DND;
+                                    chatState = ChatStatusType.DoNotDisturb;
                                     break;
                             }
 
@@ -951,7 +951,7 @@ namespace _soldeLin.MyPhoneClient
                 Log.Exception(ex);
             }
             // Reached only after an exception was logged. ONLINE is returned as the fallback.
-            return ChatStatusType.ONLINE;
+            return ChatStatusType.Online;
         }
 
         public IEnumerable<BusyLamp.BusyLampField> BusyLampFields

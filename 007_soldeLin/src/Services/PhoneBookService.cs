@@ -8,9 +8,7 @@ using DateTime = System.DateTime;
 using MyPhoneClientChannelNet.Interfaces;
 using System.Runtime.Caching;
 using _soldeLin.MyPhoneClient.Contacts;
-using _soldeLin.MyPhoneClient.Channel;
 using MyPhoneClientChannelNet.PublicAPI;
-using _soldeLin.ViewModel.DialPadOperations;
 
 namespace _soldeLin.Services
 {
@@ -68,19 +66,19 @@ namespace _soldeLin.Services
             PhoneBookContact selectedContact = null;
 
             //First select own
-            selectedContact = filteredContacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.Own);
+            selectedContact = filteredContacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.LocalUser);
 
             //If we haven't got our contact try company
             if (selectedContact == null)
-                selectedContact = filteredContacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.Company);
+                selectedContact = filteredContacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.CompanyPhonebook);
 
             //If we haven't got our contact try public
             if (selectedContact == null)
-                selectedContact = filteredContacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.Public);
+                selectedContact = filteredContacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.CompanyPhonebook);
 
             //If we haven't got our contact try extension
             if (selectedContact == null)
-                selectedContact = filteredContacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.Extension);
+                selectedContact = filteredContacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.LocalUser);
 
             return selectedContact;
         }
@@ -113,15 +111,15 @@ namespace _soldeLin.Services
             PhoneBookContact selectedContact = null;
 
             //First select own
-            selectedContact = contacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.Own);
+            selectedContact = contacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.LocalUser);
 
             //If we haven't got our contact try company
             if (selectedContact == null)
-                selectedContact = contacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.Company);
+                selectedContact = contacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.CompanyPhonebook);
 
             //If we haven't got our contact try public
             if (selectedContact == null)
-                selectedContact = contacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.Public);
+                selectedContact = contacts.FirstOrDefault(c => c.PhoneBookContactType == ContactType.CompanyPhonebook);
 
             return selectedContact;
         }

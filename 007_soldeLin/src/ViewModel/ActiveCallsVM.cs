@@ -93,7 +93,7 @@ namespace _soldeLin.ViewModel
 					// depends on this queue call existing.
 					EnsureQueueCallShown(call);
 				}
-				else if (lc.Action == ActionType.Delete)
+				else if (lc.Action == ActionType.Deleted)
 				{
 					if (_queueCalls.ContainsKey(callid))
 					{
@@ -148,7 +148,7 @@ namespace _soldeLin.ViewModel
 			{
 				// FullUpdate on a single parking also clears that parking's old connections before
 				// they are re-added below.
-				if (park.Action == ActionType.Delete || park.Action == ActionType.FullUpdate)
+				if (park.Action == ActionType.Deleted || park.Action == ActionType.FullUpdate)
 				{
 					List<int> val;
 					if (_prksCalls.TryGetValue(park.Id.Value, out val))
@@ -161,7 +161,7 @@ namespace _soldeLin.ViewModel
 					}
 				}
 
-				if (park.Action != ActionType.FullUpdate && park.Action != ActionType.Update)
+				if (park.Action != ActionType.FullUpdate && park.Action != ActionType.Updated)
 					continue;
 
 				if (!_prksCalls.TryGetValue(park.Id.Value, out var tmp1))
@@ -208,7 +208,7 @@ namespace _soldeLin.ViewModel
 
 			foreach (var ivr in ivrs.Items)
 			{
-				if (ivr.Action == ActionType.Delete || ivr.Action == ActionType.FullUpdate)
+				if (ivr.Action == ActionType.Deleted || ivr.Action == ActionType.FullUpdate)
 				{
 					List<int> val;
 
@@ -222,7 +222,7 @@ namespace _soldeLin.ViewModel
 					}
 				}
 
-				if (ivr.Action != ActionType.FullUpdate && ivr.Action != ActionType.Update)
+				if (ivr.Action != ActionType.FullUpdate && ivr.Action != ActionType.Updated)
 					continue;
 
 				if (!_ivrsCalls.TryGetValue(ivr.Id.Value, out var tmp))
@@ -272,13 +272,13 @@ namespace _soldeLin.ViewModel
 				if (calllist != null)
 					calllist.Add(lc.Id.Value);
 			}
-			else if (lc.Action == ActionType.Delete)
+			else if (lc.Action == ActionType.Deleted)
 			{
 				ProcessDeleted(lc.Id.Value);
 				if (calllist != null)
 					calllist.Remove(lc.Id.Value);
 			}
-			else if (lc.Action == ActionType.Update)
+			else if (lc.Action == ActionType.Updated)
 			{
 				// Update for a connection never seen in a FullUpdate is ignored.
 				if (_idToCallId.ContainsKey(lc.Id.Value))
@@ -318,7 +318,7 @@ namespace _soldeLin.ViewModel
 			foreach (var group in grps.Items)
 			{				
 				// Deleted group
-				if(group.Action.Value == ActionType.Delete)
+				if(group.Action.Value == ActionType.Deleted)
 				{
 					if (_grpcons.ContainsKey(group.Id.Value))
 					{
@@ -337,7 +337,7 @@ namespace _soldeLin.ViewModel
 				if (group.Members != null)
 				{
 					// Groupmembers.action == delete
-					if (group.Members.Action.Value == ActionType.Delete)
+					if (group.Members.Action.Value == ActionType.Deleted)
 					{
 						if (_grpcons.ContainsKey(group.Id.Value))
 						{
@@ -385,14 +385,14 @@ namespace _soldeLin.ViewModel
 									_grpcons[group.Id.Value][member.Id.Value].Add(connection.Id.Value);
 									UpdateConnection(connection, null);
 								}
-								else if (connection.Action == ActionType.Delete)
+								else if (connection.Action == ActionType.Deleted)
 								{
 									// List removal comes before UpdateConnection, which deletes
 									// the call through ProcessDeleted.
 									_grpcons[group.Id.Value][member.Id.Value].Remove(connection.Id.Value);
 									UpdateConnection(connection, null);
 								}
-								else if (connection.Action == ActionType.Update)
+								else if (connection.Action == ActionType.Updated)
 								{
 									UpdateConnection(connection, null);
 								}

@@ -5,7 +5,6 @@ using MyPhone;
 using MyPhone.Notifications;
 using ProtoBuf;
 using _soldeLin.Interfaces;
-using _soldeLin.Util;
 using Telerik.Windows.Controls;
 
 

@@ -159,7 +159,7 @@ namespace _soldeLin.ViewModel
                 // deleted, the reverse of the order AddGroup uses.
                 _groups.Remove(group);
                 AllUserPresenceInfoVM.Instance.Everybody.Remove(group);
-                Biz.Instance.OnPresenceInfoChanged(new PresenceInfoChangedEventArgs(group, ActionType.DELETE));
+                Biz.Instance.OnPresenceInfoChanged(new PresenceInfoChangedEventArgs(group, ActionType.Deleted));
             }
             // ToArray snapshots the matches, because removing from GroupMembers while enumerating
             // the live query would invalidate the enumerator.
@@ -178,7 +178,7 @@ namespace _soldeLin.ViewModel
             IContactGroup newgrp = _groupsInfo.CreateGroup(grp, this);
             _groups.Add(newgrp);
             AllUserPresenceInfoVM.Instance.Everybody.Add(newgrp);
-            Biz.Instance.OnPresenceInfoChanged(new PresenceInfoChangedEventArgs(newgrp, ActionType.CREATE));
+            Biz.Instance.OnPresenceInfoChanged(new PresenceInfoChangedEventArgs(newgrp, ActionType.Inserted));
             AllUserPresenceInfoVM.Instance.AddRange(newgrp.GroupPresenceMembers);
             GroupMembers.AddFew(newgrp.GroupPresenceMembers);
         }      
@@ -208,7 +208,7 @@ namespace _soldeLin.ViewModel
         /// </summary>
         public void ProcessGroupMember(IContactGroup group, int groupId, GroupMember grpMember, string groupName)
         {
-            if (grpMember.Action == ActionType.CREATE)
+            if (grpMember.Action == ActionType.Inserted)
             {
                 var upi = new UserPresenceInfo(_sortMode, group, grpMember, groupId, BridgeNumber);
                 group.GroupPresenceMembers.Add(upi);
@@ -222,12 +222,12 @@ namespace _soldeLin.ViewModel
                 UserPresenceInfo upres = GroupMembers.FirstOrDefault(x => x.GroupId == groupId && x.ID == grpMember.Id.Value);
                 if (upres != null)
                 {
-                    if (grpMember.Action == ActionType.DELETE)
+                    if (grpMember.Action == ActionType.Deleted)
                     {
                         AllUserPresenceInfoVM.Instance.Remove(upres);
                         GroupMembers.Remove(upres);
                     }
-                    else if (grpMember.Action == ActionType.UPDATE)
+                    else if (grpMember.Action == ActionType.Updated)
                     {
                         upres.Update(grpMember);
                     }
@@ -246,7 +246,7 @@ namespace _soldeLin.ViewModel
             foreach (IContactGroup group in _groups)
             {
                 AllUserPresenceInfoVM.Instance.Everybody.Remove(group);
-                Biz.Instance.OnPresenceInfoChanged(new PresenceInfoChangedEventArgs(group, ActionType.DELETE));
+                Biz.Instance.OnPresenceInfoChanged(new PresenceInfoChangedEventArgs(group, ActionType.Deleted));
             }
         }
 

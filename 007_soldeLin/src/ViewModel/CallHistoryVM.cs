@@ -65,7 +65,7 @@ namespace _soldeLin.ViewModel
             var msg = new MyPhone.Notifications.RequestCallHistory
             {
                 DnOwner = Biz.Instance.GetDnOwner(),
-                CallType = MyPhone.Notifications.CallHistoryType.All,
+                CallType = MyPhone.Notifications.CallHistoryType.AllCalls,
                 RecordOffset = 0, RecordLimit = RECORDS_TO_LOAD
             };
 
@@ -129,7 +129,7 @@ namespace _soldeLin.ViewModel
 		{
 			var deleteRequest = new MyPhone.Notifications.RequestDeleteCallHistory
 			{
-				Type = MyPhone.Notifications.DeleteHistoryType.Pkid,
+				Type = MyPhone.Notifications.DeleteHistoryType.IdList,
 				IdList = { (int)callHistory.IDMP }
 			}; 
 
@@ -160,7 +160,7 @@ namespace _soldeLin.ViewModel
 		{
 			var deleteRequest = new MyPhone.Notifications.RequestDeleteCallHistory
 			{
-				Type = MyPhone.Notifications.DeleteHistoryType.Pkid,
+				Type = MyPhone.Notifications.DeleteHistoryType.IdList,
 			}; deleteRequest.IdList.AddRange(callRecords.Select(item => (int?)item.IDMP));
 
 			RequestHelper.RunRequestAsync(message: deleteRequest, requestResultHandler: (success, ex) =>

@@ -1,4 +1,3 @@
-using _soldeLin.Extensions;
 using Newtonsoft.Json;
 using System;
 using System.Collections.ObjectModel;
@@ -10,6 +9,7 @@ using System.Windows;
 using System.Windows.Input;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Data;
+using _soldeLin.Model;
 
 namespace _soldeLin.ViewModel
 {

@@ -12,6 +12,8 @@ using _soldeLin.Views.Conference;
 using MyPhone.Notifications;
 using MyPhoneClientChannelNet.Interfaces;
 using ProtoBuf;
+using _soldeLin.Views;
+using _soldeLin.Model;
 
 namespace _soldeLin.ViewModel
 {
@@ -44,7 +46,7 @@ namespace _soldeLin.ViewModel
                 if (conference.IsWebMeeting)
                 {
                     var newState = conference.DetailedConferenceInfo.WebMeetingState;
-                    newState.Action = ActionType.DELETE;
+                    newState.Action = ActionType.Deleted;
 
                     var result = App.Channel.Request(newState) as ResponseAcknowledge;
 
@@ -108,7 +110,7 @@ namespace _soldeLin.ViewModel
                 state = state.Clone();
             }
 
-            state.MeetingProfile = (details.VideoConferenceProfileType == VideoConferenceProfileType.Standard) ? WebMeetingProfile.WEBMEETING_STANDARD : WebMeetingProfile.WEBMEETING_LARGEMEETING;
+            state.MeetingProfile = (details.VideoConferenceProfileType == VideoConferenceProfileType.Standard) ? WebMeetingProfile.Webmeeting : WebMeetingProfile.Webinar;
             // Only changed fields are sent. Each property is set to null when it equals the value
             // already held in the state, so the request carries a delta and unchanged settings
             // stay as the server has them.
@@ -143,7 +145,7 @@ namespace _soldeLin.ViewModel
                 var newPart = details.Participants.FirstOrDefault(exp => string.Equals(exp.Email, oldPart.Email, StringComparison.OrdinalIgnoreCase));
                 if (newPart == null)
                 {
-                    oldPart.Action = ActionType.DELETE;
+                    oldPart.Action = ActionType.Deleted;
                 }
             }
 
@@ -157,7 +159,7 @@ namespace _soldeLin.ViewModel
                 {
                     item = new WebMeetingParticipant
                     {
-                        Action = ActionType.CREATE,
+                        Action = ActionType.Inserted,
                         Email = p.Email
                     };
                 }
@@ -167,7 +169,7 @@ namespace _soldeLin.ViewModel
                     {
                         continue;
                     }
-                    item.Action = ActionType.UPDATE;
+                    item.Action = ActionType.Updated;
                 }
 
                 item.ExtensionNumber = p.Number;
@@ -189,10 +191,10 @@ namespace _soldeLin.ViewModel
             // has an explicit action.
             foreach (var p in state.Participants.Items.Where(t => ! t.Action.HasValue))
             {
-                p.Action = ActionType.NOACTION;
+                p.Action = ActionType.NoUpdates;
             }
 
-            state.CalendarType = CalendarServiceType.Conference;
+            state.CalendarType = CalendarServiceType.NoService;
 
             // The reply may be a new WebMeetingState, which replaces the held one, or an
             // acknowledge, whose failure is shown and makes the method return false.
@@ -284,7 +286,7 @@ namespace _soldeLin.ViewModel
                 Moderators = sc.Moderators,
                 EmailBody = sc.EmailBody,
                 ExternalNumberOfConference = details.MainDidNumber,
-                CalendarType = CalendarServiceType.Conference
+                CalendarType = CalendarServiceType.NoService
             };
 
             // Only an existing conference is reloaded after the request. The callback runs
@@ -608,7 +610,7 @@ namespace _soldeLin.ViewModel
         {
             // Mute toggles: a muted participant is sent "0" to unmute, and any other status is
             // sent "1".
-            SendRequestChangeConference(new RequestChangeConference { method = "mute", member = participant.ID.ToString(CultureInfo.InvariantCulture), mute = participant.Status == ConferenceParticipantStatus.Muted ? "0" : "1" }, conference);
+            SendRequestChangeConference(new RequestChangeConference { method = "mute", member = participant.ID.ToString(CultureInfo.InvariantCulture), mute = participant.Status == ConferenceParticipantStatus.MUTED ? "0" : "1" }, conference);
         }
 
         /// <summary>
@@ -619,14 +621,14 @@ namespace _soldeLin.ViewModel
         {
             switch (participant.Status)
             {
-                case ConferenceParticipantStatus.Invited:
-                case ConferenceParticipantStatus.Ringing:
-                case ConferenceParticipantStatus.Connected:
-                case ConferenceParticipantStatus.UnMuted:
-                case ConferenceParticipantStatus.Muted:
+                case ConferenceParticipantStatus.JOINING:
+                case ConferenceParticipantStatus.JOINING:
+                case ConferenceParticipantStatus.CONNECTED:
+                case ConferenceParticipantStatus.CONNECTED:
+                case ConferenceParticipantStatus.MUTED:
                     DropConferenceParticipant(participant, conference);
                     break;
-                case ConferenceParticipantStatus.Disconnected:
+                case ConferenceParticipantStatus.DISCONNECTED:
                 case ConferenceParticipantStatus.Unknown:
                     AddConferenceParticipant(participant, conference);
                     break;

@@ -1,3 +1,4 @@
+using _soldeLin.Model;
 namespace _soldeLin.ViewModel
 {
     using System;
@@ -191,24 +192,24 @@ namespace _soldeLin.ViewModel
 
             // A Reload replaces the whole list, so existing participants are dropped first and the
             // items below rebuild it from scratch.
-            if (participants.Action == MyPhone.Notifications.ActionType.Reload)
+            if (participants.Action == MyPhone.Notifications.ActionType.FullUpdate)
             {
                 info.Participants.Clear();
             }
 
             switch (participants.Action)
             {
-                case MyPhone.Notifications.ActionType.Add:
-                case MyPhone.Notifications.ActionType.Reload:
-                case MyPhone.Notifications.ActionType.Refresh:
+                case MyPhone.Notifications.ActionType.Inserted:
+                case MyPhone.Notifications.ActionType.FullUpdate:
+                case MyPhone.Notifications.ActionType.Updated:
                     foreach (var participant in participants.Items)
                     {
                         var info1 = info;
                         var localConf = info1.Participants.FirstOrDefault(x => x.ID == participant.Id);
                         switch (participant.Action)
                         {
-                            case MyPhone.Notifications.ActionType.Add:
-                            case MyPhone.Notifications.ActionType.Reload:
+                            case MyPhone.Notifications.ActionType.Inserted:
+                            case MyPhone.Notifications.ActionType.FullUpdate:
                                 int index = -1;
 
                                 // in case of podium panel when we add participant
@@ -242,7 +243,7 @@ namespace _soldeLin.ViewModel
                                     info.Participants[index] = newItem;
                                 }
                                 break;
-                            case MyPhone.Notifications.ActionType.Refresh:
+                            case MyPhone.Notifications.ActionType.Updated:
                                 // A Refresh for an Id not in the local list is ignored. Only an
                                 // Add or Reload item creates a participant.
                                 if (localConf == null)
@@ -258,7 +259,7 @@ namespace _soldeLin.ViewModel
                             // This case is reached only for items inside an Add, Reload or Refresh
                             // batch. A batch whose own Action is Remove falls outside the outer
                             // switch and changes nothing.
-                            case MyPhone.Notifications.ActionType.Remove:
+                            case MyPhone.Notifications.ActionType.Deleted:
                                 if (localConf != null)
                                 {
                                     info.Participants.Remove(localConf);
@@ -282,7 +283,7 @@ namespace _soldeLin.ViewModel
         private static bool IsGoodStatus(ConferenceParticipantStatus status)
         {
             // Returns true for every status except Hold and Connected.
-            return status != MyPhone.Notifications.ConferenceParticipantStatus.Hold && status != MyPhone.Notifications.ConferenceParticipantStatus.Connected;
+            return status != MyPhone.Notifications.ConferenceParticipantStatus.HELDBYCONFERENCE && status != MyPhone.Notifications.ConferenceParticipantStatus.CONNECTED;
         }
 
         /// <summary>
@@ -734,7 +735,7 @@ namespace _soldeLin.ViewModel
             {
                 // Web meeting participants carry no server Id, so they get -1, status Hold and are
                 // shown unconditionally.
-                var conferenceParticipant = new PrivateConferenceParticipant(-1, participant.Name, participant.ExtensionNumber, ConferenceParticipantStatus.Hold);
+                var conferenceParticipant = new PrivateConferenceParticipant(-1, participant.Name, participant.ExtensionNumber, ConferenceParticipantStatus.HELDBYCONFERENCE);
 
                 conferenceParticipant.IsVisible = true;
                 conf.Participants.Add(conferenceParticipant);
@@ -750,7 +751,7 @@ namespace _soldeLin.ViewModel
         {
             var actionType = msg.Action;
 
-            if (actionType == MyPhone.Notifications.ActionType.Reload)
+            if (actionType == MyPhone.Notifications.ActionType.FullUpdate)
             {
                 // A Reload drops every public conference but keeps the private one, which is
                 // driven by MyExtensionInfo rather than by this message.
@@ -759,8 +760,8 @@ namespace _soldeLin.ViewModel
 
             switch (actionType)
             {
-                case MyPhone.Notifications.ActionType.Reload:
-                case MyPhone.Notifications.ActionType.Refresh:
+                case MyPhone.Notifications.ActionType.FullUpdate:
+                case MyPhone.Notifications.ActionType.Updated:
 
                     if (msg.Items != null && msg.Items.Count > 0)
                     {
@@ -778,9 +779,9 @@ namespace _soldeLin.ViewModel
                             {
                                 switch (confState.Action.Value)
                                 {
-                                    case MyPhone.Notifications.ActionType.Add:
-                                    case MyPhone.Notifications.ActionType.Reload:
-                                    case MyPhone.Notifications.ActionType.Refresh:
+                                    case MyPhone.Notifications.ActionType.Inserted:
+                                    case MyPhone.Notifications.ActionType.FullUpdate:
+                                    case MyPhone.Notifications.ActionType.Updated:
                                         // Conferences are matched by Id. A new one is added only
                                         // after its state and participants are filled, so the list
                                         // never shows a half-built entry.
@@ -801,7 +802,7 @@ namespace _soldeLin.ViewModel
                                         }
 
                                         break;
-                                    case MyPhone.Notifications.ActionType.Remove:
+                                    case MyPhone.Notifications.ActionType.Deleted:
                                         // _RemoveConference ignores a null Id and removes only the
                                         // first match.
                                         _RemoveConference(confState.Id);

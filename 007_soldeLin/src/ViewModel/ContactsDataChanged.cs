@@ -90,18 +90,18 @@ namespace _soldeLin.ViewModel
 
                 // Only extension updates are handled here; other extension change types are
                 // ignored.
-                if (updateMsg.Type == DnType.DnExtension)
+                if (updateMsg.Type == DnType.Extension)
                 {
                     if (updateMsg.Update != null)
                     {
                         switch (updateMsg.Update.Action)
                         {
-                            case ActionType.Delete:
+                            case ActionType.Deleted:
                                 DeleteContact(updateMsg.Update);
                                 break;
 
-                            case ActionType.Add:
-                            case ActionType.Update:
+                            case ActionType.Inserted:
+                            case ActionType.Updated:
                                 UpdateContact(updateMsg.Update);
                                 break;
                         }
@@ -122,16 +122,16 @@ namespace _soldeLin.ViewModel
                 {
                     switch (updateMsg.Update.Action)
                     {
-                        case ActionType.MarkExtensionNumberAsFalse:
+                        case ActionType.NoUpdates:
                             // This action is skipped on purpose and leaves the list unchanged.
                             return;
 
-                        case ActionType.Delete:
+                        case ActionType.Deleted:
                             DeleteContact(updateMsg.Update);
                             break;
 
-                        case ActionType.Add:
-                        case ActionType.Update:
+                        case ActionType.Inserted:
+                        case ActionType.Updated:
                             UpdateContact(updateMsg.Update);
                             break;
                     }

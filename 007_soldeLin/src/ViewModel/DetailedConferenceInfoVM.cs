@@ -1,8 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using _soldeLin.Common;
-using _soldeLin.Core;
 using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
 using _soldeLin.Views.Conference;

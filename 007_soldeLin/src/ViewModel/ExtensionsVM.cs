@@ -128,12 +128,12 @@ namespace _soldeLin.ViewModel
 				if (m.Update != null)
 					switch (m.Update.Action)
 					{
-						case ActionType.Delete:
+						case ActionType.Deleted:
 							DeleteExtension(m.Update);
 							break;
 
 						case ActionType.FullUpdate:
-						case ActionType.Update:
+						case ActionType.Updated:
 							// visibility were changed, need to update extensions collection
 							UpdateExtension(m.Update, m.Type.Value);
 							break;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using _soldeLin.MyPhoneClient;
-using _soldeLin.MyPhoneClient.Controls;
 using MyPhoneClientChannelNet.PublicAPI;
 
 namespace _soldeLin.ViewModel
@@ -29,26 +28,26 @@ namespace _soldeLin.ViewModel
         /// <summary>
         /// Register external contact in the storage
         /// </summary>
-        public void AddExternalContact(ExternalContacts.IExternalContact ext)
+        public void AddExternalContact(global::ExternalContacts.IExternalContact ext)
         {
             switch (ext.Type)
             {
-                case ExternalContacts.ExtendedContactType.Google:
+                case global::ExternalContacts.ExtendedContactType.Google:
                     _googleContacts.RegisterContact(ext);
                     break;
-                case ExternalContacts.ExtendedContactType.Office:
+                case global::ExternalContacts.ExtendedContactType.Office:
                     _officeContacts.RegisterContact(ext);
                     break;
             }
         }
-        public void RemoveExternalContacts(ExternalContacts.ExtendedContactType t)
+        public void RemoveExternalContacts(global::ExternalContacts.ExtendedContactType t)
         {
             switch (t)
             {
-                case ExternalContacts.ExtendedContactType.Google:
+                case global::ExternalContacts.ExtendedContactType.Google:
                     _googleContacts.Clear();
                     break;
-                case ExternalContacts.ExtendedContactType.Office:
+                case global::ExternalContacts.ExtendedContactType.Office:
                     _officeContacts.Clear();
                     break;
             }
@@ -56,8 +55,8 @@ namespace _soldeLin.ViewModel
         readonly ICollection<ConferenceParticipantInfo> _conferenceParticipant = new List<ConferenceParticipantInfo>();
         readonly ICollection<PhoneBookContact> _phoneBook = new List<PhoneBookContact>();
         readonly ICollection<PhoneBookContact> _phoneBookSearch = new List<PhoneBookContact>();
-        private readonly Dictionary<string, ExternalContacts.IExternalContact> _officeContacts = new Dictionary<string, ExternalContacts.IExternalContact>();
-        private readonly Dictionary<string, ExternalContacts.IExternalContact> _googleContacts = new Dictionary<string, ExternalContacts.IExternalContact>();
+        private readonly Dictionary<string, global::ExternalContacts.IExternalContact> _officeContacts = new Dictionary<string, global::ExternalContacts.IExternalContact>();
+        private readonly Dictionary<string, global::ExternalContacts.IExternalContact> _googleContacts = new Dictionary<string, global::ExternalContacts.IExternalContact>();
         public string LookupContactName(string number, string defaultName)
         {
             var nameInGoogle = _googleContacts.ExtractDisplayName(number);
@@ -73,7 +72,7 @@ namespace _soldeLin.ViewModel
     }
     public static class ExternaContactDictExtension
     {
-        private static void AddIfNotEmpty(this Dictionary<string, ExternalContacts.IExternalContact> dict, ExternalContacts.IExternalContact ext, string number)
+        private static void AddIfNotEmpty(this Dictionary<string, global::ExternalContacts.IExternalContact> dict, global::ExternalContacts.IExternalContact ext, string number)
         {
             if (!string.IsNullOrEmpty(number))
             {
@@ -82,7 +81,7 @@ namespace _soldeLin.ViewModel
                 dict[number] = ext;
             }
         }
-        public static string ExtractDisplayName(this Dictionary<string, ExternalContacts.IExternalContact> dict, string number)
+        public static string ExtractDisplayName(this Dictionary<string, global::ExternalContacts.IExternalContact> dict, string number)
         {
             // Returns null for an unknown number so the caller can fall through to the other
             // provider or the default.
@@ -93,7 +92,7 @@ namespace _soldeLin.ViewModel
                 return displayName;
             return null;
         }
-        private static void RegisterContactNumber(Dictionary<string,ExternalContacts.IExternalContact> dict, ExternalContacts.IExternalContact ext, string someOfExtensionNumbers)
+        private static void RegisterContactNumber(Dictionary<string,global::ExternalContacts.IExternalContact> dict, global::ExternalContacts.IExternalContact ext, string someOfExtensionNumbers)
         {
             AddIfNotEmpty(dict, ext, someOfExtensionNumbers);
             string sanitizedNumber = Utils.SanitizeNumberContact(someOfExtensionNumbers);
@@ -108,7 +107,7 @@ namespace _soldeLin.ViewModel
         /// Mobile, both business numbers and the main number all map to the same contact; empty
         /// ones are skipped.
         /// </summary>
-        public static void RegisterContact(this Dictionary<string, ExternalContacts.IExternalContact> dict, ExternalContacts.IExternalContact ext)
+        public static void RegisterContact(this Dictionary<string, global::ExternalContacts.IExternalContact> dict, global::ExternalContacts.IExternalContact ext)
         {
             RegisterContactNumber(dict, ext, ext.Number);
             RegisterContactNumber(dict, ext, ext.Mobile2);
@@ -120,7 +119,7 @@ namespace _soldeLin.ViewModel
         /// With both name parts empty the string is a single space, which IsNullOrWhiteSpace
         /// rejects, so Email is used instead.
         /// </summary>
-        public static string DisplayName(this ExternalContacts.IExternalContact ext)
+        public static string DisplayName(this global::ExternalContacts.IExternalContact ext)
         {
             var res = $"{ext.FirstName} {ext.LastName}";
             if (!string.IsNullOrWhiteSpace(res))

@@ -79,9 +79,9 @@ namespace _soldeLin.ViewModel
             // every action type, including ones that are neither Full nor Update.
             _activeCallsVM.ACUpdate(groups);
 
-            if (groups.Action == ActionType.Full)
+            if (groups.Action == ActionType.FullUpdate)
                 ProcessFullUpdateGroups(groups);
-            else if (groups.Action == ActionType.Update)
+            else if (groups.Action == ActionType.Updated)
                 ProcessUpdateGroups(groups);
         }
 
@@ -104,16 +104,16 @@ namespace _soldeLin.ViewModel
             {
                 switch (group.Action)
                 {
-                    case ActionType.Delete:
+                    case ActionType.Deleted:
                         bridge.DeleteGroup(group);   //full delete group
                         break;
                     // A Full item replaces the existing group. Removing it first makes sure no
                     // members from the previous state remain.
-                    case ActionType.Full:
+                    case ActionType.FullUpdate:
                         bridge.DeleteGroup(group);      //delete and add group 
                         bridge.AddGroup(group);       //because previous group is not full 
                         break;
-                    case ActionType.Update:
+                    case ActionType.Updated:
                         bridge.UpdateGroup(group);
                         break;
                 }

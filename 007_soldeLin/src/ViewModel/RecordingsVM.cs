@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using _soldeLin.Interfaces;
-using HWebClientNet;
 using MyPhoneClientChannelNet.Interfaces;
 using MyPhone;
 using MyPhone.Notifications;
@@ -9,23 +8,11 @@ using _soldeLin.ViewModel;
 using _soldeLin.Model;
 using Microsoft.Win32;
 using System.Windows;
-using QuickConverter;
-using _soldeLin.Util;
 using Telerik.Windows.Controls;
 using System.Windows.Threading;
 using System.Runtime.Serialization.Json;
-using HidTelephonyManager;
 using System.Timers;
-using QuickConverter.EquationTokenizer.ExpressionTokens;
 using Microsoft.Lync.Model;
-using Microsoft.Lync.Model.Conversation;
-using Microsoft.Lync.Model.Group;
-using Microsoft.Lync.Model.Extensibility;
-using Namespace3CXTransferForLync;
-using MyPhone.Notifications.Core;
-using MyPhone.SharePoint;
-using MyPhone.Notifications.Lync;
-using Microsoft.Lync.Model.Conversation.AudioVideo;
 
 namespace _soldeLin.ViewModel
 {

@@ -2,7 +2,6 @@ using _soldeLin.MyPhoneClient.Queue.DistinctQueueMember;
 using _soldeLin.MyPhoneClient.Presence;
 using System.Windows.Input;
 using Telerik.Windows.Controls;
-using _soldeLin.ExtendedControls.BehaviorsEx;
 using _soldeLin.Helpers;
 using _soldeLin.Model;
 using System.Windows;

@@ -7,7 +7,7 @@ using _soldeLin.Helpers;
 using System.Collections.Generic;
 using System.Linq;
 using _soldeLin.Interfaces;
-using AccountsData;
+using _soldeLin;
 
 namespace _soldeLin.ViewModel
 {
@@ -214,11 +214,11 @@ namespace _soldeLin.ViewModel
         {
             switch (this.ChatStatus)
             {
-                case ChatStatusType.Available:
+                case ChatStatusType.Online:
                     this.ChatStatusImage = Application.Current.TryFindResource("imgChatOnline") as ImageSource;
                     break;
-                case ChatStatusType.Busy:
-                case ChatStatusType.DND:
+                case ChatStatusType.DoNotDisturb:
+                case ChatStatusType.DoNotDisturb:
                     this.ChatStatusImage = Application.Current.TryFindResource("imgChatBusy") as ImageSource;
                     break;
                 default:
@@ -230,13 +230,13 @@ namespace _soldeLin.ViewModel
         {
             switch (this.ChatStatus)
             {
-                case ChatStatusType.Available:
+                case ChatStatusType.Online:
                     // TryFindResource returns null when the key is missing, so ToString would
                     // throw there. All three keys must exist in application resources.
                     this.ChatStatusText = Application.Current.TryFindResource("ChatStatusOnline").ToString();
                     break;
-                case ChatStatusType.Busy:
-                case ChatStatusType.DND:
+                case ChatStatusType.DoNotDisturb:
+                case ChatStatusType.DoNotDisturb:
                     this.ChatStatusText = Application.Current.TryFindResource("Busy").ToString();
                     break;
                 default:
@@ -566,11 +566,11 @@ namespace _soldeLin.ViewModel
             {
                 switch (this.ChatStatus)
                 {
-                    case ChatStatusType.Available:
+                    case ChatStatusType.Online:
                         return Application.Current.TryFindResource("ChatStatusOnline").ToString();
                     // Busy has no case here and produces an empty tooltip, while the chat text and
                     // image treat it like DND.
-                    case ChatStatusType.DND:
+                    case ChatStatusType.DoNotDisturb:
                         return Application.Current.TryFindResource("ChatStatusBusy").ToString();
                     case ChatStatusType.Offline:
                         return Application.Current.TryFindResource("ChatStatusOffline").ToString();

@@ -1,7 +1,6 @@
 using _soldeLin.Collections;
 using _soldeLin.Helpers;
 using _soldeLin.Helpers.Concurrent;
-using _soldeLin.Helpers.Encryption;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.ObjectModel;
 using _soldeLin.Interfaces;
-using HWebClientNet;
 using MyPhoneClientChannelNet.Interfaces;
 using MyPhone;
 using MyPhone.Notifications;
@@ -11,7 +10,6 @@ using DateTime = System.DateTime;
 using ProtoBuf;
 using System.IO;
 using Microsoft.Win32;
-using _soldeLin.Util;
 
 
 namespace _soldeLin.ViewModel

@@ -1,7 +1,6 @@
 using _soldeLin.Helpers.Concurrent;
 using _soldeLin.Model;
 using MyPhone.Notifications;
-using MyPhone.Notifications.Entity;
 using System;
 using System.Linq.Expressions;
 using _soldeLin.Helpers;
@@ -170,7 +169,7 @@ namespace _soldeLin.ViewModel
 
             // A non-local entry with no first or last name but a company name is shown by its
             // company name, in both name orders; otherwise the contact's own name fields are used.
-            if (contact.PhoneBookContactType != MyPhone.Notifications.ContactType.Local && String.IsNullOrEmpty(contact.FirstName) && String.IsNullOrEmpty(contact.LastName) && !String.IsNullOrEmpty(contact.CompanyName))
+            if (contact.PhoneBookContactType != MyPhone.Notifications.ContactType.LocalUser && String.IsNullOrEmpty(contact.FirstName) && String.IsNullOrEmpty(contact.LastName) && !String.IsNullOrEmpty(contact.CompanyName))
             {
                 FullName = contact.CompanyName;
                 FullNameReverse = contact.CompanyName; 

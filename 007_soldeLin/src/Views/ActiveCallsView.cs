@@ -2,7 +2,6 @@ using _soldeLin.ExtendedControls;
 using _soldeLin.Helpers;
 using _soldeLin.Model;
 using _soldeLin.ViewModel;
-using _soldeLin.ViewModel.ActiveCalls;
 using _soldeLin.ViewModel.Queue;
 using MyPhone.Notifications;
 using System;
@@ -81,8 +80,8 @@ namespace _soldeLin.Views
 
                     // conference
                     if (activeCallInfo.RawState == LocalConnectionState.Connected && lca.transfers.Count > 0
-                        && (activeCallInfo.CalleeType == DnType.Extension || activeCallInfo.CalleeType == DnType.Trunk)
-                        && (activeCallInfo.CallerType == DnType.Extension || activeCallInfo.CallerType == DnType.Trunk))
+                        && (activeCallInfo.CalleeType == DnType.Extension || activeCallInfo.CalleeType == DnType.ExternalLine)
+                        && (activeCallInfo.CallerType == DnType.Extension || activeCallInfo.CallerType == DnType.ExternalLine))
                     {
                         // Conference needs a connected call with something transferable whose
                         // caller and callee are both extensions or trunks. The tag holds the whole
@@ -226,7 +225,7 @@ namespace _soldeLin.Views
                     // user's extension; any connection in another state can be dropped regardless
                     // of owner.
                     var dropConnections = lca.drops.Where(x =>
-                            x.State != LocalConnectionState.Established ||
+                            x.State != LocalConnectionState.Connected ||
                             x.OwnerDn == DialPadOperationsVM.Instance.CurrentUserProfileInfo.ExtensionNumber).ToList();
                     if (dropConnections.Count > 0)
                     {
@@ -469,7 +468,7 @@ namespace _soldeLin.Views
         {
             var connection = (sender as RadMenuItem).Tag as LocalConnection;
 
-            DoBargeIn(connection, BargeInMode.Barge);
+            DoBargeIn(connection, BargeInMode.BargeIn);
         }
 
         private void menuListen_Click(object sender, Telerik.Windows.RadRoutedEventArgs e)
@@ -545,7 +544,7 @@ namespace _soldeLin.Views
             // Shows "name[number]". The caller id is used only for trunks that have one; otherwise
             // the directory number is used. For example, an extension "Desk" with number 201 gives
             // "Desk[201]".
-            return string.Format(template, lc.OtherPartyDisplayName, string.IsNullOrEmpty(lc.OtherPartyCallerId) || lc.OtherPartyType != DnType.Trunk ? lc.OtherPartyDn : lc.OtherPartyCallerId);
+            return string.Format(template, lc.OtherPartyDisplayName, string.IsNullOrEmpty(lc.OtherPartyCallerId) || lc.OtherPartyType != DnType.ExternalLine ? lc.OtherPartyDn : lc.OtherPartyCallerId);
 
         }
 
@@ -556,7 +555,7 @@ namespace _soldeLin.Views
         private static string GetOwnerPresentationString(LocalConnection lc)
         {
             string template = "{0}[{1}]";
-            return string.Format(template, lc.OwnerDisplayName, string.IsNullOrEmpty(lc.OwnerCallerId) || lc.OwnerType != DnType.Trunk ? lc.OwnerDn : lc.OwnerCallerId);
+            return string.Format(template, lc.OwnerDisplayName, string.IsNullOrEmpty(lc.OwnerCallerId) || lc.OwnerType != DnType.ExternalLine ? lc.OwnerDn : lc.OwnerCallerId);
         }
 
         /// <summary>

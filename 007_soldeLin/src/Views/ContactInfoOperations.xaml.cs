@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using _soldeLin.AppBusinessLogic.Logic;
 using _soldeLin.ViewModel;
 using _soldeLin.AppWindows;
 using _soldeLin.Helpers;
@@ -44,7 +43,7 @@ namespace _soldeLin.Views
                 System.Windows.Visibility pbxActionButtons = (!isMyExtension && !isInTransfer && !string.IsNullOrEmpty(contact.ExtensionNumber) ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed);
                 // Company phone book entries can be edited only with company phone book rights;
                 // personal entries always can. Neither is offered during a transfer.
-                if (((contact.PhoneBookContactType == ContactType.CompanyPhoneBook) && (canModifyCompanyPhoneBook)) || (contact.PhoneBookContactType == ContactType.PersonalPhoneBook))
+                if (((contact.PhoneBookContactType == ContactType.CompanyPhonebook) && (canModifyCompanyPhoneBook)) || (contact.PhoneBookContactType == ContactType.PersonalPhonebook))
                 {
                     if (!isInTransfer)
                     {
@@ -101,7 +100,7 @@ namespace _soldeLin.Views
                 // hidden when the user's chat status is DND or chat to that extension on that
                 // bridge is blocked.
                 if (string.IsNullOrEmpty(contact.ExtensionNumber) ||
-                    (DialPadOperationsVM.Instance.CurrentUserProfileInfo != null && DialPadOperationsVM.Instance.CurrentUserProfileInfo.ChatStatus == ChatStatusType.Dnd) ||
+                    (DialPadOperationsVM.Instance.CurrentUserProfileInfo != null && DialPadOperationsVM.Instance.CurrentUserProfileInfo.ChatStatus == ChatStatusType.DoNotDisturb) ||
                     DialPadOperationsVM.Instance.IsExtensionBlockedForChat(contact.ExtensionNumber, contact.BridgeNumber) || isInTransfer || isMyExtension)
                 {
                     btnChat.Visibility = System.Windows.Visibility.Collapsed;
@@ -169,7 +168,7 @@ namespace _soldeLin.Views
                             MyPhone.Notifications.RequestUpdateContact requestDelContact = new RequestUpdateContact
                             {
                                 NewContact = myPhonePersonalContact,
-                                Action = MyPhone.Notifications.ActionType.Delete
+                                Action = MyPhone.Notifications.ActionType.Deleted
                             };
                             // The callback runs after the request completes. On success the view
                             // goes back to the contact list, because the shown contact no longer

@@ -35,7 +35,7 @@ namespace _soldeLin.Views
                 var canModify = await App.GetServices().GetPhoneBookService().CanModifyCompanyPhoneBook();
                 var isInTransfer = Biz.Instance.IsInTransfer;
 
-                if (((contact.PhoneBookContactType == ContactType.PhoneBook) && (canModify)) || (contact.PhoneBookContactType == ContactType.Personal))
+                if (((contact.PhoneBookContactType == ContactType.CompanyPhonebook) && (canModify)) || (contact.PhoneBookContactType == ContactType.PersonalPhonebook))
                 {
                     if (!isInTransfer)
                     {
@@ -96,7 +96,7 @@ namespace _soldeLin.Views
                             var request = new MyPhone.Notifications.RequestUpdateContact()
                             {
                                 NewContact = contudeleteToSend,
-                                Action = MyPhone.Notifications.ActionType.Delete
+                                Action = MyPhone.Notifications.ActionType.Deleted
                             };
                             RequestHelper.RunRequestAsync(request, delegate(bool success, ProtoBuf.IExtensible msg) 
                             {

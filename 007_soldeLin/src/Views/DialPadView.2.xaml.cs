@@ -283,7 +283,7 @@ namespace _soldeLin.Views
 								}
 								else
 								{
-									if (localConnection.State == MyPhone.Notifications.LocalConnectionState.RingingIn)
+									if (localConnection.State == MyPhone.Notifications.LocalConnectionState.Ringing)
 									{
 										IncomingCallAnswer(slot, changeCurrent);
 									}

@@ -136,7 +136,7 @@ namespace _soldeLin.Views
             {
                 MyPhoneLocalConnection lc = Biz.Instance.GetLocalConnectionInSlot(slot);
                 // Nothing happens unless the slot's local connection is Established.
-                if (lc != null && lc.State == LocalConnectionState.Established)
+                if (lc != null && lc.State == LocalConnectionState.Connected)
                 {
                     var toSlot = Biz.Instance.GetAttendedTransferToSlot(slot);
                     if (toSlot != -1)
@@ -355,16 +355,16 @@ namespace _soldeLin.Views
                     {
                         var currentLocalConnection = lc;
                         var folder = DialPadOperationsVM.Instance.CurrentUserProfileInfo.ExtensionNumber;
-                        var recordingAction = RecordingAction.StartRecord;
+                        var recordingAction = RecordingAction.Start;
                         // Paused is checked first: a paused connection resumes, a running one
                         // pauses, anything else starts.
                         if (currentLocalConnection.RecordingPaused)
                         {
-                            recordingAction = RecordingAction.ResumeRecord;
+                            recordingAction = RecordingAction.Resume;
                         }
                         else if (currentLocalConnection.Recording)
                         {
-                            recordingAction = RecordingAction.PauseRecord;
+                            recordingAction = RecordingAction.Pause;
                         }
                         // IsLocal is true only when the connection's owner is the current user's
                         // extension number, which also serves as the folder.

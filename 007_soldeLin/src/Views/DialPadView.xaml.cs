@@ -507,11 +507,11 @@ namespace _soldeLin.Views
 
                     switch (state)
                     {
-                        case LocalConnectionState.noCall:
+                        case LocalConnectionState.UnknownState:
                             SetSlotButtonInactive(slotButton);
                             break;
 
-                        case LocalConnectionState.ringing:
+                        case LocalConnectionState.Ringing:
                             SetSlotButtonBlinker(slotButton);
                             break;
 
@@ -806,7 +806,7 @@ namespace _soldeLin.Views
                 return null;
             }
 
-            if (localConnection.OtherPartyType == DnType.dnVoicemail && DialPadOperationsVM.Instance.CurrentUserProfileInfo.SystemParameters != null
+            if (localConnection.OtherPartyType == DnType.SpecialMenu && DialPadOperationsVM.Instance.CurrentUserProfileInfo.SystemParameters != null
                 && localConnection.OtherPartyDn == DialPadOperationsVM.Instance.CurrentUserProfileInfo.SystemParameters.WebRtcGatewayDn)
             {
                 return localConnection;

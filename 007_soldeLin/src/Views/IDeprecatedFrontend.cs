@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using _soldeLin.Helpers;
 using _soldeLin.ViewModel;
-using _BRIVOLIAPhoneSkins;
 using MyPhone.Notifications;
 
 namespace _soldeLin.Views

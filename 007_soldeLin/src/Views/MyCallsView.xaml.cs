@@ -119,7 +119,7 @@ namespace _soldeLin.Views
 				menuPickUp.IsEnabled = ((callConnection.CallCapabilities & LocalConnectionCapabilities.Pickup) == LocalConnectionCapabilities.Pickup) && Model.Biz.Instance.IsProfilesUsingCTI;
 
 				// Divert is enabled by the call state being Established, not by a capability flag.
-				menuDivert.IsEnabled = callConnection.State == LocalConnectionState.Established;
+				menuDivert.IsEnabled = callConnection.State == LocalConnectionState.Connected;
 			}
 		}
 

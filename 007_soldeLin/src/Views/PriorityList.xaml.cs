@@ -2,10 +2,8 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using _soldeLin.Utilities;
 using _soldeLin.ViewModel;
 using _soldeLin.ExtendedControls;
-using QuickConverter;
 
 namespace _soldeLin.Views
 {

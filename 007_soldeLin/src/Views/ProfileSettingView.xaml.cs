@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using AccountsData;
 using _soldeLin.ViewModel;
-using _soldeLin.Utilities;
 
 namespace _soldeLin.Views
 {

@@ -118,7 +118,7 @@ namespace _soldeLin.Views
                     {
                         var parkMenu = (RadMenuItem)menu.Items[4];
                         // 64 - me queue type
-                        if (_selectedQueueActiveCall.LocalConnection.OwnerType == DnType.ME_QUEUE_TYPE && _selectedQueueActiveCall.LocalConnection.OwnerType != null)
+                        if (_selectedQueueActiveCall.LocalConnection.OwnerType == DnType.Queue && _selectedQueueActiveCall.LocalConnection.OwnerType != null)
                         {
                             parkMenu.Header = Application.Current.TryFindResource("Unpark").ToString();
                             parkMenu.IconTemplate = this.Resources["iconUnParkTemplate"] as DataTemplate;
@@ -388,7 +388,7 @@ namespace _soldeLin.Views
                     requestPark.IsLocal = false;
                     requestPark.LocalConnectionId = lc.Id;
                     // 64 - me queue type
-                    if (lc.OwnerType == DnType.ME_QUEUE_TYPE && lc.OwnerType != null)
+                    if (lc.OwnerType == DnType.Queue && lc.OwnerType != null)
                     {
                         requestPark.Destination = DialPadOperationsVM.Instance.CurrentExtensionInfo.Number;
                     }
@@ -478,7 +478,7 @@ namespace _soldeLin.Views
         {
             if (_selectedQueueActiveCall != null)
             {
-                DoBargeIn(_selectedQueueActiveCall.LocalConnection, BargeInMode.barge);
+                DoBargeIn(_selectedQueueActiveCall.LocalConnection, BargeInMode.BargeIn);
             }
         }
 
@@ -486,7 +486,7 @@ namespace _soldeLin.Views
         {
             if (_selectedQueueActiveCall != null)
             {
-                DoBargeIn(_selectedQueueActiveCall.LocalConnection, BargeInMode.listen);
+                DoBargeIn(_selectedQueueActiveCall.LocalConnection, BargeInMode.Listen);
             }
         }
 
@@ -494,7 +494,7 @@ namespace _soldeLin.Views
         {
             if (_selectedQueueActiveCall != null)
             {
-                DoBargeIn(_selectedQueueActiveCall.LocalConnection, BargeInMode.whisper);
+                DoBargeIn(_selectedQueueActiveCall.LocalConnection, BargeInMode.Whisper);
             }
         }
 

@@ -56,7 +56,7 @@ namespace _soldeLin.Views
         /// Selected rows always pass, so typing a search never hides the current selection. Blank
         /// search text, or an item that is not a UserPresenceInfo, also passes.
         /// </summary>
-        private void Presence_Filter(object sender, ExtendedControls.DeferredFilterBehavior.FilterEventArgs e)
+        private void Presence_Filter(object sender, ExtendedControls.DeferredFilter.FilterEventArgs e)
         {
             string filter = txtSearch.Text;
             UserPresenceInfo item = e.Item as UserPresenceInfo;

@@ -11,7 +11,6 @@ using ProtoBuf;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using _soldeLin.AppWindows;
-using _soldeLin.Controller;
 using _soldeLin.Converters;
 using _soldeLin.Helpers;
 using _soldeLin.ViewModel;
@@ -129,7 +128,7 @@ namespace _soldeLin.Views
 
             var uploadRequest = new RequestPutFile
             {
-                Folder = UsersFolder.UserCustom,
+                Folder = UsersFolder.GreetingsFolder,
                 FileName = uploadedFileName,
                 Content = file
             };

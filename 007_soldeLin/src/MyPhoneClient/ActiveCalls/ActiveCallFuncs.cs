@@ -1,3 +1,4 @@
+using _soldeLin.Model;
 namespace _soldeLin.MyPhoneClient.ActiveCalls
 {
     using System.Collections.Generic;
@@ -6,7 +7,6 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
     using MyPhoneClientChannelNet.Interfaces;
 
     using ViewModel;
-    using ViewModel.ActiveCalls;
 
     static internal class ActiveCallFuncs
     {
@@ -70,7 +70,7 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
             else if (callInfo.Connections.Count > 1)
             {
                 // Initiating or Ringing
-                if (callInfo.RawState == LocalConnectionState.Initiating || 
+                if (callInfo.RawState == LocalConnectionState.Dialing || 
                     callInfo.RawState == LocalConnectionState.Ringing)
                 {
                     List<LocalConnection> lcs = new List<LocalConnection>();
@@ -97,7 +97,7 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
                     }
                 }
                 // Talking
-                else if (callInfo.RawState == LocalConnectionState.Talking)
+                else if (callInfo.RawState == LocalConnectionState.Connected)
                 {
                     if (callInfo.IsMyCall)
                     {
@@ -125,9 +125,9 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
                 // while initiating, ringing or talking.
                 if (locaConnection.OwnerType == DnType.Phone)
                 {
-                    if (callInfo.RawState == LocalConnectionState.Initiating ||
+                    if (callInfo.RawState == LocalConnectionState.Dialing ||
                         callInfo.RawState == LocalConnectionState.Ringing ||
-                        callInfo.RawState == LocalConnectionState.Talking)
+                        callInfo.RawState == LocalConnectionState.Connected)
                     {
                         MakeTransfer(locaConnection, destination);
                     }
@@ -136,13 +136,13 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
                 
                 switch (callInfo.RawState)
                 {
-                    case LocalConnectionState.Initiating:
+                    case LocalConnectionState.Dialing:
                     case LocalConnectionState.Ringing:
 
                         MakeDivert(locaConnection, destination);
                         break;
 
-                    case LocalConnectionState.Talking:
+                    case LocalConnectionState.Connected:
 
                         MakeTransfer(locaConnection, destination);
                         break;
@@ -183,7 +183,7 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
         {
            
             // Candidates are the user's own talking connections that belong to this call.
-            var callsUnderMe = DialPadOperationsVM.Instance.MyConnections.MyPhoneLocalConnections.Where(x => callInfo.Connections.Any(y => x.ID == y.Id && x.State == LocalConnectionState.Talking));
+            var callsUnderMe = DialPadOperationsVM.Instance.MyConnections.MyPhoneLocalConnections.Where(x => callInfo.Connections.Any(y => x.ID == y.Id && x.State == LocalConnectionState.Connected));
             foreach (var call in callsUnderMe)
             {
                 if (IsMyConnection(call))
@@ -219,7 +219,7 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
 		static bool IsBargeIn(MyPhoneLocalConnection myConnection)
 		{
 			// Barge-in legs are recognised by a system party with this exact display name.
-			return myConnection.OtherPartyDNType == DnType.System && myConnection.OtherPartyDisplayName == "Barge In";
+			return myConnection.OtherPartyDNType == DnType.Service && myConnection.OtherPartyDisplayName == "Barge In";
 		}
 
 		public static bool IsAttendedTransferAllowed(IActiveCallInfo callInfo)

@@ -36,7 +36,7 @@ namespace _soldeLin.MyPhoneClient.BusyLamp
 			LocalExtensions = DialPadOperationsVM
 				.Instance.CurrentUserProfileInfo.Extensions
 				.AllLocalExtensions
-				.Where(x=>x.Type == DnType.LocalExtension).ToList();
+				.Where(x=>x.Type == DnType.Extension).ToList();
 			SelectedExtension = LocalExtensions.FirstOrDefault();
 			// Sets the field directly, so no PropertyChanged is raised during construction.
 			_lampType = BusyLampFieldTypeViewModel.PossibleValues.First();

@@ -6,12 +6,10 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using _soldeLin.AppWindows;
-using _soldeLin.ControlClasses;
 using _soldeLin.DataVirtualization;
 using _soldeLin.Helpers;
 using _soldeLin.Helpers.Concurrent;
 using _soldeLin.Views;
-using DataVirtualization;
 using MyPhone.Notifications;
 using MyPhonePlugins;
 using Telerik.Windows.Controls;
@@ -98,7 +96,7 @@ namespace _soldeLin.MyPhoneClient.CallHistory
         /// </summary>
         private void DeleteRecords(IList<ICallHistoryVM> callRecords)
         {
-            var request = new RequestDeleteCallHistory {Type = DeleteHistoryType.MULTIPLE_ID_ENTRIES };
+            var request = new RequestDeleteCallHistory {Type = DeleteHistoryType.IdList };
             // Every chosen row's Id is sent; rows from the same record share that Id.
             request.IdList.AddRange(callRecords.Select<ICallHistoryVM, int?>(item => item.Id));
             RequestHelper.RunRequestAsync(request, (success, msg) =>
@@ -185,7 +183,7 @@ namespace _soldeLin.MyPhoneClient.CallHistory
             MessageWindow messageForm = new MessageWindow(_stringSource.GetString("CallHistory_Clear"), _stringSource.GetString("CallHistory_ClearConfirmMessage"), Application.Current.MainWindow, true);
             messageForm.ShowFakeDialog(() =>
             {
-                var request = new RequestDeleteCallHistory { Type = MyPhone.Notifications.DeleteHistoryType.ALL };
+                var request = new RequestDeleteCallHistory { Type = MyPhone.Notifications.DeleteHistoryType.All };
                 RequestHelper.RunRequestAsync(request, (success, msg) =>
                 {
                     if (success)

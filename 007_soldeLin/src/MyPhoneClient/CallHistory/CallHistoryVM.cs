@@ -127,10 +127,10 @@ namespace _soldeLin.MyPhoneClient.CallHistory
 
 		    switch (PartyDNType)
 		    {
-                case DnType.System:
+                case DnType.Service:
                     OtherPartyNumber = PartyDNName;
 		            break;
-                case DnType.Trunk:
+                case DnType.ExternalLine:
                     OtherPartyNumber = PartyCallerId;
                     break;
                 default:

@@ -83,16 +83,16 @@ namespace _soldeLin.MyPhoneClient.Contacts
         {
             switch (contact.Action)
             {
-                case ActionType.Insert:
+                case ActionType.Inserted:
                     var c = new PhoneBookContact(contact);
                     storage.Add(c);
                     break;
 
-                case ActionType.Update:
+                case ActionType.Updated:
                     storage.Update(contact);
                     break;
 
-                case ActionType.Delete:
+                case ActionType.Deleted:
                     // Delete relies on Id having a value; a null Id throws inside the event
                     // handler.
                     storage.Remove(contact.Id.Value);

@@ -1,6 +1,7 @@
 using MyPhone.Notifications;
 using _soldeLin.ViewModel;
 using System.Collections.ObjectModel;
+using _soldeLin.Model;
 
 namespace _soldeLin.MyPhoneClient.MyConnections
 {

@@ -5,6 +5,7 @@ using _soldeLin.Collections;
 using _soldeLin.Helpers;
 using _soldeLin.ViewModel;
 using MyPhone.Notifications;
+using _soldeLin.Model;
 using DateTime = System.DateTime;
 
 namespace _soldeLin.MyPhoneClient.MyConnections
@@ -99,7 +100,7 @@ namespace _soldeLin.MyPhoneClient.MyConnections
                 // is seen talking; either way the slot timer starts.
                 if (localConnection.AnsweredAt != null)
                     SetEstablishedAndStartTimer(connection);
-                else if (!connection.WasCallEstablished && localConnection.State == LocalConnectionState.Talking)
+                else if (!connection.WasCallEstablished && localConnection.State == LocalConnectionState.Connected)
                     SetEstablishedAndStartTimer(connection);
 
                 // Updates are partial: only the fields that are present overwrite the stored

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using _BRIVOLIAPhoneSkins;
 using _soldeLin.Collections;
 using _soldeLin.Helpers;
 using _soldeLin.MyPhoneClient.Queue.QueueStatistic;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using _BRIVOLIAPhoneSkins;
 using _soldeLin.Helpers;
 using _soldeLin.MyPhoneClient.Queue.DistinctQueueMember;
-using _soldeLin.Presenters;
 using _soldeLin.ViewModel;
 using MyPhone.Notifications;
 using DateTime = System.DateTime;

@@ -79,15 +79,15 @@ namespace _soldeLin.MyPhoneClient.Queue
 
             foreach(QueueAgent ag in agents.Items)
             {
-                if(ag.Action == ActionType.Delete)
+                if(ag.Action == ActionType.Deleted)
                 {
                     RemoveAgentsConnections(accum, ag);
                 }
-                else if(ag.Action == ActionType.Replace)
+                else if(ag.Action == ActionType.FullUpdate)
                 {
                     FullUpdateAgentsConnections(ag, ref accum);
                 }
-                else if(ag.Action == ActionType.Update && ag.ActiveCalls != null)
+                else if(ag.Action == ActionType.Updated && ag.ActiveCalls != null)
                 {
                     UpdateAgentsConnections(ag, ref accum);
                 }
@@ -136,7 +136,7 @@ namespace _soldeLin.MyPhoneClient.Queue
                 {
                     // Stored connections are marked Replace, so later code treats them as full
                     // records rather than partial updates.
-                    ag.Action = ActionType.Replace;
+                    ag.Action = ActionType.FullUpdate;
                     agentConns.Add(ag.Id.Value, ag);
                     accum.AddAgentConnection(agent.Id.Value, ag);
                 }
@@ -152,12 +152,12 @@ namespace _soldeLin.MyPhoneClient.Queue
             {
                 foreach(LocalConnection ag in agent.ActiveCalls.Items)
                 {
-                    if(ag.Action == ActionType.Replace)
+                    if(ag.Action == ActionType.FullUpdate)
                     {
                         agentConns[ag.Id.Value] = ag;
                         accum.AddAgentConnection(agent.Id.Value, ag);
                     }
-                    else if(ag.Action == ActionType.Update)
+                    else if(ag.Action == ActionType.Updated)
                     {
                         LocalConnection existing;
                         if(agentConns.TryGetValue(ag.Id.Value, out existing))
@@ -166,11 +166,11 @@ namespace _soldeLin.MyPhoneClient.Queue
                             // object is what gets reported, marked Replace because it is now
                             // complete.
                             JoinTool.Merge(ref existing, ag);
-                            existing.Action = ActionType.Replace;
+                            existing.Action = ActionType.FullUpdate;
                             accum.AddAgentConnection(agent.Id.Value, existing);
                         }
                     }
-                    else if(ag.Action == ActionType.Delete)
+                    else if(ag.Action == ActionType.Deleted)
                     {
                         LocalConnection existing;
                         if(agentConns.TryGetValue(ag.Id.Value, out existing))
@@ -192,7 +192,7 @@ namespace _soldeLin.MyPhoneClient.Queue
             var accum = new UpdateAccum();
             foreach(LocalConnection lc in queueStat.WaitingCalls.Items)
             {
-                if(lc.Action == ActionType.Replace)
+                if(lc.Action == ActionType.FullUpdate)
                 {
                     LocalConnection existing;
                     if(_waitingConnections.TryGetValue(lc.Id.Value, out existing))
@@ -202,17 +202,17 @@ namespace _soldeLin.MyPhoneClient.Queue
 
                     accum.AddWaitingConnection(lc);
                 }
-                else if(lc.Action == ActionType.Update)
+                else if(lc.Action == ActionType.Updated)
                 {
                     LocalConnection existing;
                     if(_waitingConnections.TryGetValue(lc.Id.Value, out existing))
                     {
                         JoinTool.Merge(ref existing, lc);
-                        existing.Action = ActionType.Replace;
+                        existing.Action = ActionType.FullUpdate;
                         accum.AddWaitingConnection(existing);
                     }
                 }
-                else if(lc.Action == ActionType.Delete)
+                else if(lc.Action == ActionType.Deleted)
                 {
                     LocalConnection existing;
                     if(_waitingConnections.TryGetValue(lc.Id.Value, out existing))

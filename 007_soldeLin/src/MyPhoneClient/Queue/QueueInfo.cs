@@ -75,7 +75,7 @@ namespace _soldeLin.MyPhoneClient.Queue
         public void UpdateStat(MyPhone.Notifications.QueueStatistics qStat)
         {
             // reset waiting calls on the start of the conversation
-            if (qStat.Action == MyPhone.Notifications.ActionType.NewCall) //  new call
+            if (qStat.Action == MyPhone.Notifications.ActionType.Inserted) //  new call
             {
                 // A NewCall update restarts both waiting counters, so a later update that carries
                 // only one of the two figures adds it to zero instead of to the stale value of the

@@ -208,7 +208,7 @@ namespace _soldeLin.MyPhoneClient.Queue
             Queues queues = message as Queues;
             if (queues == null)
                 return;
-            if (queues.Action == ActionType.Replace)
+            if (queues.Action == ActionType.FullUpdate)
             {
                 // A copy is taken because DeleteQueue removes items from _queueList.
                 var queuesToRemove = _queueList.ToList();
@@ -231,7 +231,7 @@ namespace _soldeLin.MyPhoneClient.Queue
                 IQueueInfo queueInfo = _queueList.FirstOrDefault(x => x.ID == queueStat.Id.Value);
                 switch (queueStat.Action)
                 {
-                    case ActionType.Update:
+                    case ActionType.Updated:
                         if (queueInfo != null)
                         {
                             UpdateQueue(queueInfo, queueStat);
@@ -240,13 +240,13 @@ namespace _soldeLin.MyPhoneClient.Queue
                         // case it creates a fresh storage for the queue.
                         UpdateStorage(queueStat);
                         break;
-                    case ActionType.Delete:
+                    case ActionType.Deleted:
                         if (queueInfo != null)
                             DeleteQueue(queueInfo);
 
                         RemoveStorage(queueStat);
                         break;
-                    case ActionType.Replace:
+                    case ActionType.FullUpdate:
                         if (queueInfo == null)
                         {
                             queueInfo = new QueueInfo(_switchboard, IsProfessionalLicense);
@@ -275,7 +275,7 @@ namespace _soldeLin.MyPhoneClient.Queue
                 accum = new QueueConnectsStorage(_activeCalls);
                 _queuesConnects.Add(queueStat.Id.Value, accum);
             }
-            else if (queueStat.Action == ActionType.Replace)
+            else if (queueStat.Action == ActionType.FullUpdate)
                 accum.Clear();
 
             accum.Update(queueStat);
@@ -346,15 +346,15 @@ namespace _soldeLin.MyPhoneClient.Queue
                 IQueueActiveCall activeCall = queueInfo.ActiveCalls.FirstOrDefault(x => x.ID == lc.Id.Value);
                 switch (lc.Action)
                 {
-                    case ActionType.Update:
+                    case ActionType.Updated:
                         if (activeCall != null)
                             UpdateActiveCall(activeCall, lc);
                         break;
-                    case ActionType.Delete:
+                    case ActionType.Deleted:
                         if (activeCall != null)
                             DeleteActiveCall(queueInfo, lc.Id.Value);
                         break;
-                    case ActionType.Replace:
+                    case ActionType.FullUpdate:
                         if (activeCall != null)
                             DeleteActiveCall(queueInfo, lc.Id.Value);
                         // The record is kept in _waitingCalls so later updates can be merged into
@@ -412,7 +412,7 @@ namespace _soldeLin.MyPhoneClient.Queue
         /// </summary>
         private void UpdateQueueAgents(IQueueInfo queueInfo, QueueStat queueStat)
         {
-            if (queueStat.Agents.Action == ActionType.Replace)
+            if (queueStat.Agents.Action == ActionType.FullUpdate)
             {
                 // A copy is taken because DeleteQueueAgent changes QueueMembers.
                 var queueMembersToRemove = queueInfo.QueueMembers.ToList();
@@ -425,17 +425,17 @@ namespace _soldeLin.MyPhoneClient.Queue
                 IQueueMember qm = queueInfo.QueueMembers.FirstOrDefault(x => x.ID == ag.Id.Value);
                 switch (ag.Action)
                 {
-                    case ActionType.Update:
+                    case ActionType.Updated:
                         if (qm != null)
                             qm.Update(ag);
                         break;
-                    case ActionType.Delete:
+                    case ActionType.Deleted:
                         if (qm != null)
                             DeleteQueueAgent(queueInfo, qm);
                         break;
                     // A replaced agent is rebuilt as a new member, so subscribers see a removal
                     // followed by an add.
-                    case ActionType.Replace:
+                    case ActionType.FullUpdate:
                         if (qm != null)
                             DeleteQueueAgent(queueInfo, qm);
                         FullUpdateAgent(ag, queueInfo);

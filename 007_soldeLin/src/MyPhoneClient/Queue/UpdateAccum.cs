@@ -37,7 +37,7 @@ namespace _soldeLin.MyPhoneClient.Queue
         {
             // A removal is an ordinary update marked RemoveFromQueue, so it stays in order after
             // earlier updates; the passed connection itself is changed.
-            lc.Action = ActionType.RemoveFromQueue;
+            lc.Action = ActionType.Deleted;
             AddAgentConnection(agent, lc);
         }
 

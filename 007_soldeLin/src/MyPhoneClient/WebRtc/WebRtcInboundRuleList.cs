@@ -26,7 +26,7 @@ namespace _soldeLin.MyPhoneClient.WebRtc
 		private DelegateCommand _sendWebRtcLinkViaChat;
 		private DelegateCommand _copyWebRtcLinkToClipboard;
 		private DelegateCommand _openQuickMeetingLink;
-		private ChatStatusType _chatStatus = ChatStatusType.Disabled;
+		private ChatStatusType _chatStatus = ChatStatusType.Offline;
 		private bool _hasDefaultRule;
 		private string _quickMeetingLink = string.Empty;
 
@@ -34,7 +34,7 @@ namespace _soldeLin.MyPhoneClient.WebRtc
 		{
 			// Chat sending needs both an enabled rule and chat not disabled; each setter below
 			// re-queries this.
-			_sendWebRtcLinkViaChat = new DelegateCommand(SendWebRtcLinkViaChat, x => HasDefaultRule && ChatStatus != ChatStatusType.Disabled);
+			_sendWebRtcLinkViaChat = new DelegateCommand(SendWebRtcLinkViaChat, x => HasDefaultRule && ChatStatus != ChatStatusType.Offline);
 			_copyWebRtcLinkToClipboard = new DelegateCommand(CopyWebRtcLinkToClipboard, x => HasDefaultRule);
 			_openQuickMeetingLink = new DelegateCommand(OpenQuickMeetingLink, x => !string.IsNullOrEmpty(QuickMeetingLink));
 			_items.CollectionChanged += _items_CollectionChanged;

@@ -45,17 +45,17 @@ namespace _soldeLin.MyPhoneClient.WebRtc
 			WebRtcInboundRule target = rules.Items.FirstOrDefault(x => x.Id == src.Id);
 			switch (src.Action)
 			{
-				case (ActionType.Delete):
+				case (ActionType.Deleted):
 					if (target != null)
 						rules.Items.Remove(target);
 					break;
-				case (ActionType.Update):
+				case (ActionType.Updated):
 					if (target != null)
 						Update(target, src);
 					break;
 				// InitialValue replaces any existing rule with the same Id, keeping Ids unique;
 				// the new rule goes to the end, which can change DefaultRule.
-				case (ActionType.InitialValue):
+				case (ActionType.FullUpdate):
 					#region Insert
 					if (target != null)
 						rules.Items.Remove(target);
@@ -90,7 +90,7 @@ namespace _soldeLin.MyPhoneClient.WebRtc
                 }
                 // A full snapshot clears the list before rules are re-added, so stale rules do not
                 // survive.
-                if (extensionInfo.Action == ActionType.InitialValue)
+                if (extensionInfo.Action == ActionType.FullUpdate)
                 {
                     rules.Items.Clear();
                 }
@@ -112,8 +112,8 @@ namespace _soldeLin.MyPhoneClient.WebRtc
                 // insert, update or delete.
                 switch (extensionInfo.WebRtcInboundRules.Action)
                 {
-                    case (ActionType.InitialValue):
-                    case (ActionType.Update):
+                    case (ActionType.FullUpdate):
+                    case (ActionType.Updated):
                         WebRtcInboundRulesUpdated(rules, extensionInfo.WebRtcInboundRules.Items);
                         break;
                     default:

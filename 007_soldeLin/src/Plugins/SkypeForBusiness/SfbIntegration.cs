@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Lync.Model;
-using Microsoft.Lync.Model.Extensibility;
 
 namespace _soldeLin.Plugins.SkypeForBusiness
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using _soldeLin.MyPhoneClient.Channel;
 using _soldeLin.ViewModel;
-using _soldeLin.ViewModel.DialPadOperations;
 using MyPhone.Notifications;
 using MyPhoneClientChannelNet.PublicAPI;
 

@@ -24,10 +24,10 @@ namespace _soldeLin.Services.PhoneBook
         bool filter(ILocalExtensionInfo extension, string searchText)
         {
             var isCompatible =
-                extension.Type == DnType.HuntGroup||
+                extension.Type == DnType.RingGroup||
                 extension.Type == DnType.Conference||
                 extension.Type == DnType.Queue||
-                extension.Type == DnType.Park;
+                extension.Type == DnType.Parking;
             var matches =
                 extension.ExtensionNumber.StartsWith(searchText, StringComparison.CurrentCultureIgnoreCase) ||
                 extension.DisplayName.IndexOf(searchText, StringComparison.CurrentCultureIgnoreCase) >= 0;
@@ -37,7 +37,7 @@ namespace _soldeLin.Services.PhoneBook
         PhoneBookContact createContact(ILocalExtensionInfo extension)
         {
             // Id -1 and type Own mark these as built locally, not stored in any book.
-            return new PhoneBookContact(-1, extension.FirstName, "", extension.MobileNumber, extension.ExtensionNumber, "", ContactType.Own);
+            return new PhoneBookContact(-1, extension.FirstName, "", extension.MobileNumber, extension.ExtensionNumber, "", ContactType.LocalUser);
         }
     }
 }

@@ -25,10 +25,10 @@ namespace _soldeLin.ViewModel.CallHistory
             // ID for ACD placeholders, and the DN otherwise.
             switch (PartyDNType)
             {
-                case DnType.DNTYPE_EXTENSION:
+                case DnType.Extension:
                     OtherPartyNumber = PartyDNName;
                     break;
-                case DnType.DNTYPE_ACD_PLACEHOLDER:
+                case DnType.Queue:
                     OtherPartyNumber = PartyCallerId;
                     break;
                 default:
@@ -62,7 +62,7 @@ namespace _soldeLin.ViewModel.CallHistory
             {
                 sb.Append(" " + OtherPartyNumber);
             }
-            if (PartyDNType == DnType.DNTYPE_VOICEMAIL)
+            if (PartyDNType == DnType.SpecialMenu)
             {
                 sb.Append(" -> VM");
             }

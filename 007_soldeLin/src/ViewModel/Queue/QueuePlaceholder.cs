@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using _soldeLin.Interfaces;
 using _soldeLin.Model;
 using MyPhone.Notifications;
+using _soldeLin.MyPhoneClient.Queue;
 
 namespace _soldeLin.ViewModel.Queue
 {

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
-using _soldeLin.Utilities;
-using MyPhone.Messages;
 using _soldeLin.Views.FilterHelpers;
 using Telerik.Windows.Controls;
 using System.Dynamic;

@@ -5,8 +5,6 @@ using System.Xml;
 using System.Windows;
 using System.Windows.Controls;
 using _soldeLin.Helpers.Concurrent;
-using _soldeLin.Controls;
-using _soldeLin.Resources;
 
 namespace _soldeLin.ViewModel.WebMeeting
 {

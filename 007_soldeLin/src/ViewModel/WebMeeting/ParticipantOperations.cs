@@ -6,7 +6,6 @@ using _soldeLin.Converters;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Xml.Linq;
-using _soldeLin.Logging;
 using System;
 
 namespace _soldeLin.ViewModel.WebMeeting

@@ -7,7 +7,6 @@ using System.Xml;
 using _soldeLin.AppWindows;
 using _soldeLin.Helpers;
 using _soldeLin.Helpers.Concurrent;
-using MyPhoneClient.Classes;
 
 namespace _soldeLin.ViewModel.WebMeeting
 {

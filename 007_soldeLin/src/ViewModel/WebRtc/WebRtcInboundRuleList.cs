@@ -22,7 +22,7 @@ namespace _soldeLin.ViewModel.WebRtc
             new ValueObservableCollection<WebRtcInboundRule>();
 
         private DelegateCommand _sendWebRtcLinkViaChat;
-        private ChatStatusType _chatStatus = ChatStatusType.Unknown;
+        private ChatStatusType _chatStatus = ChatStatusType.Offline;
         private DelegateCommand _copyWebRtcLinkToClipboard;
         private bool _hasDefaultRule;
 
@@ -33,7 +33,7 @@ namespace _soldeLin.ViewModel.WebRtc
             // Sending needs an enabled rule and a known chat status. Copying needs only the
             // enabled rule.
             _sendWebRtcLinkViaChat = new DelegateCommand(SendWebRtcLinkViaChat, 
-                obj => HasDefaultRule && ChatStatus != ChatStatusType.Unknown );
+                obj => HasDefaultRule && ChatStatus != ChatStatusType.Offline );
 
             _copyWebRtcLinkToClipboard = new DelegateCommand(CopyWebRtcLinkToClipboard,
                 obj => HasDefaultRule);

@@ -44,7 +44,7 @@ namespace _soldeLin.Views.BusyLamp
                 return;
             // Only users who hold at least one local system queue extension may open lamp
             // settings.
-            var one = DialPadOperationsVM.Instance.CurrentUserProfileInfo.Extensions.AllLocalExtensions.Where(x => x.Type == MyPhone.Notifications.DnType.SystemQueue);
+            var one = DialPadOperationsVM.Instance.CurrentUserProfileInfo.Extensions.AllLocalExtensions.Where(x => x.Type == MyPhone.Notifications.DnType.Queue);
             if (!one.Any()) return;
             if (_blfSettingsWindow==null)
                 _blfSettingsWindow = new BlfSettingsWindow();

@@ -1,6 +1,4 @@
-using _soldeLin.Controls.Helpers;
 using _soldeLin.Helpers;
-using _soldeLin.Resources.Controls._BRIVOLIAMessageBox;
 using _soldeLin.ViewModel;
 using System.Windows;
 using System.Windows.Controls;

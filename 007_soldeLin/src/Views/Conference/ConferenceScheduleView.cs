@@ -10,7 +10,6 @@ namespace _soldeLin.Views.Conference
     using _soldeLin.Interfaces;
     using _soldeLin.ViewModel;
     using MyPhoneClientChannelNet.PublicAPI;
-    using MyPhoneMessagesNet;
     using Telerik.Windows.Controls;
     using Log = _soldeLin.ViewModel.Log;
 

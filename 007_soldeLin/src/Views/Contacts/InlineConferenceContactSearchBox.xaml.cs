@@ -10,7 +10,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using _soldeLin.Converters;
-using _soldeLin.ExtendedControls.DeferredSearchBehaviour;
+using static _soldeLin.ExtendedControls.DeferredSearchBehaviour;
 using _soldeLin.Helpers;
 using _soldeLin.Services.Paging;
 using _soldeLin.ViewModel;

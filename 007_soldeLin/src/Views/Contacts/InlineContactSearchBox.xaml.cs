@@ -8,7 +8,7 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using _soldeLin.ExtendedControls.DeferredSearchBehaviour;
+using static _soldeLin.ExtendedControls.DeferredSearchBehaviour;
 using _soldeLin.Helpers;
 using _soldeLin.Services;
 using _soldeLin.Services.Paging;

@@ -227,7 +227,7 @@ namespace _soldeLin.Views.ForwardingRules
                         fwdProfiles.Items.Add(fwdProfile);
                         var requestUpdateFwdProfile = new RequestUpdateFwdProfile();
                         requestUpdateFwdProfile.Update = fwdProfiles;
-                        requestUpdateFwdProfile.Update.Action = ActionType.Change;
+                        requestUpdateFwdProfile.Update.Action = ActionType.Updated;
                         App.Channel.BeginRequest(requestUpdateFwdProfile, ResponseHelper.ResponseAcknowledgementReceived, null);
                     }
                 }
@@ -267,7 +267,7 @@ namespace _soldeLin.Views.ForwardingRules
 
                 exceptionFWRule.ExceptionForwardingRule.Hours = new OfficeHoursRule()
                 {
-                    RuleHoursType = HoursType.ExplicitHoursOpposite
+                    RuleHoursType = HoursType.OutOfSpecificHours
                 };
                 exceptionFWRule.IsInEditMode = false;
 

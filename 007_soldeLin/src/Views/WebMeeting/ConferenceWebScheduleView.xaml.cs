@@ -1,7 +1,5 @@
-using _soldeLin.Controls;
 using _soldeLin.Helpers;
 using _soldeLin.Helpers.Concurrent;
-using _soldeLin.Resources;
 using _soldeLin.ViewModel.WebMeeting;
 using System;
 using System.Windows;
