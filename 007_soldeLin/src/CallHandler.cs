@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MyPhone.Notifications;
 using MyPhonePlugins;
+using CallState = MyPhonePlugins.CallState;
 using System.Threading;
 using _soldeLin.Helpers;
 using _soldeLin.Plugins;
@@ -567,7 +568,7 @@ namespace _soldeLin
             MakeRequest(new RequestChangeStatus { QueueStatus = loggedIn });
         }
 
-        public void Show(Views view, ShowOptions options)
+        public void Show(MyPhonePlugins.Views view, ShowOptions options)
         {
             // The options are not passed on, and no call id is needed for Show.
             Action(Assembly.GetCallingAssembly(), MyCallActionType.Show, string.Empty, view);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using MyPhone.Notifications;
 using MyPhonePlugins;
+using CallState = MyPhonePlugins.CallState;
 using _soldeLin.Plugins;
 using System.Linq;
 

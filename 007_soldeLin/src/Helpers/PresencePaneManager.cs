@@ -8,6 +8,7 @@ using System.Windows.Data;
 using System.Windows.Controls;
 using _soldeLin.Model;
 using _soldeLin.Views;
+using _soldeLin.ViewModel;
 using System.Windows;
 using System.Globalization;
 
@@ -71,7 +72,7 @@ namespace _soldeLin.Helpers
         /// <summary>
         /// Adds a new presence group pane
         /// </summary>
-        public static void GroupAdded(LocalGroup localGroup, RadDocking docking)
+        public static void GroupAdded(IContactGroup localGroup, RadDocking docking)
         {
             // A pane restored or left over with this group's tag is reused, keeping its place in
             // the layout.
@@ -109,7 +110,7 @@ namespace _soldeLin.Helpers
             }
         }
 
-        public static void GroupDeleted(LocalGroup localGroup, RadDocking docking)
+        public static void GroupDeleted(IContactGroup localGroup, RadDocking docking)
         {
             var pane = GetPane(localGroup, docking);
 
@@ -122,14 +123,14 @@ namespace _soldeLin.Helpers
         /// <summary>
         /// Tags are compared exactly, so two groups with the same name share one pane.
         /// </summary>
-        private static RadPane GetPane(LocalGroup localGroup, RadDocking docking)
+        private static RadPane GetPane(IContactGroup localGroup, RadDocking docking)
         {
             string id = SerializationTagConverter.ConvertGroupName(localGroup.GroupName);
 
             return docking.Panes.FirstOrDefault(x => RadDocking.GetSerializationTag(x) == id);
         }
 
-        private static void AssignGroupToPane(RadPane pane, LocalGroup localGroup)
+        private static void AssignGroupToPane(RadPane pane, IContactGroup localGroup)
         {
             pane.DataContext = localGroup;
             // The header and title follow the group name; "Group" shows while the binding cannot

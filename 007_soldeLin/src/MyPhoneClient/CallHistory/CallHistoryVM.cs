@@ -11,6 +11,7 @@ using _soldeLin.Helpers.Concurrent;
 using _soldeLin.Services;
 using _soldeLin.ViewModel;
 using MyPhone.Notifications;
+using CallHistoryType = _soldeLin.Helpers.CallHistoryType;
 using DateTime = System.DateTime;
 
 namespace _soldeLin.MyPhoneClient.CallHistory

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using _soldeLin.Helpers;
 using MyPhone.Notifications;
+using CallHistoryType = _soldeLin.Helpers.CallHistoryType;
 using DateTime = System.DateTime;
 using _soldeLin.ViewModel;
 using MyPhoneClientChannelNet.PublicAPI;

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Input;
 using _soldeLin.Helpers;
 using Parameter = _soldeLin.ViewModel.WebMeeting.Parameter;
-using Response = _soldeLin.ViewModel.WebMeeting.Response;
+using Response = _soldeLin.ViewModel.Response;
 
 namespace _soldeLin.ViewModel.WebMeeting
 {

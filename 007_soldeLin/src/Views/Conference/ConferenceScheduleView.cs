@@ -11,7 +11,7 @@ namespace _soldeLin.Views.Conference
     using _soldeLin.ViewModel;
     using MyPhoneClientChannelNet.PublicAPI;
     using Telerik.Windows.Controls;
-    using Log = _soldeLin.ViewModel.Log;
+    using Log = _soldeLin.Log;
 
     /// <summary>
     /// Interaction logic for ConferenceScheduleView.xaml
