@@ -171,7 +171,6 @@ namespace _soldeLin.Model
                     ChatStatusImage = Application.Current.TryFindResource("imgChatOnline") as ImageSource;
                     break;
                 case ChatStatusType.DoNotDisturb:
-                case ChatStatusType.DoNotDisturb:
                     ChatStatusImage = Application.Current.TryFindResource("imgChatBusy") as ImageSource;
                     break;
                 default:
@@ -190,7 +189,6 @@ namespace _soldeLin.Model
                 case ChatStatusType.Online:
                     ChatStatusText = Application.Current.TryFindResource("ChatStatusOnline").ToString();
                     break;
-                case ChatStatusType.DoNotDisturb:
                 case ChatStatusType.DoNotDisturb:
                     // Busy and DoNotDisturb share one text and one icon.
                     ChatStatusText = Application.Current.TryFindResource("Busy").ToString();

@@ -622,8 +622,6 @@ namespace _soldeLin.ViewModel
             switch (participant.Status)
             {
                 case ConferenceParticipantStatus.JOINING:
-                case ConferenceParticipantStatus.JOINING:
-                case ConferenceParticipantStatus.CONNECTED:
                 case ConferenceParticipantStatus.CONNECTED:
                 case ConferenceParticipantStatus.MUTED:
                     DropConferenceParticipant(participant, conference);

@@ -218,7 +218,6 @@ namespace _soldeLin.ViewModel
                     this.ChatStatusImage = Application.Current.TryFindResource("imgChatOnline") as ImageSource;
                     break;
                 case ChatStatusType.DoNotDisturb:
-                case ChatStatusType.DoNotDisturb:
                     this.ChatStatusImage = Application.Current.TryFindResource("imgChatBusy") as ImageSource;
                     break;
                 default:
@@ -235,7 +234,6 @@ namespace _soldeLin.ViewModel
                     // throw there. All three keys must exist in application resources.
                     this.ChatStatusText = Application.Current.TryFindResource("ChatStatusOnline").ToString();
                     break;
-                case ChatStatusType.DoNotDisturb:
                 case ChatStatusType.DoNotDisturb:
                     this.ChatStatusText = Application.Current.TryFindResource("Busy").ToString();
                     break;
