@@ -45,6 +45,9 @@ namespace Telerik.Windows.Controls
 		public static readonly DependencyProperty RowDetailsTemplateProperty =
 			DependencyProperty.Register("RowDetailsTemplate", typeof(DataTemplate), typeof(RadGridView), new PropertyMetadata(null, OnRowsLayoutChanged));
 
+		public static readonly RoutedEvent RowActivatedEvent =
+			EventManager.RegisterRoutedEvent("RowActivated", RoutingStrategy.Bubble, typeof(EventHandler<RowEventArgs>), typeof(RadGridView));
+
 		private readonly GridViewColumnCollection columns = new GridViewColumnCollection();
 		private readonly ObservableCollection<object> selectedItems = new ObservableCollection<object>();
 		private readonly ObservableCollection<SortDescriptor> sortDescriptors = new ObservableCollection<SortDescriptor>();
@@ -68,7 +71,12 @@ namespace Telerik.Windows.Controls
 
 		public event EventHandler<SelectionChangeEventArgs> SelectionChanged;
 
-		public event EventHandler<RowEventArgs> RowActivated;
+		/// <summary>Raised when a row is double-clicked or Enter is pressed on the selected row.</summary>
+		public event EventHandler<RowEventArgs> RowActivated
+		{
+			add { AddHandler(RowActivatedEvent, value); }
+			remove { RemoveHandler(RowActivatedEvent, value); }
+		}
 
 		public event EventHandler<GridViewCurrentCellChangedEventArgs> CurrentCellChanged;
 
@@ -140,6 +148,12 @@ namespace Telerik.Windows.Controls
 		{
 			Items.Refresh();
 			RebuildRows();
+		}
+
+		/// <summary>Selects every item, whatever the selection mode.</summary>
+		public void SelectAll()
+		{
+			SetSelection(Items.Cast<object>().ToList());
 		}
 
 		public void ScrollIntoView(object item)
@@ -287,7 +301,15 @@ namespace Telerik.Windows.Controls
 			var row = (GridViewRow)sender;
 			var item = row.Item;
 			var modifiers = Keyboard.Modifiers;
+			var cell = FindCell(e.OriginalSource as DependencyObject);
 			Focus();
+			if (cell != null && cell.Column is GridViewSelectColumn)
+			{
+				// The select column's check box changes the selection itself.
+				CurrentItem = item;
+				SetCurrentCell(cell);
+				return;
+			}
 			if (SelectionMode == SelectionMode.Multiple || (SelectionMode == SelectionMode.Extended && (modifiers & ModifierKeys.Control) != 0))
 			{
 				if (selectedItems.Contains(item))
@@ -308,7 +330,7 @@ namespace Telerik.Windows.Controls
 				anchorItem = item;
 			}
 			CurrentItem = item;
-			SetCurrentCell(FindCell(e.OriginalSource as DependencyObject));
+			SetCurrentCell(cell);
 		}
 
 		private void OnRowDoubleClick(object sender, MouseButtonEventArgs e)
@@ -318,9 +340,7 @@ namespace Telerik.Windows.Controls
 
 		private void RaiseRowActivated(GridViewRowItem row)
 		{
-			var handler = RowActivated;
-			if (handler != null)
-				handler(this, new RowEventArgs(row));
+			RaiseEvent(new RowEventArgs(RowActivatedEvent, this, row));
 		}
 
 		private void OnRowLoaded(object sender, RoutedEventArgs e)
@@ -328,7 +348,7 @@ namespace Telerik.Windows.Controls
 			var row = (GridViewRow)sender;
 			var handler = RowLoaded;
 			if (handler != null)
-				handler(this, new RowLoadedEventArgs(row, row.Item));
+				handler(this, new RowLoadedEventArgs(row));
 		}
 
 		private void OnRowUnloaded(object sender, RoutedEventArgs e)
@@ -530,7 +550,7 @@ namespace Telerik.Windows.Controls
 			int index = 0;
 			foreach (var column in ShownColumns)
 			{
-				var header = new ContentControl { Padding = new Thickness(3, 2, 3, 2), FontWeight = FontWeights.SemiBold, Focusable = false };
+				var header = new ContentControl { Margin = new Thickness(3, 2, 3, 2), FontWeight = FontWeights.SemiBold, Focusable = false };
 				header.SetBinding(ContentControl.ContentProperty, new Binding("Header") { Source = column });
 				Grid.SetColumn(header, index++);
 				layout.Children.Add(header);
