@@ -1,3 +1,4 @@
+using _soldeLin.ExtendedControls.Delay;
 using MyPhone.Notifications;
 using System;
 using System.Collections.ObjectModel;

@@ -1,3 +1,4 @@
+using _soldeLin.ExtendedControls.Delay;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interactivity;

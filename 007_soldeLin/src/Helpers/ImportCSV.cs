@@ -5,6 +5,7 @@ using Microsoft.VisualBasic.FileIO;
 using Microsoft.Win32;
 using _soldeLin.ViewModel;
 using _soldeLin.Converters;
+using _soldeLin.Collections;
 
 
 namespace _soldeLin.Helpers

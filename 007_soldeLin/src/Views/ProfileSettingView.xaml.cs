@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using AccountsData;
 using _soldeLin.ViewModel;
+using _soldeLin;
 
 namespace _soldeLin.Views
 {
