@@ -13,7 +13,6 @@ using System.Xml.Linq;
 using MyPhone.Notifications;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Docking;
-using Telerik.Windows.Input;
 using _soldeLin.Helpers;
 using _soldeLin.Model;
 using _soldeLin.Properties;

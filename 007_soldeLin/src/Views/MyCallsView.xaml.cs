@@ -4,13 +4,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using _soldeLin.ViewModel;
-using Telerik.Windows.Controls.DataControls;
 using Telerik.Windows.Controls.GridView;
 using _soldeLin.Model;
 using Telerik.Windows.Controls;
 using _soldeLin.Helpers;
 using _soldeLin.AppWindows;
-using _soldeLin.UnhandledExceptionManagement;
 
 
 namespace _soldeLin.Views

@@ -11,7 +11,6 @@ using DateTime = System.DateTime;
 using _soldeLin.Interfaces;
 using Telerik.Windows;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Controls.DragDrop;
 using Telerik.Windows.Controls;
 using System.Linq;
 using ProtoBuf;

@@ -7,7 +7,6 @@ using _soldeLin.ViewModel;
 using MyPhone.Notifications;
 using DateTime = System.DateTime;
 
-using Colors = _soldeLin.Helpers.Colors;
 using System.Windows.Media;
 
 namespace _soldeLin.MyPhoneClient.Queue
