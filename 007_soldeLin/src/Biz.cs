@@ -643,7 +643,7 @@ namespace _soldeLin
 			EnsureRunningInUiThread();
 			lock (_lockObject)
 			{
-				if (call != null && call.getState() == VCEManagedCallState.sc_ringing && call.getCallSlot() == _currentSlot)
+				if (call != null && call.getState() == VCEManagedCallState.RINGING && call.getCallSlot() == _currentSlot)
 				{
 					call.answer(autoStartVideo);
 				}
@@ -694,7 +694,7 @@ namespace _soldeLin
 
 		public static bool IsEndedState(VCEManagedCallState callState)
 		{
-			return callState >= VCEManagedCallState.sc_ended;
+			return callState >= VCEManagedCallState.PEERENDED;
 		}
 
 		private bool HasActiveCallInSlot(int slot)
@@ -766,8 +766,8 @@ namespace _soldeLin
 
 				switch (call.getState())
 				{
-					case VCEManagedCallState.sc_connected:
-					case VCEManagedCallState.sc_held:
+					case VCEManagedCallState.ESTABLISHED:
+					case VCEManagedCallState.HOLD:
 						break;
 					default:
 						return INVALID_INDEX;
@@ -825,7 +825,7 @@ namespace _soldeLin
 			}
 
 			VCEManagedCallState state = call.getState();
-			if (state != VCEManagedCallState.sc_ringing)
+			if (state != VCEManagedCallState.RINGING)
 			{
 				return false;
 			}
@@ -1980,7 +1980,7 @@ namespace _soldeLin
 
 		public int GetLastCallOperationTicks()
 		{
-			if (_callSlots.Any(cs => (cs.call != null && cs.call.getState() != VCEManagedCallState.sc_ringing) || (cs.localConnection != null && cs.localConnection.State != LocalConnectionState.Ringing)))
+			if (_callSlots.Any(cs => (cs.call != null && cs.call.getState() != VCEManagedCallState.RINGING) || (cs.localConnection != null && cs.localConnection.State != LocalConnectionState.Ringing)))
 				return Environment.TickCount;
 			return _lastCallOpTicks;
 		}

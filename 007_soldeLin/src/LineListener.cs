@@ -152,7 +152,7 @@ namespace _soldeLin
                     }
                     else
                     {
-                        if (call.getState() == VCEManagedCallState.eHold)
+                        if (call.getState() == VCEManagedCallState.HOLD)
                         {
                             Biz.Instance.RetrieveCall(call);
                         }

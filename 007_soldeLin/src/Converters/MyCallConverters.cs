@@ -1,4 +1,5 @@
 using MyPhone.Notifications;
+using CallHistoryType = _soldeLin.Helpers.CallHistoryType;
 using System;
 using System.Windows.Data;
 using System.Windows.Media;

@@ -15,7 +15,7 @@ namespace _soldeLin.Views
     /// </summary>
     public partial class CallHistoryView : UserControl
     {
-        private CallHistoryType _callFilter = CallHistoryType.All;
+        private CallHistoryType _callFilter = CallHistoryType.AllCalls;
 
         public static readonly DependencyProperty StateProperty =
             DependencyProperty.Register("State", typeof(CallHistoryViewState), typeof(CallHistoryView),
@@ -84,16 +84,16 @@ namespace _soldeLin.Views
                 {
                     case CallHistoryViewState.ShowingAllCalls:
                     default:
-                        _callFilter = CallHistoryType.All;
+                        _callFilter = CallHistoryType.AllCalls;
                         break;
                     case CallHistoryViewState.ShowingMissedCalls:
-                        _callFilter = CallHistoryType.MissedCalls;
+                        _callFilter = CallHistoryType.Missed;
                         break;
                     case CallHistoryViewState.ShowingReceivedCalls:
-                        _callFilter = CallHistoryType.IncomingCalls;
+                        _callFilter = CallHistoryType.Received;
                         break;
                     case CallHistoryViewState.ShowingOutgoingCalls:
-                        _callFilter = CallHistoryType.OutgoingCalls;
+                        _callFilter = CallHistoryType.Outgoing;
                         break;
                 }
 

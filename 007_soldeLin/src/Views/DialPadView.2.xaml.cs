@@ -396,7 +396,7 @@ namespace _soldeLin.Views
 
 				IVCECall call = GetCurrentCall();
 				MyPhoneLocalConnection localConnection = GetCurrentLocalConnection();
-				if ((call != null && call.getState() == VCEManagedCallState.VCE_CALL_STATE_HELD) || localConnection != null)
+				if ((call != null && call.getState() == VCEManagedCallState.HOLD) || localConnection != null)
 				{
 					string oldTransferDestination = Biz.Instance.GetCallSlotByNumber(slotNumber).lastTransferDestination;
 					if (!String.IsNullOrEmpty(oldTransferDestination) && DialPadOperationsVM.Instance.CurrentUserProfileInfo != null)
@@ -588,7 +588,7 @@ namespace _soldeLin.Views
 			int callSlot = slotNumber;
 			switch ((VCERequestType)type)
 			{
-				case VCERequestType.VCE_REQUEST_TYPE_CALL:
+				case VCERequestType.REQ_MAKE_CALL:
 					if (callSlot == _currentCallSlot)
 					{
 						ToggleDialerCallOptions(false);
@@ -615,7 +615,7 @@ namespace _soldeLin.Views
 						}
 					}
 					break;
-				case VCERequestType.VCE_REQUEST_TYPE_TRANSFER:
+				case VCERequestType.REQ_TRANSFER:
 					if (callSlot == _currentCallSlot)
 					{
 						ToggleDialerCallOptions(false);

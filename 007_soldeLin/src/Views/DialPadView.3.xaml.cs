@@ -170,7 +170,7 @@ namespace _soldeLin.Views
                     return;
 
                 VCEManagedCallState state = call.getState();
-                if (state != VCEManagedCallState.VCECallState_Established && state != VCEManagedCallState.VCECallState_Held)
+                if (state != VCEManagedCallState.ESTABLISHED && state != VCEManagedCallState.HOLD)
                     return;
 
                 // The engine path only continues for Established or Held calls; other states
@@ -192,12 +192,12 @@ namespace _soldeLin.Views
                 }
                 // The flag is true only if the call was already held. An established call is held
                 // below instead.
-                _transferHoldSucceeded = state == VCEManagedCallState.VCECallState_Held;
+                _transferHoldSucceeded = state == VCEManagedCallState.HOLD;
                 this.SetDialerState(DialerState.TRANSFER_PRESSED_NO_NUMBER, false);
                 this.UpdateUserInfo(null);
                 this.ToggleDialerCallOptions(false);
 
-                if (state == VCEManagedCallState.VCECallState_Established)
+                if (state == VCEManagedCallState.ESTABLISHED)
                 {
                     // The dialer state was switched to transfer entry before the hold attempt. If
                     // the hold fails, it is reverted to ESTABLISHED with call options restored.

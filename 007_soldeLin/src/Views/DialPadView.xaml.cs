@@ -490,7 +490,7 @@ namespace _soldeLin.Views
                     {
                         switch (state)
                         {
-                            case VCEManagedCallState.VCECSInProgress:
+                            case VCEManagedCallState.DIALING:
                                 SetSlotButtonBlinker(slotButton);
                                 break;
                             default:
