@@ -355,7 +355,7 @@ namespace _soldeLin
             var pbContact = new PhoneBookContact()
             {
                 FullName = sbContact.DisplayName,
-                ContactType = new ContactTypeVM(global::ExternalContacts.ExtendedContactType.ActiveDirectory),
+                ContactType = new ContactTypeVM(global::ExternalContacts.ExtendedContactType.SkypeForBusiness),
                 Number = sbContact.GetPhoneNumberByType(SfbPhoneType.MobilePhone),
                 Other = sbContact.GetPhoneNumberByType(SfbPhoneType.OtherPhone)
             };

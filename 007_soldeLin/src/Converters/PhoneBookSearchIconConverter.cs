@@ -164,7 +164,7 @@ namespace _soldeLin.Converters
                 }
                 switch ( contact.ContactType.Type )
                 {
-                    case ExtendedContactType.MyPhone:
+                    case ExtendedContactType.MyPhonePhoneBook:
                         return GetImageForMyPhoneContacts( contact );
                     case ExtendedContactType.Tiscali:
                     case ExtendedContactType.Yahoo:

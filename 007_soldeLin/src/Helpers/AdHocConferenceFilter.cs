@@ -23,7 +23,7 @@ namespace _soldeLin.Helpers
             int pos = value.ToLower().IndexOf(text);
 
             if (pos == 0)
-                return ConferenceParticipantInfo.MetricMask.StartsWith | ConferenceParticipantInfo.MetricMask.Contains;
+                return ConferenceParticipantInfo.MetricMask.Starts | ConferenceParticipantInfo.MetricMask.Contains;
 
             if (pos > 0)
                 return ConferenceParticipantInfo.MetricMask.Contains;

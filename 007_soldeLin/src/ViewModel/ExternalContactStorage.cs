@@ -35,7 +35,7 @@ namespace _soldeLin.ViewModel
                 case global::ExternalContacts.ExtendedContactType.Google:
                     _googleContacts.RegisterContact(ext);
                     break;
-                case global::ExternalContacts.ExtendedContactType.Office:
+                case global::ExternalContacts.ExtendedContactType.Office365:
                     _officeContacts.RegisterContact(ext);
                     break;
             }
@@ -47,7 +47,7 @@ namespace _soldeLin.ViewModel
                 case global::ExternalContacts.ExtendedContactType.Google:
                     _googleContacts.Clear();
                     break;
-                case global::ExternalContacts.ExtendedContactType.Office:
+                case global::ExternalContacts.ExtendedContactType.Office365:
                     _officeContacts.Clear();
                     break;
             }
