@@ -103,10 +103,10 @@ namespace _soldeLin.Converters
             // this.
             switch ( contact.PhoneBookContactType )
             {
-                case ContactType.LocalUserContacts:
-                case ContactType.PBXCompanyContacts:
+                case ContactType.LocalUser:
+                case ContactType.CompanyPhonebook:
                     return GetImageForPersonalOrCompanyPhoneBookContact( contact );
-                case ContactType.PBXUserContacts:
+                case ContactType.PersonalPhonebook:
                     if ( contact.IsExtensionNumber )
                     {
                         // The presence entry is matched by comparing its extension number with the
@@ -164,7 +164,7 @@ namespace _soldeLin.Converters
                 }
                 switch ( contact.ContactType.Type )
                 {
-                    case ExtendedContactType.MyPhone:
+                    case ExtendedContactType.MyPhonePhoneBook:
                         return GetImageForMyPhoneContacts( contact );
                     case ExtendedContactType.Tiscali:
                     case ExtendedContactType.Yahoo:

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using _soldeLin.Common;
-using _soldeLin.Core;
 using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
 using _soldeLin.Views.Conference;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using Newtonsoft.Json;
 
 namespace _soldeLin.ViewModel

@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.ObjectModel;
 using _soldeLin.Interfaces;
-using HWebClientNet;
 using MyPhoneClientChannelNet.Interfaces;
 using MyPhone;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 using ProtoBuf;
 using System.IO;
 using Microsoft.Win32;
-using _soldeLin.Util;
 
 
 namespace _soldeLin.ViewModel

@@ -136,7 +136,7 @@ namespace _soldeLin.Views
             {
                 MyPhoneLocalConnection lc = Biz.Instance.GetLocalConnectionInSlot(slot);
                 // Nothing happens unless the slot's local connection is Established.
-                if (lc != null && lc.State == LocalConnectionState.Established)
+                if (lc != null && lc.State == LocalConnectionState.Connected)
                 {
                     var toSlot = Biz.Instance.GetAttendedTransferToSlot(slot);
                     if (toSlot != -1)
@@ -170,7 +170,7 @@ namespace _soldeLin.Views
                     return;
 
                 VCEManagedCallState state = call.getState();
-                if (state != VCEManagedCallState.VCECallState_Established && state != VCEManagedCallState.VCECallState_Held)
+                if (state != VCEManagedCallState.ESTABLISHED && state != VCEManagedCallState.HOLD)
                     return;
 
                 // The engine path only continues for Established or Held calls; other states
@@ -192,12 +192,12 @@ namespace _soldeLin.Views
                 }
                 // The flag is true only if the call was already held. An established call is held
                 // below instead.
-                _transferHoldSucceeded = state == VCEManagedCallState.VCECallState_Held;
+                _transferHoldSucceeded = state == VCEManagedCallState.HOLD;
                 this.SetDialerState(DialerState.TRANSFER_PRESSED_NO_NUMBER, false);
                 this.UpdateUserInfo(null);
                 this.ToggleDialerCallOptions(false);
 
-                if (state == VCEManagedCallState.VCECallState_Established)
+                if (state == VCEManagedCallState.ESTABLISHED)
                 {
                     // The dialer state was switched to transfer entry before the hold attempt. If
                     // the hold fails, it is reverted to ESTABLISHED with call options restored.
@@ -355,16 +355,16 @@ namespace _soldeLin.Views
                     {
                         var currentLocalConnection = lc;
                         var folder = DialPadOperationsVM.Instance.CurrentUserProfileInfo.ExtensionNumber;
-                        var recordingAction = RecordingAction.StartRecord;
+                        var recordingAction = RecordingAction.Start;
                         // Paused is checked first: a paused connection resumes, a running one
                         // pauses, anything else starts.
                         if (currentLocalConnection.RecordingPaused)
                         {
-                            recordingAction = RecordingAction.ResumeRecord;
+                            recordingAction = RecordingAction.Resume;
                         }
                         else if (currentLocalConnection.Recording)
                         {
-                            recordingAction = RecordingAction.PauseRecord;
+                            recordingAction = RecordingAction.Pause;
                         }
                         // IsLocal is true only when the connection's owner is the current user's
                         // extension number, which also serves as the folder.

@@ -4,13 +4,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using _soldeLin.ViewModel;
-using Telerik.Windows.Controls.DataControls;
 using Telerik.Windows.Controls.GridView;
 using _soldeLin.Model;
 using Telerik.Windows.Controls;
 using _soldeLin.Helpers;
 using _soldeLin.AppWindows;
-using _soldeLin.UnhandledExceptionManagement;
 
 
 namespace _soldeLin.Views
@@ -119,7 +117,7 @@ namespace _soldeLin.Views
 				menuPickUp.IsEnabled = ((callConnection.CallCapabilities & LocalConnectionCapabilities.Pickup) == LocalConnectionCapabilities.Pickup) && Model.Biz.Instance.IsProfilesUsingCTI;
 
 				// Divert is enabled by the call state being Established, not by a capability flag.
-				menuDivert.IsEnabled = callConnection.State == LocalConnectionState.Established;
+				menuDivert.IsEnabled = callConnection.State == LocalConnectionState.Connected;
 			}
 		}
 

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using AccountsData;
 using _soldeLin.ViewModel;
-using _soldeLin.Utilities;
+using _soldeLin;
 
 namespace _soldeLin.Views
 {

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using _soldeLin.Collections;
 using _soldeLin.Helpers;
 using _soldeLin.Model;
 using _soldeLin.ViewModel;
@@ -55,7 +56,7 @@ namespace _soldeLin.Views
         /// Selected rows always pass, so typing a search never hides the current selection. Blank
         /// search text, or an item that is not a UserPresenceInfo, also passes.
         /// </summary>
-        private void Presence_Filter(object sender, ExtendedControls.DeferredFilterBehavior.FilterEventArgs e)
+        private void Presence_Filter(object sender, ExtendedControls.DeferredFilter.FilterEventArgs e)
         {
             string filter = txtSearch.Text;
             UserPresenceInfo item = e.Item as UserPresenceInfo;

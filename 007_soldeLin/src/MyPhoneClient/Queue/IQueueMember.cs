@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using _BRIVOLIAPhoneSkins;
 using _soldeLin.Helpers;
 using _soldeLin.MyPhoneClient.Queue.DistinctQueueMember;
-using _soldeLin.Presenters;
 using _soldeLin.ViewModel;
 using MyPhone.Notifications;
+using DateTime = System.DateTime;
 
-using Colors = _soldeLin.Helpers.Colors;
 using System.Windows.Media;
 
 namespace _soldeLin.MyPhoneClient.Queue

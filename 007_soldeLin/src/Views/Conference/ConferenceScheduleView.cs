@@ -10,9 +10,8 @@ namespace _soldeLin.Views.Conference
     using _soldeLin.Interfaces;
     using _soldeLin.ViewModel;
     using MyPhoneClientChannelNet.PublicAPI;
-    using MyPhoneMessagesNet;
     using Telerik.Windows.Controls;
-    using Log = _soldeLin.ViewModel.Log;
+    using Log = _soldeLin.Log;
 
     /// <summary>
     /// Interaction logic for ConferenceScheduleView.xaml
