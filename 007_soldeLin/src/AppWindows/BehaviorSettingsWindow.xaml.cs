@@ -1,6 +1,6 @@
 using _soldeLin.ExtendedControls;
 using _soldeLin.ViewModel;
-using AccountsData;
+using static _soldeLin.AccountsData;
 using Microsoft.Win32;
 using ProfilesData;
 using System;
@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using _soldeLin;
 
 namespace _soldeLin.AppWindows
 {

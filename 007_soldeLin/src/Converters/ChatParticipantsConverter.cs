@@ -21,12 +21,12 @@ namespace _soldeLin.Converters
                             where !ChatMessagesVM.IsMyUserPresence(user)
                             select user;
 
-                // Long and Medium both list full participant names; Short lists short names. Any
+                // Long and Title both list full participant names; Short lists short names. Any
                 // other type leaves the label empty.
                 switch (type)
                 {
                     case ChatConverterType.Long:
-                    case ChatConverterType.Medium:
+                    case ChatConverterType.Title:
                         extensionNames = string.Join(", ", users.Select(user => ChatParticipantConverter.GetLongParticipantName(user)));
                         break;
                     case ChatConverterType.Short:
@@ -49,9 +49,9 @@ namespace _soldeLin.Converters
         {
             ValueObservableCollection<UserPresenceInfo> participants = value as ValueObservableCollection<UserPresenceInfo>;
 
-            // A missing or non-enum parameter falls back to Medium, giving a plain comma-separated
+            // A missing or non-enum parameter falls back to Title, giving a plain comma-separated
             // list with no prefix.
-            return GetChatExtensionNames(participants, (parameter as ChatConverterType?) ?? ChatConverterType.Medium);
+            return GetChatExtensionNames(participants, (parameter as ChatConverterType?) ?? ChatConverterType.Title);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -28,13 +28,13 @@ namespace _soldeLin.Converters
                         return new SolidColorBrush(Colors.Red);
                     case MyPhone.Notifications.ConferenceParticipantStatus.Busy:
                         return new SolidColorBrush(Colors.Red);
-                    case MyPhone.Notifications.ConferenceParticipantStatus.JOINING:
+                    case MyPhone.Notifications.ConferenceParticipantStatus.Dialing:
                         return new SolidColorBrush(Color.FromRgb((byte)37, (byte)160, (byte)218));
                     case MyPhone.Notifications.ConferenceParticipantStatus.Failed:
                         return new SolidColorBrush(Color.FromRgb((byte)37, (byte)160, (byte)218));
                     case MyPhone.Notifications.ConferenceParticipantStatus.NoAnswer:
                         return new SolidColorBrush(Color.FromRgb((byte)37, (byte)160, (byte)218));
-                    case MyPhone.Notifications.ConferenceParticipantStatus.JOINING:
+                    case MyPhone.Notifications.ConferenceParticipantStatus.Ringing:
                         return new SolidColorBrush(Color.FromRgb((byte)37, (byte)160, (byte)218));
                 }
             }

@@ -7,7 +7,6 @@ using _soldeLin.Helpers;
 using System.Collections.Generic;
 using System.Linq;
 using _soldeLin.Interfaces;
-using _soldeLin;
 
 namespace _soldeLin.ViewModel
 {

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using AccountsData;
+using static _soldeLin.AccountsData;
 using _soldeLin.ViewModel;
-using _soldeLin;
 
 namespace _soldeLin.Views
 {

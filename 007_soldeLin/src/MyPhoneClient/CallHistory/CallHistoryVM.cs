@@ -12,6 +12,7 @@ using _soldeLin.Services;
 using _soldeLin.ViewModel;
 using MyPhone.Notifications;
 using CallHistoryType = _soldeLin.Helpers.CallHistoryType;
+using Group = MyPhone.Notifications.Group;
 using DateTime = System.DateTime;
 
 namespace _soldeLin.MyPhoneClient.CallHistory

@@ -367,8 +367,8 @@ namespace _soldeLin.ViewModel.WebMeeting
                                 Conference.CurrentSharingType = sharingType != null ? sharingType.SharingType : WebMeetingSharingType.None;
                                 break;
                             case "webrtc":
-                                // Any value other than "1" is treated as Flash.
-                                Conference.Type = chldnode.InnerText == "1" ? WebMeetingType.WebRTC : WebMeetingType.Flash;
+                                // Any value other than "1" is treated as the meeting client.
+                                Conference.Type = chldnode.InnerText == "1" ? WebMeetingType.WebRTC : WebMeetingType.WebMeetingClient;
                                 break;
                             case "openlinkurl":
                                 Conference.OpenLinkUrl = chldnode.InnerText;
