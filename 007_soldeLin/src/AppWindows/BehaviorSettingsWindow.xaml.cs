@@ -2,7 +2,6 @@ using _soldeLin.ExtendedControls;
 using _soldeLin.ViewModel;
 using static _soldeLin.AccountsData;
 using Microsoft.Win32;
-using ProfilesData;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -15,7 +15,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Docking;
 using _soldeLin.Helpers;
 using _soldeLin.Model;
-using _soldeLin.Properties;
 using _soldeLin.ViewModel;
 using _soldeLin.ViewModel.Queue;
 using Screen = System.Windows.Forms.Screen;

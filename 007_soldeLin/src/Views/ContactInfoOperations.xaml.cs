@@ -7,7 +7,6 @@ using _soldeLin.Helpers;
 using _soldeLin.Model;
 using Telerik.Windows.Controls;
 using MyPhone.Notifications;
-using MyPhone.Golden;
 
 namespace _soldeLin.Views
 {
