@@ -8,9 +8,9 @@ namespace _soldeLin
     /// </summary>
     public static class Log
     {
-        public static void Info(string message)
+        public static void Info(string format, params object[] args)
         {
-            Write("INFO", message);
+            Write("INFO", args == null || args.Length == 0 ? format : string.Format(format, args));
         }
 
         public static void Error(string format, params object[] args)

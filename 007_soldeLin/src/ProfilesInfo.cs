@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 using System.IO;
-using _BRIVOLIAPhoneClickTapi;
 using _soldeLin.ViewModel;
 using _soldeLin.ViewModel.Hotkey;
 
@@ -134,7 +133,7 @@ namespace _soldeLin
         /// Any other part goes through KeysConverter; a part it cannot convert leaves Key
         /// unchanged, and a later key part overwrites an earlier one.
         /// </summary>
-        public static Hotkey.Accelerator StringToAccel(string value)
+        public static Accelerator StringToAccel(string value)
         {
             Accelerator accel = new Accelerator();
             foreach (string key in value.Split('+'))
