@@ -108,6 +108,21 @@ namespace _soldeLin
 				LineUnRegistered(this, e);
 			}
 		}
+
+		public event EventHandler<TunnelStatusChangedEventArgs> TunnelStatusChanged;
+
+		/// <summary>
+		/// A tunnel bridge changed state (TunnelCallBack, on the UI thread); the bridge ID is the
+		/// slot number the event carries.
+		/// </summary>
+		public void OnTunnelState(int bridgeId, int status)
+		{
+			Log.Info("Tunnel {0} state {1}", bridgeId, status);
+			if (TunnelStatusChanged != null)
+			{
+				TunnelStatusChanged(this, new TunnelStatusChangedEventArgs(bridgeId));
+			}
+		}
         
 		public event NewCallEventHandler NewCall;
 
@@ -644,7 +659,7 @@ namespace _soldeLin
 			{
 				if (call != null && call.getState() == VCEManagedCallState.sc_ringing && call.getCallSlot() == _currentSlot)
 				{
-					call.answer(autoStartVideo);
+					call.answer(enableVideo && autoStartVideo);
 				}
 			}
 		}
@@ -883,7 +898,7 @@ namespace _soldeLin
 				userAgent = App.GlobalUserAgent,
 				useLocalIP = true,
                 proxyAddr = proxyAddr,
-				stunAddr = String.Empty,
+				stunAddr = profileInfoRow.UseStun ? profileInfoRow.StunAddr : String.Empty,
 				maxRegistrationTime = profileInfoRow.MaxRegistrationTime,
 				keepAliveInterval = 15,
 				authByPassword = false,
@@ -2143,7 +2158,7 @@ namespace _soldeLin
 			var lineIndex = FindLineIndex(line);
 			_registeredContact = Regex.Match(contact, @"(?<=\<)(.*?)(?=\>)").ToString();
 
-			for (int i = 0; i < _callSlots.Count - 1; ++i)
+			for (int i = 0; i < _callSlots.Count; ++i)
 			{
 				if (_callSlots[i].lineIdx == lineIndex)
 					OnLineRegistered(new LineRegistrationEventArgs(i));
@@ -2160,7 +2175,7 @@ namespace _soldeLin
 			line.setLastCode(code);
 			var lineIndex = FindLineIndex(line);
 
-			for (int i = 0; i < _callSlots.Count - 1 ; ++i)
+			for (int i = 0; i < _callSlots.Count; ++i)
 			{
 				if (_callSlots[i].lineIdx == lineIndex)
 					OnLineUnRegistered(new LineUnregisteredEventArgs(i, code));
@@ -2567,7 +2582,7 @@ namespace _soldeLin
 		{
 			if(slotNumber == INVALID_INDEX) return null;
 
-			if(_callSlots.Count > LOCAL_LINE_INDEX)
+			if(slotNumber < _callSlots.Count)
 			{
 				return _callSlots[slotNumber];
 			}

@@ -386,7 +386,7 @@ namespace _soldeLin
             }
             if (mobileNumbers.Count > 1)
             {
-                pbContact.Home2 = mobileNumbers[1];
+                pbContact.Mobile2 = mobileNumbers[1];
             }
 
             return pbContact;
@@ -567,7 +567,7 @@ namespace _soldeLin
             MakeRequest(new RequestChangeStatus { QueueStatus = loggedIn });
         }
 
-        public void Show(Views view, ShowOptions options)
+        public void Show(MyPhonePlugins.Views view, ShowOptions options)
         {
             // The options are not passed on, and no call id is needed for Show.
             Action(Assembly.GetCallingAssembly(), MyCallActionType.Show, string.Empty, view);

@@ -14,6 +14,13 @@ namespace _soldeLin.Plugins
         private event MyPhoneStatusHandler Standard = (a, b) => { };
         private event MyPhoneStatusHandler Demo = (a, b) => { };
 
+        public void Add(MyPhoneStatusHandler value)
+        {
+            Pro += value;
+            Standard += value;
+            Demo += value;
+        }
+
         public void Remove(MyPhoneStatusHandler value)
         {
             Pro -= value;
