@@ -1,32 +1,166 @@
 using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using _soldeLin.ExtendedControls;
-using Telerik.Windows.Controls.SlideView;
-using _soldeLin.PopUps;
-using _soldeLin.Views.Dialer;
 using _soldeLin.ViewModel;
 using System.Windows.Threading;
 using _soldeLin.AppWindows;
-using Biz = _soldeLin.AppBusinessLogic.Logic.Biz;
-using Log = _soldeLin.AppBusinessLogic.Logic.Log;
+using Biz = _soldeLin.Biz;
+using Log = _soldeLin.Log;
 using _soldeLin.Helpers;
-using _soldeLin.AppStartup;
 using Telerik.Windows.Controls;
 using System.Windows.Threading;
-using MyPhone.Golden;
 using MyPhoneClientChannelNet;
 using MyPhoneClientChannelNet.Interfaces;
-using _soldeLin.BackgroundProcesses;
-using MyPhoneCRMIntegration;
+using MyPhoneClientChannelNet.PublicAPI;
 using MyPhoneCTI;
-using JabraTelephonyAPI;
-using Telerik.Windows.Controls.Docking.Floating;
-using Telerik.Windows.Controls.Docking.Primitives;
-using MyPhone.License;
 
 namespace _soldeLin
 {
+    /// <summary>
+    /// The program. Start: the configuration, the main window, the voice engine with one line per
+    /// active profile, and auto-provisioning when no profile is active; on exit the engine is
+    /// released and the configuration saved.
+    /// </summary>
+    public partial class App : Application
+    {
+        private static IMyPhoneClientChannel _channel;
+        private static Services.Services _services;
+        private static bool _resumedFromSuspend;
+
+        /// <summary>
+        /// The phone-server channel of the active profile, set once logged in; the services
+        /// follow it.
+        /// </summary>
+        public static IMyPhoneClientChannel Channel
+        {
+            get { return _channel; }
+            set
+            {
+                _channel = value;
+                if (_services == null)
+                    _services = new Services.Services(value);
+                else
+                    _services.SetChannel(value);
+            }
+        }
+
+        /// <summary>
+        /// The contact, phone book and chat services; null until a channel is set.
+        /// </summary>
+        public static Services.Services GetServices()
+        {
+            return _services;
+        }
+
+        /// <summary>
+        /// The desk phone driven in CTI mode: the device CTICommand last reported.
+        /// </summary>
+        public static PhoneDevice PhysicalPhoneDevice { get; set; }
+
+        public static CommandCTI CTICommand { get; private set; }
+
+        /// <summary>
+        /// A provisioning file the program was started with (its first argument); Biz reads it
+        /// once while initializing.
+        /// </summary>
+        public static string EmailProvisioningFile { get; set; }
+
+        public static UserConfig UserConfig { get; } = new UserConfig();
+
+        public static string GlobalUserAgent
+        {
+            get { return ConfigurationConsts.ConfigurationFolderName + " " + VersionHelper.GetClientVersion(); }
+        }
+
+        public static string AssemblyDirectory
+        {
+            get { return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location); }
+        }
+
+        /// <summary>
+        /// The preferred language of the settings when it overrides the system's, else the
+        /// system's.
+        /// </summary>
+        public static CultureInfo CurrentCulture { get; private set; } = CultureInfo.CurrentUICulture;
+
+        public static string CurrentTwoLetterISOCulture
+        {
+            get { return CurrentCulture.TwoLetterISOLanguageName; }
+        }
+
+        public static bool IsPresenceWindowRequired
+        {
+            get { return ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow.IsPresenceWindowRequired; }
+            set { ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow.IsPresenceWindowRequired = value; }
+        }
+
+        public static MainWindow GetMainWindow()
+        {
+            return (MainWindow)Current.MainWindow;
+        }
+
+        public static void ActivateMainWindow()
+        {
+            var window = GetMainWindow();
+            if (window.WindowState == WindowState.Minimized)
+                window.WindowState = WindowState.Normal;
+            window.Show();
+            window.Activate();
+        }
+
+        /// <summary>
+        /// Called when a window is activated: after the computer resumed from sleep the engine is
+        /// started again, so the lines register anew.
+        /// </summary>
+        public static void CheckSuspendedMode()
+        {
+            if (!_resumedFromSuspend)
+                return;
+            _resumedFromSuspend = false;
+            Log.Info("Resumed from suspend");
+            Biz.Instance.Reinit();
+        }
+
+        private void Application_Startup(object sender, StartupEventArgs e)
+        {
+            if (e.Args.Length > 0 && File.Exists(e.Args[0]))
+                EmailProvisioningFile = e.Args[0];
+
+            ProfilesInfo.Instance.InitializeXmlConfiguration();
+            var settings = ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow;
+            if (settings.OverrideDefaultLanguage && !string.IsNullOrEmpty(settings.PreferredLanguage))
+                CurrentCulture = new CultureInfo(settings.PreferredLanguage);
+
+            CTICommand = new CommandCTI();
+            CTICommand.Initialize(Path.Combine(AssemblyDirectory, "CTIDevices.xml"));
+            CTICommand.OnDeviceUpdate += device => PhysicalPhoneDevice = device;
+            SystemEvents.PowerModeChanged += (s, args) =>
+            {
+                if (args.Mode == PowerModes.Resume)
+                    _resumedFromSuspend = true;
+            };
+
+            var mainWindow = new MainWindow();
+            MainWindow = mainWindow;
+            mainWindow.Show();
+
+            Biz.Instance.Initialize();
+            if (Biz.Instance.GetActiveProfile() == null)
+                Biz.Instance.StartAutoProvisioning();
+        }
+
+        private void Application_Exit(object sender, ExitEventArgs e)
+        {
+            Biz.Instance.FreeSIPResources();
+            ProfilesInfo.Instance.SaveConfigurationFile();
+        }
+    }
+
     public class TunnelCallBack : EvriLix.Callback
     {
         public void onState(int bridgeId, int status)

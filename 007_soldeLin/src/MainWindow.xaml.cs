@@ -1,0 +1,100 @@
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using _soldeLin.AppWindows;
+using _soldeLin.Helpers;
+using _soldeLin.MyPhoneClient;
+
+namespace _soldeLin
+{
+    /// <summary>
+    /// The main window: hosts the dial pad and the views Biz asks for (ControlInViewChanged),
+    /// switched by MainWindowControlManager.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        private readonly MainWindowControlManager _controlManager = new MainWindowControlManager(new DataChangedManager());
+        private bool? _focusStealingLock;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            ViewHost.Children.Insert(0, _controlManager.GetControl(ControlInView.DialPad));
+            Biz.Instance.ControlInViewChanged += (sender, e) => ShowControlInView(e.ControlView);
+        }
+
+        /// <summary>
+        /// The loading window shown while the program starts; the dial pad closes it once loaded.
+        /// </summary>
+        public LoadingWindow.LoadingWindowParams LoadingWindow { get; set; }
+
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            LoadingWindow = ShowLoadingWindow(TryFindResource("PleaseWait").ToString(), false);
+        }
+
+        public UserControl GetControl(ControlInView control)
+        {
+            return _controlManager.GetControl(control);
+        }
+
+        public bool IsControlInView(ControlInView control)
+        {
+            return _controlManager.IsInView(control);
+        }
+
+        public void ShowControlInView(ControlInView control)
+        {
+            _controlManager.ShowControlInView(ViewPlaceholder, control);
+        }
+
+        /// <summary>
+        /// Covers the window's content with a loading message until the returned parameters are
+        /// closed; disableWindow also keeps the window disabled until then.
+        /// </summary>
+        public LoadingWindow.LoadingWindowParams ShowLoadingWindow(string text, bool disableWindow)
+        {
+            var content = (FrameworkElement)Content;
+            var loading = new LoadingWindow.LoadingWindowParams
+            {
+                TopLeft = content.PointToScreen(new Point(0, 0)),
+                Size = new Point(content.ActualWidth, content.ActualHeight),
+                Text = text,
+                Parent = this,
+                DisableParent = disableWindow
+            };
+            loading.Show();
+            return loading;
+        }
+
+        /// <summary>
+        /// Closes the accounts window left open with no account in it, as provisioning brings one.
+        /// </summary>
+        public void CheckAndCloseEmptyAccountsWindow()
+        {
+            if (ProfilesInfo.Instance.Accounts.ProfileInfo.Count > 0)
+                return;
+            foreach (var window in Application.Current.Windows.OfType<Accounts>().ToList())
+                window.Close();
+        }
+
+        /// <summary>
+        /// Whether the window takes the focus for a call: the locked value while
+        /// LockFocusStealing holds, else the StealFocusOnIncomingCall setting.
+        /// </summary>
+        public bool StealsFocus
+        {
+            get { return _focusStealingLock ?? ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow.StealFocusOnIncomingCall; }
+        }
+
+        public void LockFocusStealing(bool stealFocus)
+        {
+            _focusStealingLock = stealFocus;
+        }
+
+        public void UnlockFocusStealing()
+        {
+            _focusStealingLock = null;
+        }
+    }
+}
