@@ -301,7 +301,15 @@ namespace Telerik.Windows.Controls
 			var row = (GridViewRow)sender;
 			var item = row.Item;
 			var modifiers = Keyboard.Modifiers;
+			var cell = FindCell(e.OriginalSource as DependencyObject);
 			Focus();
+			if (cell != null && cell.Column is GridViewSelectColumn)
+			{
+				// The select column's check box changes the selection itself.
+				CurrentItem = item;
+				SetCurrentCell(cell);
+				return;
+			}
 			if (SelectionMode == SelectionMode.Multiple || (SelectionMode == SelectionMode.Extended && (modifiers & ModifierKeys.Control) != 0))
 			{
 				if (selectedItems.Contains(item))
@@ -322,7 +330,7 @@ namespace Telerik.Windows.Controls
 				anchorItem = item;
 			}
 			CurrentItem = item;
-			SetCurrentCell(FindCell(e.OriginalSource as DependencyObject));
+			SetCurrentCell(cell);
 		}
 
 		private void OnRowDoubleClick(object sender, MouseButtonEventArgs e)
@@ -340,7 +348,7 @@ namespace Telerik.Windows.Controls
 			var row = (GridViewRow)sender;
 			var handler = RowLoaded;
 			if (handler != null)
-				handler(this, new RowLoadedEventArgs(row, row.Item));
+				handler(this, new RowLoadedEventArgs(row));
 		}
 
 		private void OnRowUnloaded(object sender, RoutedEventArgs e)
@@ -542,7 +550,7 @@ namespace Telerik.Windows.Controls
 			int index = 0;
 			foreach (var column in ShownColumns)
 			{
-				var header = new ContentControl { Padding = new Thickness(3, 2, 3, 2), FontWeight = FontWeights.SemiBold, Focusable = false };
+				var header = new ContentControl { Margin = new Thickness(3, 2, 3, 2), FontWeight = FontWeights.SemiBold, Focusable = false };
 				header.SetBinding(ContentControl.ContentProperty, new Binding("Header") { Source = column });
 				Grid.SetColumn(header, index++);
 				layout.Children.Add(header);
