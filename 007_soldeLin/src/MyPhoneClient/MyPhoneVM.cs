@@ -188,8 +188,7 @@ namespace _soldeLin.MyPhoneClient
 
         /// <summary>
         /// Builds the status items in a fixed order: Available, Away, Out of office, Custom 1,
-        /// Custom 2. The index based updates in ProcessForwardingProfiles rely on this order.
-        /// Profiles not present are skipped.
+        /// Custom 2. Profiles not present are skipped.
         /// </summary>
         private ObservableCollection<IForwardingProfileVM> CreateProfileStatusItems()
         {
@@ -286,16 +285,15 @@ namespace _soldeLin.MyPhoneClient
                     {
                         if (profile.CustomName.Length == 0)
                         {
-                            // Index 3 relies on the order CreateProfileStatusItems adds items:
-                            // Available, Away, Out of office, Custom 1, Custom 2. With all five
-                            // present, Custom 1 is at 3 and Custom 2 at 4. An empty custom name
-                            // from the server means the system wide Custom1Name is shown instead.
-                            ProfileStatusItems[3].CustomName = SystemParameters.Custom1Name;
+                            // The status item is found by profile id, since the list skips
+                            // absent profiles. An empty custom name from the server means the
+                            // system wide Custom1Name is shown instead.
+                            ProfileStatusItems.First(x => x.ProfileId == Custom1Profile.Id).CustomName = SystemParameters.Custom1Name;
                             Custom1Profile.CustomName = SystemParameters.Custom1Name;
                         }
                         else
                         {
-                            ProfileStatusItems[3].CustomName = profile.CustomName;
+                            ProfileStatusItems.First(x => x.ProfileId == Custom1Profile.Id).CustomName = profile.CustomName;
                             Custom1Profile.CustomName = profile.CustomName;
                         }
                     }
@@ -303,15 +301,13 @@ namespace _soldeLin.MyPhoneClient
                     {
                         if (profile.CustomName.Length == 0)
                         {
-                            // Index 4 is the Custom 2 slot in the same order that
-                            // CreateProfileStatusItems builds. An empty name falls back to the
-                            // system wide Custom2Name.
-                            ProfileStatusItems[4].CustomName = SystemParameters.Custom2Name;
+                            // An empty name falls back to the system wide Custom2Name.
+                            ProfileStatusItems.First(x => x.ProfileId == Custom2Profile.Id).CustomName = SystemParameters.Custom2Name;
                             Custom2Profile.CustomName = SystemParameters.Custom2Name;
                         }
                         else
                         {
-                            ProfileStatusItems[4].CustomName = profile.CustomName;
+                            ProfileStatusItems.First(x => x.ProfileId == Custom2Profile.Id).CustomName = profile.CustomName;
                             Custom2Profile.CustomName = profile.CustomName;
                         }
                     }
