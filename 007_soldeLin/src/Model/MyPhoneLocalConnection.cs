@@ -220,5 +220,11 @@ namespace _soldeLin.Model
                 OnPropertyChanged("CallIdStr");
             }
         }
+
+        /// <summary>
+        /// The call's tag, the same the engine call gives by getTag3CX: joins the server's
+        /// connection to the SIP call.
+        /// </summary>
+        public string Tag3CX { get; set; }
     }
 }
