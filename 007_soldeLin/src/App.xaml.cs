@@ -23,8 +23,9 @@ namespace _soldeLin
 {
     /// <summary>
     /// The program. Start: the configuration, the main window, the voice engine with one line per
-    /// active profile, and auto-provisioning when no profile is active; on exit the engine is
-    /// released and the configuration saved.
+    /// active profile, auto-provisioning when no profile is active, the plug-ins (Plugins folder
+    /// beside the program); on exit the plug-ins are unloaded, the engine released and the
+    /// configuration saved.
     /// </summary>
     public partial class App : Application
     {
@@ -152,10 +153,13 @@ namespace _soldeLin
             Biz.Instance.Initialize();
             if (Biz.Instance.GetActiveProfile() == null)
                 Biz.Instance.StartAutoProvisioning();
+
+            PluginLoader.LoadPlugins(Path.Combine(AssemblyDirectory, "Plugins"));
         }
 
         private void Application_Exit(object sender, ExitEventArgs e)
         {
+            PluginLoader.UnloadPlugins();
             Biz.Instance.FreeSIPResources();
             ProfilesInfo.Instance.SaveConfigurationFile();
         }
