@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MyPhone.Notifications;
 using MyPhonePlugins;
+using CallState = MyPhonePlugins.CallState;
 using System.Threading;
 using _soldeLin.Helpers;
 using _soldeLin.Plugins;
