@@ -346,9 +346,9 @@ namespace _soldeLin
         }
 
         /// <summary>
-        /// Copies the first two work and home numbers into the Business/Business2 and Home/Home2
-        /// slots. The mobile list runs last, so its first entry replaces Number and its second
-        /// replaces Home2.
+        /// Copies the first two work, home and mobile numbers into the Business/Business2,
+        /// Home/Home2 and Number/Mobile2 slots; the mobile list runs last, so its first entry
+        /// replaces Number.
         /// </summary>
         private static PhoneBookContact PbContactFromSfboContat(SfbContact sbContact)
         {
