@@ -2081,8 +2081,6 @@ namespace _soldeLin {
                 base.Columns.Add(this.columnWallboardCustomMessage1);
                 this.columnWallboardCustomMessage2 = new global::System.Data.DataColumn("WallboardCustomMessage2", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnWallboardCustomMessage2);
-                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
-                            this.columnID}, true));
                 this.columnIsActive.AllowDBNull = false;
                 this.columnIsActive.DefaultValue = ((object)(false));
                 this.columnID.AllowDBNull = false;
