@@ -17,7 +17,7 @@ namespace _soldeLin.ViewModel
     {
         private static readonly AllUserPresenceInfoVM _instance = new AllUserPresenceInfoVM();
 
-        private readonly ObservableCollection<IGroupItem> _everybody = new ObservableCollection<IGroupItem>();
+        private readonly ObservableCollection<object> _everybody = new ObservableCollection<object>();
         private readonly Dictionary<string, List<UserPresenceInfo>> _byKey = new Dictionary<string, List<UserPresenceInfo>>();
         private readonly Dictionary<string, UserPresenceInfo> _fakes = new Dictionary<string, UserPresenceInfo>();
         private readonly DistinctUserPresenceSource _distinct = new DistinctUserPresenceSource();
@@ -30,7 +30,7 @@ namespace _soldeLin.ViewModel
         public event OnUserPresenceAddedHandler UserPresenceAdded;
         public event OnUserPresenceRemovedHandler UserPresenceRemoved;
 
-        public ObservableCollection<IGroupItem> Everybody
+        public ObservableCollection<object> Everybody
         {
             get { return _everybody; }
         }
