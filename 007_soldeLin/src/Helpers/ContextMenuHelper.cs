@@ -10,6 +10,7 @@ using _soldeLin.MyPhoneClient;
 using _soldeLin.MyPhoneClient.CallHistory;
 using _soldeLin.MyPhoneClient.Chat;
 using _soldeLin.MyPhoneClient.Presence;
+using _soldeLin.ViewModel.ActiveCalls;
 
 using MyPhonePlugins;
 using MyPhone.Notifications;

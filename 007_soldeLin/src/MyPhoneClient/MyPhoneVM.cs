@@ -431,7 +431,7 @@ namespace _soldeLin.MyPhoneClient
             else if (parkings != null)
             {
                 // Incremental changes are merged into the parkings already held.
-                PublicAPI.JoinTool.Merge(ref _parkings, parkings);
+                MyPhoneClientChannelNet.PublicAPI.JoinTool.Merge(ref _parkings, parkings);
             }
 
             // Busy lamps are refreshed after every parkings message, full or incremental.

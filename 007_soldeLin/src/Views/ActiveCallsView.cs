@@ -2,6 +2,7 @@ using _soldeLin.ExtendedControls;
 using _soldeLin.Helpers;
 using _soldeLin.Model;
 using _soldeLin.ViewModel;
+using _soldeLin.ViewModel.ActiveCalls;
 using _soldeLin.ViewModel.Queue;
 using MyPhone.Notifications;
 using System;

@@ -7,6 +7,7 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
     using MyPhoneClientChannelNet.Interfaces;
 
     using ViewModel;
+    using ViewModel.ActiveCalls;
 
     static internal class ActiveCallFuncs
     {
