@@ -181,9 +181,9 @@ namespace _soldeLin
                         Monitor.Pulse(_makeCallMonitor);
                     }
                 }
-                // Calls still in Transition, or with no state at all, stay silent until they
-                // settle. Removals always fire, so add-ins see every call finish.
-                if (data.Action == ActionType.Deleted || data.State.GetValueOrDefault(LocalConnectionState.Transition) != LocalConnectionState.Transition)
+                // Calls still in transfer (TryingToTransfer), or with no state at all, stay silent
+                // until they settle. Removals always fire, so add-ins see every call finish.
+                if (data.Action == ActionType.Deleted || data.State.GetValueOrDefault(LocalConnectionState.TryingToTransfer) != LocalConnectionState.TryingToTransfer)
                     FireCallStatusChanged(cs);
             }
         }

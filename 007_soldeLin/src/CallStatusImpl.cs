@@ -59,10 +59,7 @@ namespace _soldeLin
                 case LocalConnectionState.Connected:
                     this.State = CallState.Talking;
                     break;
-                case LocalConnectionState.Held:
-                    this.State = CallState.Held;
-                    break;
-                case LocalConnectionState.Setup:
+                case LocalConnectionState.WaitingForNewParty:
                     this.State = CallState.Setup;
                     break;
                 case LocalConnectionState.Dialing:
@@ -104,9 +101,6 @@ namespace _soldeLin
                         break;
                     case DnType.SpecialMenu:
                         OriginatorType = OriginatorType.VoiceMail;
-                        break;
-                    case DnType.DnGroup:
-                        OriginatorType = OriginatorType.Unknown;
                         break;
                     default:
                         OriginatorType = OriginatorType.None;

@@ -77,10 +77,7 @@ namespace _soldeLin
                                 case LocalConnectionState.Connected:
                                     changed.State = CallState.Talking;
                                     break;
-                                case LocalConnectionState.Held:
-                                    changed.State = CallState.Held;
-                                    break;
-                                case LocalConnectionState.Setup:
+                                case LocalConnectionState.WaitingForNewParty:
                                     changed.State = CallState.Setup;
                                     break;
                                 case LocalConnectionState.Dialing:
@@ -121,9 +118,6 @@ namespace _soldeLin
                                     break;
                                 case DnType.SpecialMenu:
                                     changed.OriginatorType = OriginatorType.VoiceMail;
-                                    break;
-                                case DnType.DnGroup:
-                                    changed.OriginatorType = OriginatorType.Unknown;
                                     break;
                                 default:
                                     changed.OriginatorType = OriginatorType.None;
