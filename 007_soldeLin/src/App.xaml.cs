@@ -29,26 +29,8 @@ namespace _soldeLin
     /// </summary>
     public partial class App : Application
     {
-        private static IMyPhoneClientChannel _channel;
         private static Services.Services _services;
         private static bool _resumedFromSuspend;
-
-        /// <summary>
-        /// The phone-server channel of the active profile, set once logged in; the services
-        /// follow it.
-        /// </summary>
-        public static IMyPhoneClientChannel Channel
-        {
-            get { return _channel; }
-            set
-            {
-                _channel = value;
-                if (_services == null)
-                    _services = new Services.Services(value);
-                else
-                    _services.SetChannel(value);
-            }
-        }
 
         /// <summary>
         /// The contact, phone book and chat services; null until a channel is set.
@@ -59,45 +41,14 @@ namespace _soldeLin
         }
 
         /// <summary>
-        /// The desk phone driven in CTI mode: the device CTICommand last reported.
+        /// The services follow the channel.
         /// </summary>
-        public static PhoneDevice PhysicalPhoneDevice { get; set; }
-
-        public static CommandCTI CTICommand { get; private set; }
-
-        /// <summary>
-        /// A provisioning file the program was started with (its first argument); Biz reads it
-        /// once while initializing.
-        /// </summary>
-        public static string EmailProvisioningFile { get; set; }
-
-        public static UserConfig UserConfig { get; } = new UserConfig();
-
-        public static string GlobalUserAgent
+        static partial void ChannelChanged(IMyPhoneClientChannel channel)
         {
-            get { return ConfigurationConsts.ConfigurationFolderName + " " + VersionHelper.GetClientVersion(); }
-        }
-
-        public static string AssemblyDirectory
-        {
-            get { return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location); }
-        }
-
-        /// <summary>
-        /// The preferred language of the settings when it overrides the system's, else the
-        /// system's.
-        /// </summary>
-        public static CultureInfo CurrentCulture { get; private set; } = CultureInfo.CurrentUICulture;
-
-        public static string CurrentTwoLetterISOCulture
-        {
-            get { return CurrentCulture.TwoLetterISOLanguageName; }
-        }
-
-        public static bool IsPresenceWindowRequired
-        {
-            get { return ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow.IsPresenceWindowRequired; }
-            set { ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow.IsPresenceWindowRequired = value; }
+            if (_services == null)
+                _services = new Services.Services(channel);
+            else
+                _services.SetChannel(channel);
         }
 
         public static MainWindow GetMainWindow()
