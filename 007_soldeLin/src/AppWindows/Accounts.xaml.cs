@@ -6,7 +6,6 @@ using _soldeLin.ExtendedControls;
 using _soldeLin.ViewModel;
 using Telerik.Windows.Controls;
 using System.Data;
-using ContactsManager;
 
 namespace _soldeLin.AppWindows
 {
