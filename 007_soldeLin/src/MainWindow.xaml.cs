@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using _soldeLin.AppWindows;
 using _soldeLin.Helpers;
 using _soldeLin.MyPhoneClient;
+using _soldeLin.ViewModel;
 
 namespace _soldeLin
 {
@@ -13,7 +14,7 @@ namespace _soldeLin
     /// </summary>
     public partial class MainWindow : Window
     {
-        private readonly MainWindowControlManager _controlManager = new MainWindowControlManager(new DataChangedManager());
+        private readonly MainWindowControlManager _controlManager = new MainWindowControlManager(DialPadOperationsVM.Instance.DataChangedManager);
         private bool? _focusStealingLock;
 
         public MainWindow()
