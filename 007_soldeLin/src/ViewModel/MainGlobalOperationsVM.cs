@@ -34,16 +34,16 @@ namespace _soldeLin.ViewModel
             get { return _instance; }
         }
 
-        public Brush TitleBarBrush { get; private set; }
-        public Brush MainBackGroundBrush { get; private set; }
-        public Brush MainFontBrush { get; private set; }
-        public Brush AlternateTextColorBrush { get; private set; }
-        public Brush MissedCallsBrush { get; private set; }
+        public SolidColorBrush TitleBarBrush { get; private set; }
+        public SolidColorBrush MainBackGroundBrush { get; private set; }
+        public SolidColorBrush MainFontBrush { get; private set; }
+        public SolidColorBrush AlternateTextColorBrush { get; private set; }
+        public SolidColorBrush MissedCallsBrush { get; private set; }
         /// <summary>
         /// Background of the chat messages on one side of the conversation.
         /// </summary>
-        public Brush CommonAccentBrush { get; private set; }
-        public Brush AlternateColorBrush { get; private set; }
+        public SolidColorBrush CommonAccentBrush { get; private set; }
+        public SolidColorBrush AlternateColorBrush { get; private set; }
         public FontFamily MainFontFamily { get; private set; }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace _soldeLin.ViewModel
             }
         }
 
-        private static Brush Frozen(Color color)
+        private static SolidColorBrush Frozen(Color color)
         {
             var brush = new SolidColorBrush(color);
             brush.Freeze();

@@ -14,7 +14,7 @@ namespace _soldeLin.Services.Paging
         private PagingContext m_context;
         private INonPagedSource<T> m_nonPagedSource;
 
-        public PagingManager(IPager<T> pager, IScrollableList<T> vm, INonPagedSource<T> nonPagedSource)
+        public PagingManager(IPager<T> pager, IScrollableList<T> vm, INonPagedSource<T> nonPagedSource = null)
         {
             m_pager = pager;
             m_list = vm;
