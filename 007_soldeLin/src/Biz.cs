@@ -2418,7 +2418,6 @@ namespace _soldeLin
 
 			if (
 				currentCaller == null
-				|| currentCaller.OtherPartyType != DnType.WebRtcGateway
 				|| currentCaller.OtherPartyDn != DialPadOperationsVM.Instance.CurrentUserProfileInfo.SystemParameters.WebRtcGatewayDn
 				)
 			{
