@@ -181,9 +181,9 @@ namespace _soldeLin
                         Monitor.Pulse(_makeCallMonitor);
                     }
                 }
-                // Calls still in Transition, or with no state at all, stay silent until they
-                // settle. Removals always fire, so add-ins see every call finish.
-                if (data.Action == ActionType.Deleted || data.State.GetValueOrDefault(LocalConnectionState.Transition) != LocalConnectionState.Transition)
+                // Calls still in transfer (TryingToTransfer), or with no state at all, stay silent
+                // until they settle. Removals always fire, so add-ins see every call finish.
+                if (data.Action == ActionType.Deleted || data.State.GetValueOrDefault(LocalConnectionState.TryingToTransfer) != LocalConnectionState.TryingToTransfer)
                     FireCallStatusChanged(cs);
             }
         }
@@ -346,9 +346,9 @@ namespace _soldeLin
         }
 
         /// <summary>
-        /// Copies the first two work and home numbers into the Business/Business2 and Home/Home2
-        /// slots. The mobile list runs last, so its first entry replaces Number and its second
-        /// replaces Home2.
+        /// Copies the first two work, home and mobile numbers into the Business/Business2,
+        /// Home/Home2 and Number/Mobile2 slots; the mobile list runs last, so its first entry
+        /// replaces Number.
         /// </summary>
         private static PhoneBookContact PbContactFromSfboContat(SfbContact sbContact)
         {
@@ -387,7 +387,7 @@ namespace _soldeLin
             }
             if (mobileNumbers.Count > 1)
             {
-                pbContact.Home2 = mobileNumbers[1];
+                pbContact.Mobile2 = mobileNumbers[1];
             }
 
             return pbContact;
