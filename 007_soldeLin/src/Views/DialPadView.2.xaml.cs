@@ -792,9 +792,9 @@ namespace _soldeLin.Views
 		private void Ringing(IVCECall call, MyPhoneLocalConnection localConnection = null)
 		{
 			Biz.Instance.EnsureRunningInUiThread();
-			if (localConnection != null && IsLocalConnectionCurrent(localConnection))
+			if (IsCallCurrent(call) || IsLocalConnectionCurrent(localConnection))
 			{
-				if (GlobalSettings != null && GlobalSettings.LaunchExternalApplication && GlobalSettings.LaunchApplicationNotifyWhen == 0)	// 0 = When ringing is indicated.
+				if (localConnection != null && GlobalSettings != null && GlobalSettings.LaunchExternalApplication && GlobalSettings.LaunchApplicationNotifyWhen == 0)	// 0 = When ringing is indicated.
 				{
 					CallSlot callSlot = Biz.Instance.GetCallSlotByNumber(localConnection.AllotedSlotNumber);
 					if (callSlot != null && callSlot.isIncoming)
@@ -812,9 +812,9 @@ namespace _soldeLin.Views
 					}
 				}
 
-				UpdateUserInfo(call);
+				UpdateUserInfo(call, localConnection);
 				SetDialerState(DialerState.RINGING);
-				UpdateCallOptions(call, null);
+				UpdateCallOptions(call, localConnection);
 			}
 		}
 

@@ -26,7 +26,7 @@ namespace _soldeLin.Views
             // Paste is handled on the thread that raised the hotkey and returns early. Every other
             // hotkey is queued to the UI dispatcher below because it reads button states and call
             // slots.
-            if (e.Id == HotkeyIdentifier.PasteNumber)
+            if (e.Id == HotkeyIdentifier.Clipboard)
             {
                 HotkeyClipboard();
                 return;

@@ -261,11 +261,11 @@ namespace _soldeLin.Views
                 // IN_CALL is applied only when no UI line is busy. Otherwise the frontend state is
                 // left as it was. Every other mapped state is always applied.
                 MyFrontendState newMyFrontendState = DialerStateToMyFronEndState(_dialerState);
-                if (newMyFrontendState != MyFrontendState.IN_CALL)
+                if (newMyFrontendState != MyFrontendState.InCall)
                     MyFrontendState = newMyFrontendState;
                 else
                 {
-                    if (newMyFrontendState == MyFrontendState.IN_CALL && !IsAnyUILineBusy())
+                    if (newMyFrontendState == MyFrontendState.InCall && !IsAnyUILineBusy())
                         MyFrontendState = newMyFrontendState;
                 }
             }
@@ -705,9 +705,7 @@ namespace _soldeLin.Views
                     {
                         _displayName = callInfo.otherSIPIDDisplayName;
                     }
-                    // String.Trim returns a new string, and the result is discarded here, so
-                    // _displayName keeps any surrounding spaces.
-                    _displayName.Trim();
+                    _displayName = _displayName.Trim();
 
                     if (IsConferenceCall())
                     {
@@ -734,7 +732,7 @@ namespace _soldeLin.Views
                 {
                     _displayName = localConnection.OtherPartyDisplayName;
                 }
-                _displayName.Trim();
+                _displayName = _displayName.Trim();
 
                 if (IsConferenceCall())
                 {
