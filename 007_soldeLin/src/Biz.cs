@@ -22,6 +22,7 @@ using _soldeLin.ViewModel;
 using MyPhone.Notifications;
 using DateTime = System.DateTime;
 using VCEWindows8Agent;
+using _soldeLin.Model;
 
 namespace _soldeLin
 {
@@ -106,6 +107,21 @@ namespace _soldeLin
 			if (LineUnRegistered != null)
 			{
 				LineUnRegistered(this, e);
+			}
+		}
+
+		public event EventHandler<TunnelStatusChangedEventArgs> TunnelStatusChanged;
+
+		/// <summary>
+		/// A tunnel bridge changed state (TunnelCallBack, on the UI thread); the bridge ID is the
+		/// slot number the event carries.
+		/// </summary>
+		public void OnTunnelState(int bridgeId, int status)
+		{
+			Log.Info("Tunnel {0} state {1}", bridgeId, status);
+			if (TunnelStatusChanged != null)
+			{
+				TunnelStatusChanged(this, new TunnelStatusChangedEventArgs(bridgeId));
 			}
 		}
         
@@ -644,7 +660,7 @@ namespace _soldeLin
 			{
 				if (call != null && call.getState() == VCEManagedCallState.sc_ringing && call.getCallSlot() == _currentSlot)
 				{
-					call.answer(autoStartVideo);
+					call.answer(enableVideo && autoStartVideo);
 				}
 			}
 		}
@@ -684,7 +700,7 @@ namespace _soldeLin
 				return false;
 
 			var localConnection = GetLocalConnectionInSlot(slot); 
-			if (localConnection == null || localConnection.State == LocalConnectionState.Idle)
+			if (localConnection == null || localConnection.State == LocalConnectionState.UnknownState)
 			{
 				return false;
 			}
@@ -750,7 +766,7 @@ namespace _soldeLin
 			if (IsProfilesUsingCTI)
 			{
 				var localConnection = GetLocalConnectionInSlot(slot);
-			    if (localConnection == null || localConnection.State != LocalConnectionState.Inuse)
+			    if (localConnection == null || localConnection.State != LocalConnectionState.Connected)
 			    {
 					return INVALID_INDEX;
 			    }
@@ -883,7 +899,7 @@ namespace _soldeLin
 				userAgent = App.GlobalUserAgent,
 				useLocalIP = true,
                 proxyAddr = proxyAddr,
-				stunAddr = String.Empty,
+				stunAddr = profileInfoRow.UseStun ? profileInfoRow.StunAddr : String.Empty,
 				maxRegistrationTime = profileInfoRow.MaxRegistrationTime,
 				keepAliveInterval = 15,
 				authByPassword = false,
@@ -2143,7 +2159,7 @@ namespace _soldeLin
 			var lineIndex = FindLineIndex(line);
 			_registeredContact = Regex.Match(contact, @"(?<=\<)(.*?)(?=\>)").ToString();
 
-			for (int i = 0; i < _callSlots.Count - 1; ++i)
+			for (int i = 0; i < _callSlots.Count; ++i)
 			{
 				if (_callSlots[i].lineIdx == lineIndex)
 					OnLineRegistered(new LineRegistrationEventArgs(i));
@@ -2160,7 +2176,7 @@ namespace _soldeLin
 			line.setLastCode(code);
 			var lineIndex = FindLineIndex(line);
 
-			for (int i = 0; i < _callSlots.Count - 1 ; ++i)
+			for (int i = 0; i < _callSlots.Count; ++i)
 			{
 				if (_callSlots[i].lineIdx == lineIndex)
 					OnLineUnRegistered(new LineUnregisteredEventArgs(i, code));
@@ -2567,7 +2583,7 @@ namespace _soldeLin
 		{
 			if(slotNumber == INVALID_INDEX) return null;
 
-			if(_callSlots.Count > LOCAL_LINE_INDEX)
+			if(slotNumber < _callSlots.Count)
 			{
 				return _callSlots[slotNumber];
 			}

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MyPhone.Notifications;
 using MyPhonePlugins;
+using CallState = MyPhonePlugins.CallState;
 using System.Threading;
 using _soldeLin.Helpers;
 using _soldeLin.Plugins;
@@ -169,7 +170,7 @@ namespace _soldeLin
                 // waits for the Dialing state.
                 bool isCtiProfiles = Biz.Instance.IsProfilesUsingCTI && !Biz.Instance.IsPhoneModelSupportsCTI;
                 if ((!isCtiProfiles && !cs.Incoming && cs.State == CallState.Dialing) ||
-                    (isCtiProfiles && !cs.Incoming && cs.State == CallState.Setup && data.Action == ActionType.Add))
+                    (isCtiProfiles && !cs.Incoming && cs.State == CallState.Setup && data.Action == ActionType.Inserted))
                 {
                     // make call request was accepted
                     lock (_makeCallMonitor)
@@ -182,7 +183,7 @@ namespace _soldeLin
                 }
                 // Calls still in Transition, or with no state at all, stay silent until they
                 // settle. Removals always fire, so add-ins see every call finish.
-                if (data.Action == ActionType.Remove || data.State.GetValueOrDefault(LocalConnectionState.Transition) != LocalConnectionState.Transition)
+                if (data.Action == ActionType.Deleted || data.State.GetValueOrDefault(LocalConnectionState.Transition) != LocalConnectionState.Transition)
                     FireCallStatusChanged(cs);
             }
         }
@@ -345,16 +346,16 @@ namespace _soldeLin
         }
 
         /// <summary>
-        /// Copies the first two work and home numbers into the Business/Business2 and Home/Home2
-        /// slots. The mobile list runs last, so its first entry replaces Number and its second
-        /// replaces Home2.
+        /// Copies the first two work, home and mobile numbers into the Business/Business2,
+        /// Home/Home2 and Number/Mobile2 slots; the mobile list runs last, so its first entry
+        /// replaces Number.
         /// </summary>
         private static PhoneBookContact PbContactFromSfboContat(SfbContact sbContact)
         {
             var pbContact = new PhoneBookContact()
             {
                 FullName = sbContact.DisplayName,
-                ContactType = new ContactTypeVM(ExternalContacts.ExtendedContactType.ActiveDirectory),
+                ContactType = new ContactTypeVM(global::ExternalContacts.ExtendedContactType.ActiveDirectory),
                 Number = sbContact.GetPhoneNumberByType(SfbPhoneType.MobilePhone),
                 Other = sbContact.GetPhoneNumberByType(SfbPhoneType.OtherPhone)
             };
@@ -386,7 +387,7 @@ namespace _soldeLin
             }
             if (mobileNumbers.Count > 1)
             {
-                pbContact.Home2 = mobileNumbers[1];
+                pbContact.Mobile2 = mobileNumbers[1];
             }
 
             return pbContact;
@@ -456,10 +457,10 @@ namespace _soldeLin
             // Sends only the profile id and its custom message as an Edit, marked on both the
             // profile and the list.
             ForwardingProfiles profiles = new ForwardingProfiles();
-            profiles.Items.Add(new ForwardingProfile { Id = ProfileId, CustomMessage = status, Action = ActionType.Edit});
+            profiles.Items.Add(new ForwardingProfile { Id = ProfileId, CustomMessage = status, Action = ActionType.Updated});
             RequestUpdateFwdProfile request = new RequestUpdateFwdProfile();
             request.Update = profiles;
-            request.Update.Action = ActionType.Edit;
+            request.Update.Action = ActionType.Updated;
 
             MakeRequest(request);
         }
@@ -567,7 +568,7 @@ namespace _soldeLin
             MakeRequest(new RequestChangeStatus { QueueStatus = loggedIn });
         }
 
-        public void Show(Views view, ShowOptions options)
+        public void Show(MyPhonePlugins.Views view, ShowOptions options)
         {
             // The options are not passed on, and no call id is needed for Show.
             Action(Assembly.GetCallingAssembly(), MyCallActionType.Show, string.Empty, view);

@@ -11,6 +11,7 @@ using _soldeLin.Helpers.Concurrent;
 using _soldeLin.Services;
 using _soldeLin.ViewModel;
 using MyPhone.Notifications;
+using CallHistoryType = _soldeLin.Helpers.CallHistoryType;
 using DateTime = System.DateTime;
 
 namespace _soldeLin.MyPhoneClient.CallHistory
@@ -127,10 +128,10 @@ namespace _soldeLin.MyPhoneClient.CallHistory
 
 		    switch (PartyDNType)
 		    {
-                case DnType.System:
+                case DnType.Service:
                     OtherPartyNumber = PartyDNName;
 		            break;
-                case DnType.Trunk:
+                case DnType.ExternalLine:
                     OtherPartyNumber = PartyCallerId;
                     break;
                 default:
