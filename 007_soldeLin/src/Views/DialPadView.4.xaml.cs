@@ -890,8 +890,8 @@ namespace _soldeLin.Views
                 string number = call != null ? call.getCallInfo().otherSIPIDNumber : localConnection.OtherPartyCallerID;
                 string name = call != null ? call.getCallInfo().otherSIPIDDisplayName : localConnection.OtherPartyDisplayName;
                 RemoveIncomingCallEntry(slot);
-                var ringingCall = new RingingCall(slot, number, name);
-                DialPadOperationsVM.Instance.RingingCalls.Add(ringingCall);
+                DialPadOperationsVM.Instance.AddRingingCall(slot, string.IsNullOrEmpty(name) ? number : name + " (" + number + ")");
+                var ringingCall = DialPadOperationsVM.Instance.RingingCalls.Last();
                 ToggleIncomingCall(true);
 
                 if (IsAnyUILineBusy())

@@ -1,26 +1,21 @@
 using _soldeLin.AppWindows;
-using _BRIVOLIA.MyPhone;
 using System;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using _soldeLin.ViewModel;
 using _soldeLin.Helpers;
+using _soldeLin.Model;
 using _soldeLin.Views.Contacts;
 using VCEWindows8Agent;
 using System.Windows;
 using System.Windows.Media;
-using _soldeLin.Classes;
 using _soldeLin.Services;
 using System.Threading.Tasks;
 using _soldeLin.Interfaces;
-using _soldeLin.Controls;
 using MyPhone.Notifications;
 using System.Windows.Data;
 using _soldeLin.Converters;
 using System.Collections.Generic;
-using _soldeLin.Activities.Controls.Conference;
-using _soldeLin.Activities;
-using _BRIVOLIA.Communicator.UI.Helpers;
 using System.Windows.Threading;
 
 namespace _soldeLin.Views

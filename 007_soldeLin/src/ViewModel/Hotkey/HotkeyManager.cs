@@ -3,7 +3,7 @@ namespace _soldeLin.ViewModel.Hotkey
     /// <summary>
     /// The program's global hotkeys.
     /// </summary>
-    public class HotkeyManager
+    public partial class HotkeyManager
     {
         private static readonly HotkeyManager _instance = new HotkeyManager();
 
