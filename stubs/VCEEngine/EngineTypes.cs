@@ -64,6 +64,8 @@ namespace VCEWindows8Agent
         public bool bInbound;
         public string otherSIPIDNumber;
         public string otherSIPIDDisplayName;
+        /// <summary>True while the call sends video.</summary>
+        public bool videoOutStarted;
     }
 
     /// <summary>A sound device the engine can capture from or play to.</summary>

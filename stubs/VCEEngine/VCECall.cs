@@ -466,6 +466,7 @@ namespace VCEWindows8Agent
                     return;
                 device = string.IsNullOrEmpty(_captureDevice) ? VCEBizInterface.CaptureDevice : _captureDevice;
                 desc = _videoOut = NewVideoDesc();
+                _info.videoOutStarted = true;
                 _qualityValues.Clear();
             }
             VCEBizInterface.Post(() => Notify(l => l.videoOutStarted(this, desc, device)));
@@ -478,6 +479,7 @@ namespace VCEWindows8Agent
                 if (_videoOut == null)
                     return;
                 _videoOut = null;
+                _info.videoOutStarted = false;
             }
             VCEBizInterface.Post(() => Notify(l => l.videoOutStopped(this)));
         }

@@ -119,6 +119,16 @@ namespace _soldeLin.Helpers
         public CallDestinationType DestinationType { get; private set; }
         public string DestinationNumber { get; private set; }
         public MyPhonePlugins.MakeCallOptions Options { get; private set; }
+
+        /// <summary>
+        /// The program's own options of an outgoing call, beside the plug-ins' ones: a video call,
+        /// or a number only put in the dial pad's box (a second call to be dialled by the user).
+        /// </summary>
+        public static class OptionFlags
+        {
+            public const MyPhonePlugins.MakeCallOptions Video = (MyPhonePlugins.MakeCallOptions)0x100;
+            public const MyPhonePlugins.MakeCallOptions SecondaryCall = (MyPhonePlugins.MakeCallOptions)0x200;
+        }
     }
 
     public class DropCallEventArgs : EventArgs

@@ -226,5 +226,13 @@ namespace _soldeLin.Model
         /// connection to the SIP call.
         /// </summary>
         public string Tag3CX { get; set; }
+
+        /// <summary>
+        /// The server records the call (its connection's Recording), possibly paused
+        /// (RecordingPaused): the dial pad's record button shows and toggles these.
+        /// </summary>
+        public bool Recording { get; set; }
+
+        public bool RecordingPaused { get; set; }
     }
 }

@@ -9,7 +9,7 @@ using System.Windows.Controls;
 using _soldeLin.AppWindows;
 using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
-using _soldeLin.Model;
+using MyPhoneLocalConnection = _soldeLin.Model.MyPhoneLocalConnection;
 using _soldeLin.ViewModel;
 using _soldeLin.ViewModel.Hotkey;
 using _soldeLin.Views.Contacts;

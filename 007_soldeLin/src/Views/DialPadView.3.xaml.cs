@@ -1,6 +1,6 @@
 using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
-using _soldeLin.Model;
+using MyPhoneLocalConnection = _soldeLin.Model.MyPhoneLocalConnection;
 using _soldeLin.ViewModel;
 using _soldeLin.ViewModel.Hotkey;
 using MyPhone.Notifications;

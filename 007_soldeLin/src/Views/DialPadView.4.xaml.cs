@@ -8,7 +8,7 @@ using System.Windows.Media;
 using _soldeLin.AppWindows;
 using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
-using _soldeLin.Model;
+using MyPhoneLocalConnection = _soldeLin.Model.MyPhoneLocalConnection;
 using _soldeLin.MyPhoneClient;
 using _soldeLin.ViewModel;
 using MyPhone.Notifications;
@@ -1212,6 +1212,8 @@ namespace _soldeLin.Views
             var mainWindow = Application.Current.MainWindow;
             if (mainWindow != null && mainWindow.IsActive)
                 return;
+            if (mainWindow != null)
+                WindowInterop.StartFlashing(mainWindow);
 
             if (toastWindow != null)
                 toastWindow.Close();

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Interop;
 using _soldeLin.ViewModel;
 using _soldeLin.Helpers;
-using _soldeLin.Model;
+using MyPhoneLocalConnection = _soldeLin.Model.MyPhoneLocalConnection;
 using _soldeLin.Views.Contacts;
 using VCEWindows8Agent;
 using System.Windows;
