@@ -151,6 +151,7 @@ namespace _soldeLin.Views
 
             if (slot != _currentCallSlot && holdCurrent)
                 HoldCallInSlot(_currentCallSlot);
+            StopDialTone();
 
             SetCurrentSlot(slot);
             ShowCurrentSlot();
@@ -200,11 +201,17 @@ namespace _soldeLin.Views
                 else if (!string.IsNullOrWhiteSpace(txtDialledNumberBox.Text))
                     SetDialerState(DialerState.NO_CALL_HAVE_NUMBER);
                 else if (IsAnyUILineBusy())
+                {
+                    // a free line taken while other lines hold calls: its dial tone until a number
+                    // is dialled
                     SetDialerState(DialerState.NO_CALL_LINE_OPEN);
+                    StartDialTone();
+                }
                 else
                     SetDialerState(DialerState.NO_CALL_NO_NUMBER);
                 UpdateUserInfo(null);
             }
+            UpdateSlotButton(_currentCallSlot);
         }
 
         private static DialerState DialerStateOfCall(IVCECall call)
@@ -341,6 +348,7 @@ namespace _soldeLin.Views
 
             bool attendedTransfer = AttendantTransferPressed();
             _lastDestination = number;
+            StopDialTone();
             var callSlot = Biz.Instance.GetCallSlotByNumber(_currentCallSlot);
             if (conferenceParticipants != null && callSlot != null)
             {
@@ -379,7 +387,6 @@ namespace _soldeLin.Views
                 UpdateCallOptions(call);
                 ToggleDialerCallOptions(true);
                 UpdateSlotButton(_currentCallSlot);
-                StartDialTone();
                 CheckPowerControl();
             }
 
@@ -637,6 +644,7 @@ namespace _soldeLin.Views
         {
             Biz.Instance.EnsureRunningInUiThread();
             txtDialledNumberBox.Text = string.Empty;
+            StopDialTone();
             SetDialerState(DialerState.NO_CALL_NO_NUMBER);
 
             int next = Biz.Instance.GetNextSlotWithActiveCall(_currentCallSlot);
@@ -945,15 +953,17 @@ namespace _soldeLin.Views
             if (info == null || info.Connections == null)
                 return;
 
-            try
+            foreach (var connection in info.Connections.Items.ToList())
             {
-                foreach (var connection in info.Connections.Items.ToList())
+                try
+                {
                     ProcessLocalConnection(connection, connection.Action ?? info.Connections.Action);
-            }
-            catch (Exception ex)
-            {
-                Log.Error("Error occurred when processing connections for dial pad");
-                Log.Exception(ex);
+                }
+                catch (Exception ex)
+                {
+                    Log.Error("Error occurred when processing connection {0} for dial pad", connection.Id);
+                    Log.Exception(ex);
+                }
             }
         }
 
