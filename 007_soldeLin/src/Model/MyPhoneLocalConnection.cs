@@ -220,5 +220,19 @@ namespace _soldeLin.Model
                 OnPropertyChanged("CallIdStr");
             }
         }
+
+        /// <summary>
+        /// The call's tag, the same the engine call gives by getTag3CX: joins the server's
+        /// connection to the SIP call.
+        /// </summary>
+        public string Tag3CX { get; set; }
+
+        /// <summary>
+        /// The server records the call (its connection's Recording), possibly paused
+        /// (RecordingPaused): the dial pad's record button shows and toggles these.
+        /// </summary>
+        public bool Recording { get; set; }
+
+        public bool RecordingPaused { get; set; }
     }
 }

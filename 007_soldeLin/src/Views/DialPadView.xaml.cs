@@ -1,26 +1,21 @@
 using _soldeLin.AppWindows;
-using _BRIVOLIA.MyPhone;
 using System;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using _soldeLin.ViewModel;
 using _soldeLin.Helpers;
+using MyPhoneLocalConnection = _soldeLin.Model.MyPhoneLocalConnection;
 using _soldeLin.Views.Contacts;
 using VCEWindows8Agent;
 using System.Windows;
 using System.Windows.Media;
-using _soldeLin.Classes;
 using _soldeLin.Services;
 using System.Threading.Tasks;
 using _soldeLin.Interfaces;
-using _soldeLin.Controls;
 using MyPhone.Notifications;
 using System.Windows.Data;
 using _soldeLin.Converters;
 using System.Collections.Generic;
-using _soldeLin.Activities.Controls.Conference;
-using _soldeLin.Activities;
-using _BRIVOLIA.Communicator.UI.Helpers;
 using System.Windows.Threading;
 
 namespace _soldeLin.Views
@@ -261,11 +256,11 @@ namespace _soldeLin.Views
                 // IN_CALL is applied only when no UI line is busy. Otherwise the frontend state is
                 // left as it was. Every other mapped state is always applied.
                 MyFrontendState newMyFrontendState = DialerStateToMyFronEndState(_dialerState);
-                if (newMyFrontendState != MyFrontendState.IN_CALL)
+                if (newMyFrontendState != MyFrontendState.InCall)
                     MyFrontendState = newMyFrontendState;
                 else
                 {
-                    if (newMyFrontendState == MyFrontendState.IN_CALL && !IsAnyUILineBusy())
+                    if (newMyFrontendState == MyFrontendState.InCall && !IsAnyUILineBusy())
                         MyFrontendState = newMyFrontendState;
                 }
             }
@@ -705,9 +700,7 @@ namespace _soldeLin.Views
                     {
                         _displayName = callInfo.otherSIPIDDisplayName;
                     }
-                    // String.Trim returns a new string, and the result is discarded here, so
-                    // _displayName keeps any surrounding spaces.
-                    _displayName.Trim();
+                    _displayName = _displayName.Trim();
 
                     if (IsConferenceCall())
                     {
@@ -734,7 +727,7 @@ namespace _soldeLin.Views
                 {
                     _displayName = localConnection.OtherPartyDisplayName;
                 }
-                _displayName.Trim();
+                _displayName = _displayName.Trim();
 
                 if (IsConferenceCall())
                 {
