@@ -1,32 +1,121 @@
 using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using _soldeLin.ExtendedControls;
-using Telerik.Windows.Controls.SlideView;
-using _soldeLin.PopUps;
-using _soldeLin.Views.Dialer;
 using _soldeLin.ViewModel;
 using System.Windows.Threading;
 using _soldeLin.AppWindows;
-using Biz = _soldeLin.AppBusinessLogic.Logic.Biz;
-using Log = _soldeLin.AppBusinessLogic.Logic.Log;
+using Biz = _soldeLin.Biz;
+using Log = _soldeLin.Log;
 using _soldeLin.Helpers;
-using _soldeLin.AppStartup;
 using Telerik.Windows.Controls;
 using System.Windows.Threading;
-using MyPhone.Golden;
 using MyPhoneClientChannelNet;
 using MyPhoneClientChannelNet.Interfaces;
-using _soldeLin.BackgroundProcesses;
-using MyPhoneCRMIntegration;
+using MyPhoneClientChannelNet.PublicAPI;
 using MyPhoneCTI;
-using JabraTelephonyAPI;
-using Telerik.Windows.Controls.Docking.Floating;
-using Telerik.Windows.Controls.Docking.Primitives;
-using MyPhone.License;
 
 namespace _soldeLin
 {
+    /// <summary>
+    /// The program. Start: the configuration, the main window, the voice engine with one line per
+    /// active profile, auto-provisioning when no profile is active, the plug-ins (Plugins folder
+    /// beside the program); on exit the plug-ins are unloaded, the engine released and the
+    /// configuration saved.
+    /// </summary>
+    public partial class App : Application
+    {
+        private static Services.Services _services;
+        private static bool _resumedFromSuspend;
+
+        /// <summary>
+        /// The contact, phone book and chat services; null until a channel is set.
+        /// </summary>
+        public static Services.Services GetServices()
+        {
+            return _services;
+        }
+
+        /// <summary>
+        /// The services follow the channel.
+        /// </summary>
+        static partial void ChannelChanged(IMyPhoneClientChannel channel)
+        {
+            if (_services == null)
+                _services = new Services.Services(channel);
+            else
+                _services.SetChannel(channel);
+        }
+
+        public static MainWindow GetMainWindow()
+        {
+            return (MainWindow)Current.MainWindow;
+        }
+
+        public static void ActivateMainWindow()
+        {
+            var window = GetMainWindow();
+            if (window.WindowState == WindowState.Minimized)
+                window.WindowState = WindowState.Normal;
+            window.Show();
+            window.Activate();
+        }
+
+        /// <summary>
+        /// Called when a window is activated: after the computer resumed from sleep the engine is
+        /// started again, so the lines register anew.
+        /// </summary>
+        public static void CheckSuspendedMode()
+        {
+            if (!_resumedFromSuspend)
+                return;
+            _resumedFromSuspend = false;
+            Log.Info("Resumed from suspend");
+            Biz.Instance.Reinit();
+        }
+
+        private void Application_Startup(object sender, StartupEventArgs e)
+        {
+            if (e.Args.Length > 0 && File.Exists(e.Args[0]))
+                EmailProvisioningFile = e.Args[0];
+
+            ProfilesInfo.Instance.InitializeXmlConfiguration();
+            var settings = ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow;
+            if (settings.OverrideDefaultLanguage && !string.IsNullOrEmpty(settings.PreferredLanguage))
+                CurrentCulture = new CultureInfo(settings.PreferredLanguage);
+
+            CTICommand = new CommandCTI();
+            CTICommand.Initialize(Path.Combine(AssemblyDirectory, "CTIDevices.xml"));
+            CTICommand.OnDeviceUpdate += device => PhysicalPhoneDevice = device;
+            SystemEvents.PowerModeChanged += (s, args) =>
+            {
+                if (args.Mode == PowerModes.Resume)
+                    _resumedFromSuspend = true;
+            };
+
+            var mainWindow = new MainWindow();
+            MainWindow = mainWindow;
+            mainWindow.Show();
+
+            Biz.Instance.Initialize();
+            if (Biz.Instance.GetActiveProfile() == null)
+                Biz.Instance.StartAutoProvisioning();
+
+            PluginLoader.LoadPlugins(Path.Combine(AssemblyDirectory, "Plugins"));
+        }
+
+        private void Application_Exit(object sender, ExitEventArgs e)
+        {
+            PluginLoader.UnloadPlugins();
+            Biz.Instance.FreeSIPResources();
+            ProfilesInfo.Instance.SaveConfigurationFile();
+        }
+    }
+
     public class TunnelCallBack : EvriLix.Callback
     {
         public void onState(int bridgeId, int status)
