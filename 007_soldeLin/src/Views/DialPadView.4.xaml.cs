@@ -60,6 +60,13 @@ namespace _soldeLin.Views
             lstIncomingCalls.ItemsSource = DialPadOperationsVM.Instance.RingingCalls;
             _currentCallSlot = Biz.Instance.GetCurrentSlot();
             txtDialledNumberBox.TextChanged += (sender, e) => NumberChanged(txtDialledNumberBox.Text ?? string.Empty);
+            // in CTI mode the status line names the desk phone the server reported last
+            if (App.CTICommand != null)
+                App.CTICommand.OnDeviceUpdate += device => Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    UpdateLineStatusMessage();
+                    ToggleDialPadKeyOperations();
+                }));
         }
 
         /// <summary>

@@ -34,9 +34,19 @@ namespace _soldeLin.ViewModel.Hotkey
         {
             UnregisterAll();
 
-            var accelerators = ReadAccelerators(ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow.IsHotkeysNull()
-                ? null
-                : ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow.Hotkeys);
+            Dictionary<HotkeyIdentifier, Accelerator> accelerators;
+            try
+            {
+                accelerators = ReadAccelerators(ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow.IsHotkeysNull()
+                    ? null
+                    : ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow.Hotkeys);
+            }
+            catch (System.Xml.XmlException ex)
+            {
+                // settings that are not XML register no hotkeys
+                Log.Exception(ex);
+                accelerators = new Dictionary<HotkeyIdentifier, Accelerator>();
+            }
             if (!accelerators.ContainsKey(HotkeyIdentifier.Clipboard) && OldCopyNumberHotkeyAccel != null)
                 accelerators[HotkeyIdentifier.Clipboard] = OldCopyNumberHotkeyAccel;
             if (accelerators.Count == 0)
