@@ -146,10 +146,10 @@ namespace _soldeLin.AppWindows
         /// Sending is disabled when the user's own chat status is not available or the participant
         /// is blocked for chat on this bridge.
         /// </summary>
-        private void UpdateUI(int status)
+        private void UpdateUI(ChatStatusType status)
         {
             //IsEnabled
-            this.grdSendChatMessage.IsEnabled = (status != (Int32)ChatViewSettingsWindow.ChatStatus.Not_Available &&
+            this.grdSendChatMessage.IsEnabled = (status != ChatStatusType.Offline &&
                                                     !DialPadOperationsVM.Instance.IsExtensionBlockedForChat(ChatParticipantExtensionNumber, ChatParticipantBridge));
         }
 

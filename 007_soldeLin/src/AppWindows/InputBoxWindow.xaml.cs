@@ -76,9 +76,9 @@ namespace _soldeLin.AppWindows
         {
             if (txtEnterNameOrNumber.SelectedItem != null)
             {
-                // The as-cast gives null if the selected item is not a SearchContact, and the next
+                // The as-cast gives null if the selected item is not a PhoneBookContact, and the next
                 // lines then throw.
-                SearchContact curItem = txtEnterNameOrNumber.SelectedItem as SearchContact;
+                PhoneBookContact curItem = txtEnterNameOrNumber.SelectedItem as PhoneBookContact;
                 // Clears the text first so the assignment below counts as a change even when the
                 // text is the same.
                 txtEnterNameOrNumber.SearchText = string.Empty;

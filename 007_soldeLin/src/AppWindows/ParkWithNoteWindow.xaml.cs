@@ -57,7 +57,7 @@ namespace _soldeLin.AppWindows
         {
             if (this.txtEnterNameOrNumber.SelectedItem != null)
             {
-                var selectedContact = this.txtEnterNameOrNumber.SelectedItem as SearchContact;
+                var selectedContact = this.txtEnterNameOrNumber.SelectedItem as PhoneBookContact;
                 // Emptying first makes the next assignment a change even when the box already
                 // holds that number.
                 this.txtEnterNameOrNumber.SearchText = string.Empty;

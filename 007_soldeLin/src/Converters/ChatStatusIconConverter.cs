@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
+using MyPhone.Notifications;
 
 namespace _soldeLin.Converters
 {
@@ -14,16 +15,16 @@ namespace _soldeLin.Converters
             // value gives 0, which is then matched against the status cases.
             switch (System.Convert.ToInt32(value))
             {
-                case ((int)ChatUserStatus.USER_STATUS_ONLINE):
+                case ((int)ChatStatusType.Online):
                     imgSource = (ImageSource)App.Current.TryFindResource("imgChatOnline");
                     break;
-                case ((int)ChatUserStatus.USER_STATUS_BUSY):
+                case ((int)ChatStatusType.DoNotDisturb):
                     imgSource = (ImageSource)App.Current.TryFindResource("imgChatBusy");
                     break;
-                case ((int)ChatUserStatus.USER_STATUS_OFFLINE):
+                case ((int)ChatStatusType.Offline):
                     imgSource = (ImageSource)App.Current.TryFindResource("imgChatOffline");
                     break;
-                // Any unknown status shows the online icon, the same as USER_STATUS_ONLINE.
+                // Any unknown status shows the online icon, the same as Online.
                 default:
                     imgSource = (ImageSource)App.Current.TryFindResource("imgChatOnline");
                     break;

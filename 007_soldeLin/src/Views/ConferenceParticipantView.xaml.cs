@@ -132,7 +132,7 @@ namespace _soldeLin.Views
                                 {
                                     // Id and ContactType are read with .Value; a contact missing
                                     // either throws, is logged below, and drops the whole load.
-                                    data.Add(new ConferenceParticipantInfo(contact.Id.Value, contact.FirstName, contact.LastName, contact.Number, contact.ExtensionNumber, contact.ContactType.Value));
+                                    data.Add(new ConferenceParticipantInfo(contact));
                                 }
                             }
 

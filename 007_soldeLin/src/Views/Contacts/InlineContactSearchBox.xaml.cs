@@ -110,7 +110,7 @@ namespace _soldeLin.Views.Contacts
       var items = SearchResults.Items;
       var number = String.Empty;
 
-      var item = items.CurrentItem as SearchContact;
+      var item = items.CurrentItem as PhoneBookContact;
       if (item != null && !String.IsNullOrEmpty(item.OwnNumber))
       {
         number = item.OwnNumber;

@@ -259,7 +259,7 @@ namespace _soldeLin.Views.ForwardingRules
                 {
                     Destination = new ForwardDestination()
                     {
-                        FwdType = ForwardDestinationType.Destination
+                        FwdType = ForwardDestinationType.FD_Internal
                     }
                 };
                 exceptionFWRule.ExceptionForwardingRule = rule;
