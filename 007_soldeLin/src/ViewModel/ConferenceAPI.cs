@@ -110,7 +110,7 @@ namespace _soldeLin.ViewModel
                 state = state.Clone();
             }
 
-            state.MeetingProfile = (details.VideoConferenceProfileType == VideoConferenceProfileType.Standard) ? WebMeetingProfile.Webmeeting : WebMeetingProfile.Webinar;
+            state.MeetingProfile = (details.VideoConferenceProfileType == VideoConferenceProfileType.WebMeeting) ? WebMeetingProfile.Webmeeting : WebMeetingProfile.Webinar;
             // Only changed fields are sent. Each property is set to null when it equals the value
             // already held in the state, so the request carries a delta and unchanged settings
             // stay as the server has them.
@@ -614,8 +614,8 @@ namespace _soldeLin.ViewModel
         }
 
         /// <summary>
-        /// Active statuses (invited through muted) drop the participant, and disconnected or
-        /// unknown ones re-add it. Any other status does nothing.
+        /// Active statuses (invited through muted) drop the participant, and disconnected ones
+        /// or ones the conference failed to reach re-add it. Any other status does nothing.
         /// </summary>
         public static void ToggleParticipantAction(PrivateConferenceParticipant participant, ConferenceInfo conference = null)
         {
@@ -627,7 +627,7 @@ namespace _soldeLin.ViewModel
                     DropConferenceParticipant(participant, conference);
                     break;
                 case ConferenceParticipantStatus.DISCONNECTED:
-                case ConferenceParticipantStatus.Unknown:
+                case ConferenceParticipantStatus.FAILEDTOREACH:
                     AddConferenceParticipant(participant, conference);
                     break;
             }

@@ -11,6 +11,7 @@ namespace _soldeLin.ViewModel
     using _soldeLin.Collections;
     using _soldeLin.Helpers;
     using _soldeLin.Helpers.Concurrent;
+    using _soldeLin.MyPhoneClient.Presence;
     using _soldeLin.Services;
     using _soldeLin.Views;
     using _soldeLin.Views.Conference;

@@ -28,6 +28,8 @@ namespace _soldeLin.Views
         /// </summary>
         private object _lockObject = new object();
         private CollectionViewSource _cs;
+        private ConferenceInfo _conference;
+        private DetailedConferenceInfoVM _details;
 
         #region HC
 
@@ -35,6 +37,46 @@ namespace _soldeLin.Views
         {
             InitializeComponent();
             BindToViewModel();
+        }
+
+        /// <summary>
+        /// Sets the conference the participants are chosen for: a number taken from the search
+        /// box (Box2) joins a running public conference at once, otherwise it is added to the
+        /// typed participants that starting the conference calls. clearChosen drops the numbers
+        /// typed for an earlier conference.
+        /// </summary>
+        public void SetModel(ConferenceInfo conference, DetailedConferenceInfoVM details, bool clearChosen)
+        {
+            _conference = conference;
+            _details = details;
+            if (clearChosen)
+            {
+                ClearExplicitConferenceParticipants();
+                Box2.Text = string.Empty;
+            }
+            Box2.PrivateConference = conference == null || conference.IsPrivate;
+            Box2.TextReady = Box2_TextReady;
+        }
+
+        private void Box2_TextReady(SimpleConferenceParticipantVM participant)
+        {
+            if (string.IsNullOrEmpty(participant.Number))
+            {
+                return;
+            }
+            if (_conference != null && _conference.IsActive && !_conference.IsPrivate)
+            {
+                ConferenceAPI.AddConferenceParticipants(new[] { participant.Number }, _conference);
+            }
+            else
+            {
+                ConferenceParticipantVM.Instance.ExplicitConferenceParticipants.Add(new ConferenceParticipantInfo(participant.Number, true));
+            }
+            if (_details != null && _details.Participants != null)
+            {
+                _details.Participants.Add(participant);
+            }
+            Box2.Text = string.Empty;
         }
 
         private void BindToViewModel()

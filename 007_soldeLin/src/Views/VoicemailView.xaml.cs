@@ -129,7 +129,7 @@ namespace _soldeLin.Views
             
             // Greetings are refreshed only when this screen is showing the greeting panel, to
             // avoid a server request for hidden content.
-            if (App.GetMainWindow().IsControlInView(Helpers.ControlInView.VoiceMailInfo) && _state == State.SetGreetings)
+            if (App.GetMainWindow().IsControlInView(ControlInView.VoiceMailInfo) && _state == State.SetGreetings)
             {
                 RefreshGreetings();
             }

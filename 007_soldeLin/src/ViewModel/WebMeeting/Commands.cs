@@ -132,7 +132,7 @@ namespace _soldeLin.ViewModel.WebMeeting
                  ExecuteCommands.CreateWebMeetingCallback(CurrentWebMeeting.Instance, 
                      new Telerik.Windows.Controls.DelegateCommand((y) =>
                      { Biz.Instance.OnControlInViewChanged(
-                         new ControlInViewEventArgs(Helpers.ControlInView.ConferencesMain)); }));
+                         new ControlInViewEventArgs(ControlInView.ConferencesMain)); }));
              });
 
         static readonly ICommand _startNow =
