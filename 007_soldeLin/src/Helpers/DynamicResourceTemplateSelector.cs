@@ -75,7 +75,7 @@ namespace _soldeLin.Helpers
         public override DataTemplate SelectTemplate(object item, DependencyObject container)
         {
             var template = new DataTemplate();
-            var participant = item as ChatParticipantExtensionInfo;
+            var participant = item as ILocalExtensionInfo;
             if (participant != null)
             {
                 // An empty or null extension number gives an empty template. The test is made
@@ -103,7 +103,7 @@ namespace _soldeLin.Helpers
         public override DataTemplate SelectTemplate(object item, DependencyObject container)
         {
             var template = new DataTemplate();
-            var participant = item as ChatParticipantExtensionInfo;
+            var participant = item as ILocalExtensionInfo;
             if (participant != null)
             {
                 if (string.IsNullOrEmpty(participant.FirstName))
@@ -128,7 +128,7 @@ namespace _soldeLin.Helpers
         public override DataTemplate SelectTemplate(object item, DependencyObject container)
         {
             var template = new DataTemplate();
-            var participant = item as ChatParticipantExtensionInfo;
+            var participant = item as ILocalExtensionInfo;
             if (participant != null)
             {
                 if (string.IsNullOrEmpty(participant.LastName))

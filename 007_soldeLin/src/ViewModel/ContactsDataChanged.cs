@@ -151,7 +151,7 @@ namespace _soldeLin.ViewModel
                 var service = App.GetServices().GetPhoneBookService();
                 // Pages through contacts 50 at a time.
                 var pager = new PhoneBookPager(service, PhoneBookPager.SearchMode.Contacts, 50);
-                m_manager = new PagingManager<PhoneBookContact>(pager, PhoneBookContactVM.Instance);
+                m_manager = new PagingManager<PhoneBookContact>(pager, PhoneBookContactVM.Instance, null);
             }
 
             return m_manager;

@@ -28,7 +28,7 @@ namespace _soldeLin.Views
         /// </summary>
         private object _lockObject = new object();
         private CollectionViewSource _cs;
-        private ConferenceInfo _conference;
+        private ViewModel.ConferenceInfo _conference;
         private DetailedConferenceInfoVM _details;
 
         #region HC
@@ -45,7 +45,7 @@ namespace _soldeLin.Views
         /// typed participants that starting the conference calls. clearChosen drops the numbers
         /// typed for an earlier conference.
         /// </summary>
-        public void SetModel(ConferenceInfo conference, DetailedConferenceInfoVM details, bool clearChosen)
+        public void SetModel(ViewModel.ConferenceInfo conference, DetailedConferenceInfoVM details, bool clearChosen)
         {
             _conference = conference;
             _details = details;
