@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using _soldeLin.MyPhoneClient;
 using _soldeLin.MyPhoneClient.CallHistory;
 using _soldeLin.ViewModel;
-using _soldeLin.Views.CallHistory;
 using MyPhone.Notifications;
 using MyPhoneClientChannelNet.Interfaces;
 

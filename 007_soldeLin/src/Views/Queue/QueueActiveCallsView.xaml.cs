@@ -43,7 +43,7 @@ namespace _soldeLin.Views.Queue
         /// handler except Park acts on this call, and it stays null when the click landed outside a
         /// row.
         /// </summary>
-        private Model.QueueActiveCall _selectedQueueActiveCall;
+        private ViewModel.QueueActiveCall _selectedQueueActiveCall;
 
         public object ItemsSource
         {
@@ -87,7 +87,7 @@ namespace _soldeLin.Views.Queue
             GridViewRow row = fe.ParentOfType<GridViewRow>();
             if (row != null)
             {
-                this._selectedQueueActiveCall = row.DataContext as _soldeLin.Model.QueueActiveCall;
+                this._selectedQueueActiveCall = row.DataContext as _soldeLin.ViewModel.QueueActiveCall;
                 // Selecting the row keeps the highlighted row in step with the call the menu will
                 // act on.
                 row.IsSelected = true;

@@ -336,9 +336,10 @@ namespace _soldeLin.Views.Queue
 					{
 						//inside the same collection
 						int fromPosition = DestinationSet.Items.IndexOf(d.Queue);
-						// When the setting position equals Items.Count (empty-area drop), Move
-						// gets an index one past the end; dropping on itself is skipped since the
-						// indices match.
+						// An empty-area drop (position Items.Count) moves the queue to the last
+						// place; dropping on itself is skipped since the indices match.
+						if (settingPosition >= DestinationSet.Items.Count)
+							settingPosition = DestinationSet.Items.Count - 1;
 						if (fromPosition != settingPosition)
 							DestinationSet.Items.Move(fromPosition, settingPosition);
 					}

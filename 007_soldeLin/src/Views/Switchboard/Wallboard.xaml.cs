@@ -6,6 +6,7 @@ using System.Windows.Threading;
 using _soldeLin.ExtendedControls;
 using _soldeLin.MyPhoneClient.Queue;
 using _soldeLin.ViewModel.Wallboard;
+using QueueStatistic = _soldeLin.MyPhoneClient.Queue.QueueStatistic;
 
 namespace _soldeLin.Views.Switchboard
 {
