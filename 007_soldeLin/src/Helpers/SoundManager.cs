@@ -6,7 +6,8 @@ namespace _soldeLin.Helpers
 {
     /// <summary>
     /// The dial pad's tones, generated as PCM wave data: key click, ring, call-waiting tweet and
-    /// dial tone. One looping sound plays at a time; a key click does not stop it.
+    /// dial tone. One looping sound plays at a time (a ring is not replaced by the dial tone, and
+    /// each stop ends only its own sound); a key click does not stop it.
     /// </summary>
     public class SoundManager
     {
@@ -20,6 +21,7 @@ namespace _soldeLin.Helpers
         private readonly byte[] _tweet = Tone(new[] { 425.0 }, 200, 2800);
         private readonly byte[] _dialTone = Tone(new[] { 350.0, 440.0 }, 1000, 0);
         private readonly byte[] _keyClick = Tone(new[] { 941.0, 1336.0 }, 80, 0);
+        private byte[] _looping;
 
         public static SoundManager Instance
         {
@@ -33,31 +35,41 @@ namespace _soldeLin.Helpers
 
         public void StartRinging()
         {
-            Play(_loopPlayer, _ring, true);
+            Loop(_ring);
         }
 
         public void StopRinging()
         {
-            Stop();
+            if (_looping == _ring || _looping == _tweet)
+                Stop();
         }
 
         public void StartTweeting()
         {
-            Play(_loopPlayer, _tweet, true);
+            Loop(_tweet);
         }
 
         public void StartDialTone()
         {
-            Play(_loopPlayer, _dialTone, true);
+            if (_looping == null)
+                Loop(_dialTone);
         }
 
         public void StopDialTone()
         {
-            Stop();
+            if (_looping == _dialTone)
+                Stop();
+        }
+
+        private void Loop(byte[] wave)
+        {
+            _looping = wave;
+            Play(_loopPlayer, wave, true);
         }
 
         private void Stop()
         {
+            _looping = null;
             try
             {
                 _loopPlayer.Stop();

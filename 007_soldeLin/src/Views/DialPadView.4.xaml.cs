@@ -59,7 +59,12 @@ namespace _soldeLin.Views
             headset = new DialPadHeadset();
             lstIncomingCalls.ItemsSource = DialPadOperationsVM.Instance.RingingCalls;
             _currentCallSlot = Biz.Instance.GetCurrentSlot();
-            txtDialledNumberBox.TextChanged += (sender, e) => NumberChanged(txtDialledNumberBox.Text ?? string.Empty);
+            txtDialledNumberBox.TextChanged += (sender, e) =>
+            {
+                // the first key dialled on an open line ends its dial tone
+                StopDialTone();
+                NumberChanged(txtDialledNumberBox.Text ?? string.Empty);
+            };
             // in CTI mode the status line names the desk phone the server reported last
             if (App.CTICommand != null)
                 App.CTICommand.OnDeviceUpdate += device => Dispatcher.BeginInvoke(new Action(() =>
@@ -219,6 +224,7 @@ namespace _soldeLin.Views
                 UpdateUserInfo(null);
             }
             UpdateSlotButton(_currentCallSlot);
+            UpdateIncomingCallPanel();
         }
 
         private static DialerState DialerStateOfCall(IVCECall call)
@@ -362,7 +368,6 @@ namespace _soldeLin.Views
                 callSlot.conferenceParticipants.Clear();
                 callSlot.conferenceParticipants.AddRange(conferenceParticipants);
             }
-            StopRinging();
 
             if (Biz.Instance.IsProfilesUsingCTI)
             {
@@ -512,12 +517,11 @@ namespace _soldeLin.Views
 
             StopRinging();
             RemoveIncomingCallEntry(slot);
-            if (!DialPadOperationsVM.Instance.RingingCalls.Any())
-                ToggleIncomingCall(false);
             CloseToast(slot);
 
             if (slot != _currentCallSlot)
                 HandleCallSlotChanged(slot);
+            UpdateIncomingCallPanel();
 
             if (call != null)
             {
@@ -542,9 +546,9 @@ namespace _soldeLin.Views
 
             StopRinging();
             RemoveIncomingCallEntry(slot);
+            CloseToast(slot);
             if (!DialPadOperationsVM.Instance.RingingCalls.Any())
                 ToggleIncomingCall(false);
-            CloseToast(slot);
 
             var call = Biz.Instance.GetCallInSlot(slot);
             var lc = Biz.Instance.GetLocalConnectionInSlot(slot);
@@ -907,7 +911,7 @@ namespace _soldeLin.Views
                 RemoveIncomingCallEntry(slot);
                 DialPadOperationsVM.Instance.AddRingingCall(slot, string.IsNullOrEmpty(name) ? number : name + " (" + number + ")");
                 var ringingCall = DialPadOperationsVM.Instance.RingingCalls.Last();
-                ToggleIncomingCall(true);
+                UpdateIncomingCallPanel();
 
                 if (IsAnyUILineBusy())
                     StartTweeting();
@@ -1149,6 +1153,25 @@ namespace _soldeLin.Views
         private void ToggleIncomingCall(bool show)
         {
             IncomingCallGrid.Visibility = show ? Visibility.Visible : Visibility.Hidden;
+        }
+
+        /// <summary>
+        /// The panel shows while the current slot's call rings in, so that Return and Escape (and
+        /// the answer hotkey) act on that call; a call waiting in another slot blinks on its slot
+        /// button and is answered from there, from the panel's list or from the toast.
+        /// </summary>
+        private void UpdateIncomingCallPanel()
+        {
+            ToggleIncomingCall(IsRingingIn(_currentCallSlot) && DialPadOperationsVM.Instance.RingingCalls.Any());
+        }
+
+        private static bool IsRingingIn(int slot)
+        {
+            var call = Biz.Instance.GetCallInSlot(slot);
+            if (call != null)
+                return call.getState() == VCEManagedCallState.RINGING;
+            var lc = Biz.Instance.GetLocalConnectionInSlot(slot);
+            return lc != null && lc.State == LocalConnectionState.Ringing;
         }
 
         /// <summary>
