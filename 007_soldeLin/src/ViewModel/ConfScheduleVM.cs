@@ -1,21 +1,20 @@
 using System;
 using System.Collections.ObjectModel;
-using _soldeLin.Interfaces;
 using MyPhone.Notifications;
 using DateTime = System.DateTime;
+using _soldeLin.Interfaces;
 
 namespace _soldeLin.ViewModel
 {
     /// <summary>
-    /// The conference being scheduled by the schedule wizard: its name, description, dial-in
-    /// number, times and announcements; the extensions ticked in the phone book, the e-mail
-    /// invitees, and the server's template (id, moderators, PIN, e-mail body) the booking is
-    /// sent with.
+    /// The audio conference being scheduled: its name, description, outside number, times and
+    /// announcements, the contacts and e-mail addresses invited, and the scheduled conference it
+    /// changes (ConfTemplate: id, moderators, PIN, e-mail text; empty for a new one).
     /// </summary>
     public class ConfScheduleVM : BaseNotifyPropertyChanged
     {
         /// <summary>
-        /// Format of the conference times exchanged with the server (UTC).
+        /// How the phone system writes the times of a conference.
         /// </summary>
         public const string DATE_TIME_FORMAT = "yyyy-MM-dd HH\\:mm\\:ss";
 
@@ -27,13 +26,9 @@ namespace _soldeLin.ViewModel
         private DateTime _startDate;
         private DateTime _endDate;
         private bool _enableAnnouncements;
-        private RequestUpsertScheduledConference _confTemplate;
 
         private ConfScheduleVM()
         {
-            PhoneBookConferenceParticipants = new ObservableCollection<ConferenceParticipantInfo>();
-            PersonalAndCompanyParticipants = new ObservableCollection<ConferenceParticipantInfo>();
-            EmailConferenceParticipants = new ObservableCollection<ConferenceParticipantInfo>();
             Clear();
         }
 
@@ -42,11 +37,13 @@ namespace _soldeLin.ViewModel
             get { return _instance; }
         }
 
-        public ObservableCollection<ConferenceParticipantInfo> PhoneBookConferenceParticipants { get; private set; }
+        public RequestUpsertScheduledConference ConfTemplate { get; set; }
 
-        public ObservableCollection<ConferenceParticipantInfo> PersonalAndCompanyParticipants { get; private set; }
+        public ObservableCollection<ConferenceParticipantInfo> PhoneBookConferenceParticipants { get; } = new ObservableCollection<ConferenceParticipantInfo>();
 
-        public ObservableCollection<ConferenceParticipantInfo> EmailConferenceParticipants { get; private set; }
+        public ObservableCollection<ConferenceParticipantInfo> PersonalAndCompanyParticipants { get; } = new ObservableCollection<ConferenceParticipantInfo>();
+
+        public ObservableCollection<ConferenceParticipantInfo> EmailConferenceParticipants { get; } = new ObservableCollection<ConferenceParticipantInfo>();
 
         public string Name
         {
@@ -85,33 +82,18 @@ namespace _soldeLin.ViewModel
         }
 
         /// <summary>
-        /// The server's schedule template; taking it also fills the dial-in number and the
-        /// announcements setting it proposes.
-        /// </summary>
-        public RequestUpsertScheduledConference ConfTemplate
-        {
-            get { return _confTemplate; }
-            set
-            {
-                _confTemplate = value ?? new RequestUpsertScheduledConference();
-                MainDidNumber = _confTemplate.ExternalNumberOfConference;
-                EnableAnnouncements = _confTemplate.DisableUserInteractions != true;
-                OnPropertyChanged("ConfTemplate");
-            }
-        }
-
-        /// <summary>
-        /// Starts a new schedule: empty texts and lists, from the next full hour for the default
-        /// conference length.
+        /// A new conference: nothing chosen, starting at the next full hour for an hour.
         /// </summary>
         public void Clear()
         {
+            ConfTemplate = new RequestUpsertScheduledConference();
             Name = string.Empty;
             Description = string.Empty;
+            MainDidNumber = string.Empty;
             var now = DateTime.Now;
             StartDate = new DateTime(now.Year, now.Month, now.Day, now.Hour, 0, 0).AddHours(1);
-            EndDate = StartDate + DetailedConferenceInfoVM.DefaultDuration;
-            ConfTemplate = null;
+            EndDate = StartDate.AddHours(1);
+            EnableAnnouncements = true;
             PhoneBookConferenceParticipants.Clear();
             PersonalAndCompanyParticipants.Clear();
             EmailConferenceParticipants.Clear();
