@@ -56,7 +56,7 @@ namespace _soldeLin.Views
         public DialPadView()
         {
             InitializeComponent();
-            headset = new DialPadHeadset();
+            headset = new DialPadHeadset(Dispatcher, slot => IncomingCallAnswer(slot), HeadsetEndCall, HeadsetReject, HeadsetFlash, key => DialKey(key.ToString()));
             lstIncomingCalls.ItemsSource = DialPadOperationsVM.Instance.RingingCalls;
             _currentCallSlot = Biz.Instance.GetCurrentSlot();
             txtDialledNumberBox.TextChanged += (sender, e) =>
@@ -1275,6 +1275,39 @@ namespace _soldeLin.Views
             }
         }
 
+        private void HeadsetEndCall(int slot)
+        {
+            var call = Biz.Instance.GetCallInSlot(slot);
+            if (call != null)
+                Biz.Instance.DropCall(call);
+        }
+
+        /// <summary>
+        /// The headset's reject button declines the call ringing in the current slot, else the
+        /// first one ringing elsewhere.
+        /// </summary>
+        private void HeadsetReject()
+        {
+            if (IsRingingIn(_currentCallSlot))
+            {
+                IncomingCallDecline(_currentCallSlot);
+                return;
+            }
+            var ringingCall = DialPadOperationsVM.Instance.RingingCalls.FirstOrDefault();
+            if (ringingCall != null)
+                IncomingCallDecline(ringingCall.Slot);
+        }
+
+        /// <summary>
+        /// The headset's flash goes to the next slot with a call (holding the current one).
+        /// </summary>
+        private void HeadsetFlash()
+        {
+            int next = Biz.Instance.GetNextSlotWithActiveCall(_currentCallSlot);
+            if (next != _currentCallSlot && Biz.Instance.HasActiveCallOrLocalConnectionInSlot(next))
+                HandleCallSlotChanged(next);
+        }
+
         #endregion
 
         #region buttons without their own part
@@ -1302,7 +1335,14 @@ namespace _soldeLin.Views
 
         private void btnDigit_Click(object sender, RoutedEventArgs e)
         {
-            var key = (string)((FrameworkElement)sender).Tag;
+            DialKey((string)((FrameworkElement)sender).Tag);
+        }
+
+        /// <summary>
+        /// A keypad key: into the number box, and as a DTMF tone during a call.
+        /// </summary>
+        private void DialKey(string key)
+        {
             CopyTextToDialerBox(key);
             if (IsInCall && !TransferPressed() && !AttendantTransferPressed())
                 SendDTMF(key);
