@@ -1,141 +1,131 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Threading.Tasks;
+using MyPhone.Notifications;
 using _soldeLin.Interfaces;
 using _soldeLin.Services.Paging;
-using MyPhone.Notifications;
 
 namespace _soldeLin.ViewModel
 {
     /// <summary>
-    /// The phone-book contacts loaded from the server (paged in by the contacts controller,
-    /// changed by its pushes), which the contact lists and the name-or-number boxes show and the
-    /// call history looks numbers up in.
+    /// The phone-book entries the contacts view has loaded (a page at a time, for its search), kept
+    /// up to date as the server reports changes; PhoneBookSearchContacts holds those that can be
+    /// dialled, for the search boxes.
     /// </summary>
     public class PhoneBookContactVM : BaseNotifyPropertyChanged, IScrollableList<PhoneBookContact>
     {
         private static readonly PhoneBookContactVM _instance = new PhoneBookContactVM();
-        private static bool _canModifyCompanyPhoneBook;
-
-        private PhoneBookContactVM()
-        {
-            PhoneBookContacts = new ObservableCollection<PhoneBookContact>();
-        }
 
         public static PhoneBookContactVM Instance
         {
             get { return _instance; }
         }
 
-        public ObservableCollection<PhoneBookContact> PhoneBookContacts { get; private set; }
+        public ObservableCollection<PhoneBookContact> PhoneBookContacts { get; } = new ObservableCollection<PhoneBookContact>();
+
+        public ObservableCollection<PhoneBookContact> PhoneBookSearchContacts { get; } = new ObservableCollection<PhoneBookContact>();
 
         /// <summary>
-        /// What the name-or-number boxes search in: the loaded contacts.
+        /// Whether the user may change the company phone book, as the server grants it; false
+        /// when not logged in or the server does not say.
         /// </summary>
-        public ObservableCollection<PhoneBookContact> PhoneBookSearchContacts
+        public static bool CanModifyCompanyPhoneBook()
         {
-            get { return PhoneBookContacts; }
+            if (App.Channel == null || !App.Channel.IsAuthenticated)
+                return false;
+            try
+            {
+                var rights = App.Channel.Request(new RequestGetMyRights()) as ResponseGetMyRights;
+                return rights != null && rights.CanModifyCompanyBook == true;
+            }
+            catch (Exception ex)
+            {
+                Log.Exception(ex);
+                return false;
+            }
         }
-
-        /// <summary>
-        /// The search text of the last merged page.
-        /// </summary>
-        public string SearchText { get; private set; }
 
         public void Clear()
         {
             PhoneBookContacts.Clear();
+            PhoneBookSearchContacts.Clear();
         }
 
         /// <summary>
-        /// Adds a page of contacts (a reload clears the list first).
+        /// A page of the search: entries not loaded yet are added.
         /// </summary>
         public void Merge(IEnumerable<PhoneBookContact> data, string originalSearchText)
         {
-            SearchText = originalSearchText;
             foreach (var contact in data)
             {
-                PhoneBookContacts.Add(contact);
-            }
-        }
-
-        public void DeleteContact(int id, ContactType type)
-        {
-            foreach (var contact in PhoneBookContacts.Where(c => c.ID == id && c.PhoneBookContactType == type).ToList())
-            {
-                PhoneBookContacts.Remove(contact);
+                if (Find(contact.ID, contact.PhoneBookContactType) < 0)
+                    Add(contact);
             }
         }
 
         /// <summary>
-        /// Replaces the entry with the same id and book, or adds the contact.
-        /// </summary>
-        public void UpdateContact(PhoneBookContact contact)
-        {
-            var index = IndexOf(contact.ID, contact.PhoneBookContactType);
-            if (index >= 0)
-            {
-                PhoneBookContacts[index] = contact;
-            }
-            else
-            {
-                PhoneBookContacts.Add(contact);
-            }
-        }
-
-        /// <summary>
-        /// The loaded contact whose extension or one of whose numbers is the number (compared
-        /// without spaces, dashes and brackets): a personal entry first, then a company one, then
-        /// an extension, then any other; null when none is loaded.
+        /// The loaded entry having the number, a personal entry before a company one before an
+        /// extension; null when none.
         /// </summary>
         public PhoneBookContact FetchBestContactByNumber(string number)
         {
             var sanitized = number.SanitizeNumberContact();
-            if (string.IsNullOrEmpty(sanitized))
+            var matches = PhoneBookContacts.Where(c => c.ExtensionNumber == sanitized || c.SanitizedNumber == sanitized
+                || c.SanitizedMobile2 == sanitized || c.SanitizedHome == sanitized || c.SanitizedHome2 == sanitized
+                || c.SanitizedBusiness == sanitized || c.SanitizedBusiness2 == sanitized).ToList();
+            foreach (var type in new[] { ContactType.PersonalPhonebook, ContactType.CompanyPhonebook, ContactType.LocalUser, ContactType.BridgeExtension })
             {
-                return null;
+                var match = matches.FirstOrDefault(c => c.PhoneBookContactType == type);
+                if (match != null)
+                    return match;
             }
-            var matches = PhoneBookContacts.Where(c => c.ExtensionNumber == sanitized ||
-                                                       c.SanitizedNumber == sanitized ||
-                                                       c.SanitizedMobile2 == sanitized ||
-                                                       c.SanitizedHome == sanitized ||
-                                                       c.SanitizedHome2 == sanitized ||
-                                                       c.SanitizedBusiness == sanitized ||
-                                                       c.SanitizedBusiness2 == sanitized).ToList();
-            return matches.FirstOrDefault(c => c.PhoneBookContactType == ContactType.PersonalPhonebook)
-                   ?? matches.FirstOrDefault(c => c.PhoneBookContactType == ContactType.CompanyPhonebook)
-                   ?? matches.FirstOrDefault(c => c.PhoneBookContactType == ContactType.LocalUser)
-                   ?? matches.FirstOrDefault();
+            return matches.FirstOrDefault();
+        }
+
+        public void DeleteContact(int id, ContactType type)
+        {
+            int index = Find(id, type);
+            if (index < 0)
+                return;
+            var contact = PhoneBookContacts[index];
+            PhoneBookContacts.RemoveAt(index);
+            PhoneBookSearchContacts.Remove(contact);
         }
 
         /// <summary>
-        /// The user's right to change the company phone book as last answered by the server
-        /// (false until then); each call asks again in the background.
+        /// A changed entry replaces the loaded one; a new one is added.
         /// </summary>
-        public static bool CanModifyCompanyPhoneBook()
+        public void UpdateContact(PhoneBookContact contact)
         {
-            var services = App.GetServices();
-            if (services != null)
+            int index = Find(contact.ID, contact.PhoneBookContactType);
+            if (index < 0)
             {
-                RefreshCanModifyCompanyPhoneBook(services.GetPhoneBookService().CanModifyCompanyPhoneBook());
+                Add(contact);
+                return;
             }
-            return _canModifyCompanyPhoneBook;
+            var old = PhoneBookContacts[index];
+            PhoneBookContacts[index] = contact;
+            int searchIndex = PhoneBookSearchContacts.IndexOf(old);
+            if (searchIndex >= 0)
+                PhoneBookSearchContacts.RemoveAt(searchIndex);
+            if (!string.IsNullOrEmpty(contact.OwnNumber))
+                PhoneBookSearchContacts.Insert(searchIndex >= 0 ? searchIndex : PhoneBookSearchContacts.Count, contact);
         }
 
-        private static async void RefreshCanModifyCompanyPhoneBook(Task<bool> answer)
+        private void Add(PhoneBookContact contact)
         {
-            _canModifyCompanyPhoneBook = await answer;
+            PhoneBookContacts.Add(contact);
+            if (!string.IsNullOrEmpty(contact.OwnNumber))
+                PhoneBookSearchContacts.Add(contact);
         }
 
-        private int IndexOf(int id, ContactType type)
+        private int Find(int id, ContactType type)
         {
-            for (var i = 0; i < PhoneBookContacts.Count; i++)
+            for (int i = 0; i < PhoneBookContacts.Count; i++)
             {
                 if (PhoneBookContacts[i].ID == id && PhoneBookContacts[i].PhoneBookContactType == type)
-                {
                     return i;
-                }
             }
             return -1;
         }
