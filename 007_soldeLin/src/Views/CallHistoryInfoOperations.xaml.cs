@@ -43,7 +43,7 @@ namespace _soldeLin.Views
 
         private void btnGoBack_Click(object sender, RoutedEventArgs e)
         {
-            Biz.Instance.OnControlInViewChanged(new Helpers.ControlInViewEventArgs(Helpers.ControlInView.CallHistory));
+            Biz.Instance.OnControlInViewChanged(new Helpers.ControlInViewEventArgs(ControlInView.CallHistory));
         }
     }
 }

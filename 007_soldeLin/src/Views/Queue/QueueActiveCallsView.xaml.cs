@@ -108,7 +108,7 @@ namespace _soldeLin.Views.Queue
                 {
                     // Capabilities are taken fresh at open time so the menu reflects the call's
                     // current state.
-                    int caps = _soldeLin.Helpers.LocalConnectionHelper.UpdateConnectionCapabilities(this._selectedQueueActiveCall.LocalConnection);
+                    int caps = _soldeLin.ViewModel.ActiveCalls.LocalConnectionUtils.UpdateConnectionCapabilities(this._selectedQueueActiveCall.LocalConnection);
 
                     ((RadMenuItem)menu.Items[3]).Visibility = (caps & CapabilityDrop) == CapabilityDrop
                                                                ? Visibility.Visible
@@ -159,9 +159,9 @@ namespace _soldeLin.Views.Queue
                         {
                             RadMenuItem pk = (RadMenuItem)menu.Items[4];
 
-                            // A queue-agent owned connection gets Unpark, which transfers it to
+                            // A connection owned by a parking place gets Unpark, which transfers it to
                             // the current user's extension; any other owner gets Park.
-                            if (_selectedQueueActiveCall.LocalConnection.OwnerType == MyPhone.Notifications.DnType.QueueAgent)
+                            if (_selectedQueueActiveCall.LocalConnection.OwnerType == MyPhone.Notifications.DnType.Parking)
                             {
                                 pk.Header = Application.Current.TryFindResource("Unpark").ToString();
                                 pk.IconTemplate = this.Resources["iconUnParkTemplate"] as DataTemplate;
@@ -322,7 +322,7 @@ namespace _soldeLin.Views.Queue
                 MyPhone.Notifications.RequestTransferCall request = new MyPhone.Notifications.RequestTransferCall();
                 request.IsLocal = false;
                 request.LocalConnectionId = localConnection.Id;
-                if (localConnection.OwnerType == MyPhone.Notifications.DnType.QueueAgent)
+                if (localConnection.OwnerType == MyPhone.Notifications.DnType.Parking)
                 {
                     request.Destination = _soldeLin.ViewModel.DialPadOperationsVM.Instance.CurrentUserProfileInfo.ExtensionNumber;
                 }
