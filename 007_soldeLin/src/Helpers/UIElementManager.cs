@@ -84,7 +84,7 @@ namespace _soldeLin.Helpers
                         var presenceColumnOrder = (PresenceColumnOrder) profile.PresenceColumnOrder;
                         switch (presenceColumnOrder)
                         {
-                            case PresenceColumnOrder.ExtensionNumber:
+                            case PresenceColumnOrder.Extension:
                                 if(sortDescriptorsRequired)
                                 { 
                                     var extDesc = new SortDescriptor{Member = "ExtensionNumber", SortDirection = System.ComponentModel.ListSortDirection.Ascending};
