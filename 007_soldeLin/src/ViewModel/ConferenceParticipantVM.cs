@@ -6,57 +6,49 @@ using _soldeLin.Model;
 namespace _soldeLin.ViewModel
 {
     /// <summary>
-    /// The participants chosen for a conference started from the dial pad: numbers typed in
-    /// (ExplicitConferenceParticipants) and phone-book entries ticked in the list
-    /// (PhoneBookConferenceParticipants, replaced as a whole when the phone book is loaded).
-    /// PrivateConferenceParticipants are the members of the user's private conference as the
-    /// server reports them.
+    /// The people chosen for a conference started from the dial pad: numbers typed in, phone-book
+    /// contacts ticked (with the numbers chosen for each), and the participants of the private
+    /// conference already going on.
     /// </summary>
     public class ConferenceParticipantVM : BaseNotifyPropertyChanged
     {
         private static readonly ConferenceParticipantVM _instance = new ConferenceParticipantVM();
-        private static readonly ObservableCollection<PrivateConferenceParticipant> NoParticipants =
-            new ObservableCollection<PrivateConferenceParticipant>();
-
-        private ObservableCollection<ConferenceParticipantInfo> _phoneBookConferenceParticipants =
-            new ObservableCollection<ConferenceParticipantInfo>();
-
-        private ConferenceParticipantVM()
-        {
-            ExplicitConferenceParticipants = new ObservableCollection<ConferenceParticipantInfo>();
-        }
+        private static readonly ObservableCollection<PrivateConferenceParticipant> NoParticipants = new ObservableCollection<PrivateConferenceParticipant>();
+        private ObservableCollection<ConferenceParticipantInfo> _phoneBookConferenceParticipants = new ObservableCollection<ConferenceParticipantInfo>();
 
         public static ConferenceParticipantVM Instance
         {
             get { return _instance; }
         }
 
-        public ObservableCollection<ConferenceParticipantInfo> ExplicitConferenceParticipants { get; private set; }
+        public ObservableCollection<ConferenceParticipantInfo> ExplicitConferenceParticipants { get; } = new ObservableCollection<ConferenceParticipantInfo>();
 
         public ObservableCollection<ConferenceParticipantInfo> PhoneBookConferenceParticipants
         {
             get { return _phoneBookConferenceParticipants; }
-            set { SetField(ref _phoneBookConferenceParticipants, value ?? new ObservableCollection<ConferenceParticipantInfo>(), "PhoneBookConferenceParticipants"); }
+            set { SetField(ref _phoneBookConferenceParticipants, value, "PhoneBookConferenceParticipants"); }
         }
 
+        /// <summary>
+        /// The participants of the user's private conference; empty when there is none.
+        /// </summary>
         public ObservableCollection<PrivateConferenceParticipant> PrivateConferenceParticipants
         {
             get
             {
                 var profile = DialPadOperationsVM.Instance.CurrentUserProfileInfo;
-                var privateConference = profile == null ? null : profile.Conferences.Conferences.FirstOrDefault(c => c.IsPrivate);
-                return privateConference == null ? NoParticipants : privateConference.Participants;
+                var conference = profile == null || profile.Conferences == null ? null : profile.Conferences.Conferences.FirstOrDefault(x => x.IsPrivate);
+                return conference == null || conference.Participants == null ? NoParticipants : conference.Participants;
             }
         }
 
         /// <summary>
-        /// True when at least one of the participant's numbers is ticked to be called.
+        /// Whether any of the contact's numbers is chosen to be called.
         /// </summary>
-        public bool HasAnyNumberSelected(ConferenceParticipantInfo confInfo)
+        public bool HasAnyNumberSelected(ConferenceParticipantInfo participant)
         {
-            return confInfo.IsExtensionSelected || confInfo.IsMobileSelected || confInfo.IsMobile2Selected ||
-                   confInfo.IsHomeSelected || confInfo.IsHome2Selected ||
-                   confInfo.IsBusinessSelected || confInfo.IsBusiness2Selected;
+            return participant.IsExtensionSelected || participant.IsMobileSelected || participant.IsMobile2Selected
+                || participant.IsHomeSelected || participant.IsHome2Selected || participant.IsBusinessSelected || participant.IsBusiness2Selected;
         }
     }
 }
