@@ -18,7 +18,7 @@ namespace _soldeLin.Helpers
             <ControlInView, Type>
             {
                 {ControlInView.DialPad, typeof (DialPadView)},
-                {ControlInView.PresenceInfo, typeof (PresenceInfo)},
+                {ControlInView.PresenceInfo, typeof (Views.Switchboard.PresenceView)},
                 {ControlInView.PresenceInfoPhoneOperations, typeof (PresenceInfoPhoneOperations)},
                 {ControlInView.PhoneBookContacts, typeof (ContactsView)},
                 {ControlInView.CallHistory, typeof (CallHistoryView)},

@@ -83,7 +83,7 @@ namespace _soldeLin.MyPhoneClient.CallHistory
                 // only an intercom endpoint still shows one row.
                 if (parties.Count > 1)
                 {
-                    parties = parties.Where(x => x.PartyDNType.Value != CallHistoryEndPointType.INTERCOM).ToList();
+                    parties = parties.Where(x => x.PartyDNType.Value != DnType.Service).ToList();
                 }
                 list.AddRange(parties.Select(party => new CallHistoryVM(party, AddContactCommand, DeleteRecordCommand, _showOperationsCommand)));
             }
