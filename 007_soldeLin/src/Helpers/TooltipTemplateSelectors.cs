@@ -1,6 +1,7 @@
 using System;
 using _soldeLin.Model;
 using _soldeLin.ViewModel;
+using _soldeLin.MyPhoneClient.Queue;
 using System.Windows.Controls;
 
 
@@ -285,7 +286,7 @@ namespace _soldeLin.Helpers
         public override System.Windows.DataTemplate SelectTemplate(object item, System.Windows.DependencyObject container)
         {
             var template = new System.Windows.DataTemplate();
-            var inf = item as QueueMembers;
+            var inf = item as QueueMember;
             if (inf != null)
             {
                 if (string.IsNullOrEmpty(inf.ExtensionNumber))
@@ -308,7 +309,7 @@ namespace _soldeLin.Helpers
         public override System.Windows.DataTemplate SelectTemplate(object item, System.Windows.DependencyObject container)
         {
             var template = new System.Windows.DataTemplate();
-            var inf = item as QueueMembers;
+            var inf = item as QueueMember;
             if (inf != null)
             {
                 if (string.IsNullOrEmpty(inf.ExtensionFullName))
@@ -331,7 +332,7 @@ namespace _soldeLin.Helpers
         public override System.Windows.DataTemplate SelectTemplate(object item, System.Windows.DependencyObject container)
         {
             var template = new System.Windows.DataTemplate();
-            var inf = item as QueueMembers;
+            var inf = item as QueueMember;
             if (inf != null)
             {
                 if (string.IsNullOrEmpty(inf.QueueStatusString))
@@ -355,7 +356,7 @@ namespace _soldeLin.Helpers
         public override System.Windows.DataTemplate SelectTemplate(object item, System.Windows.DependencyObject container)
         {
             var template = new System.Windows.DataTemplate();
-            var inf = item as QueueMembers;
+            var inf = item as QueueMember;
             if (inf != null)
             {
                 if (string.IsNullOrEmpty(inf.AnsweredCalls))
@@ -379,7 +380,7 @@ namespace _soldeLin.Helpers
         public override System.Windows.DataTemplate SelectTemplate(object item, System.Windows.DependencyObject container)
         {
             var template = new System.Windows.DataTemplate();
-            var inf = item as QueueMembers;
+            var inf = item as QueueMember;
             if (inf != null)
             {
                 if (string.IsNullOrEmpty(inf.AbandonedCalls))
@@ -402,7 +403,7 @@ namespace _soldeLin.Helpers
         public override System.Windows.DataTemplate SelectTemplate(object item, System.Windows.DependencyObject container)
         {
             var template = new System.Windows.DataTemplate();
-            var inf = item as QueueMembers;
+            var inf = item as QueueMember;
             if (inf != null)
             {
                 if (string.IsNullOrEmpty(inf.Time))
@@ -425,7 +426,7 @@ namespace _soldeLin.Helpers
         public override System.Windows.DataTemplate SelectTemplate(object item, System.Windows.DependencyObject container)
         {
             var template = new System.Windows.DataTemplate();
-            var inf = item as QueueMembers;
+            var inf = item as QueueMember;
             if (inf != null)
             {
                 // The emptiness test looks at the raw ElapsedTime string, not the converted text.

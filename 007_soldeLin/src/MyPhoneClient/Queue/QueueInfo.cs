@@ -454,6 +454,35 @@ namespace _soldeLin.MyPhoneClient.Queue
             }
         }
 
+        /// <summary>
+        /// The times as the tooltips show them (m:ss, h:mm:ss from an hour); empty while not
+        /// available.
+        /// </summary>
+        public string LongestWaitingTimeString
+        {
+            get { return FormatSeconds(LongestWaitingTimeSecs); }
+        }
+
+        public string AverageWaitTime
+        {
+            get { return FormatSeconds(AverageWaitTimeSecs); }
+        }
+
+        public string AverageTalkTime
+        {
+            get { return FormatSeconds(AverageTalkTimeSecs); }
+        }
+
+        private static string FormatSeconds(int seconds)
+        {
+            if (seconds < 0)
+                return string.Empty;
+            var time = TimeSpan.FromSeconds(seconds);
+            return time.TotalHours >= 1
+                ? string.Format("{0}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds)
+                : string.Format("{0}:{1:00}", time.Minutes, time.Seconds);
+        }
+
         
 
         public int TotalTalkTimeSecs
