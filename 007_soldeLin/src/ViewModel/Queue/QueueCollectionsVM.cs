@@ -32,11 +32,24 @@ namespace _soldeLin.ViewModel.Queue
         private readonly RootSet _root = new RootSet();
         private IQueuesVM _queues;
 
+        /// <summary>
+        /// Follows the queues of the current profile's state, and of the next one when the profile
+        /// changes.
+        /// </summary>
         private QueueCollectionsVM()
         {
+            DialPadOperationsVM.Instance.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "CurrentUserProfileInfo")
+                    AttachCurrentProfile();
+            };
+            AttachCurrentProfile();
+        }
+
+        private void AttachCurrentProfile()
+        {
             var profile = DialPadOperationsVM.Instance.CurrentUserProfileInfo;
-            if (profile != null)
-                Attach(profile.Queues);
+            Attach(profile != null ? profile.Queues : null);
         }
 
         public RootSet Root
@@ -44,10 +57,7 @@ namespace _soldeLin.ViewModel.Queue
             get { return _root; }
         }
 
-        /// <summary>
-        /// Follows the queues of the user's state from now on.
-        /// </summary>
-        public void Attach(IQueuesVM queues)
+        private void Attach(IQueuesVM queues)
         {
             if (_queues != null)
             {
