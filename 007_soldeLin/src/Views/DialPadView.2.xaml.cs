@@ -9,9 +9,7 @@ using System.Windows.Controls;
 using _soldeLin.AppWindows;
 using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
-using _soldeLin.Localization;
-using _soldeLin.Login;
-using _soldeLin.Streaming;
+using MyPhoneLocalConnection = _soldeLin.Model.MyPhoneLocalConnection;
 using _soldeLin.ViewModel;
 using _soldeLin.ViewModel.Hotkey;
 using _soldeLin.Views.Contacts;
@@ -792,9 +790,9 @@ namespace _soldeLin.Views
 		private void Ringing(IVCECall call, MyPhoneLocalConnection localConnection = null)
 		{
 			Biz.Instance.EnsureRunningInUiThread();
-			if (localConnection != null && IsLocalConnectionCurrent(localConnection))
+			if (IsCallCurrent(call) || IsLocalConnectionCurrent(localConnection))
 			{
-				if (GlobalSettings != null && GlobalSettings.LaunchExternalApplication && GlobalSettings.LaunchApplicationNotifyWhen == 0)	// 0 = When ringing is indicated.
+				if (localConnection != null && GlobalSettings != null && GlobalSettings.LaunchExternalApplication && GlobalSettings.LaunchApplicationNotifyWhen == 0)	// 0 = When ringing is indicated.
 				{
 					CallSlot callSlot = Biz.Instance.GetCallSlotByNumber(localConnection.AllotedSlotNumber);
 					if (callSlot != null && callSlot.isIncoming)
@@ -812,9 +810,9 @@ namespace _soldeLin.Views
 					}
 				}
 
-				UpdateUserInfo(call);
+				UpdateUserInfo(call, localConnection);
 				SetDialerState(DialerState.RINGING);
-				UpdateCallOptions(call, null);
+				UpdateCallOptions(call, localConnection);
 			}
 		}
 

@@ -1,5 +1,6 @@
 using _soldeLin.Helpers;
 using _soldeLin.Interfaces;
+using MyPhoneLocalConnection = _soldeLin.Model.MyPhoneLocalConnection;
 using _soldeLin.ViewModel;
 using _soldeLin.ViewModel.Hotkey;
 using MyPhone.Notifications;
@@ -26,7 +27,7 @@ namespace _soldeLin.Views
             // Paste is handled on the thread that raised the hotkey and returns early. Every other
             // hotkey is queued to the UI dispatcher below because it reads button states and call
             // slots.
-            if (e.Id == HotkeyIdentifier.PasteNumber)
+            if (e.Id == HotkeyIdentifier.Clipboard)
             {
                 HotkeyClipboard();
                 return;
