@@ -125,7 +125,7 @@ namespace _soldeLin.AppWindows
             // Notifies after closing so listeners see the final account configuration; the dial
             // pad is then reset to match it.
             Biz.Instance.OnAccountsConfigurationChanged();
-            var dialPad = ((MainWindow)App.Current.MainWindow).GetControl( Helpers.ControlInView.DialPad) as Views.DialPadView;
+            var dialPad = ((MainWindow)App.Current.MainWindow).GetControl( ControlInView.DialPad) as Views.DialPadView;
             // GetControl may return something else or null when the dial pad is not in view.
             if (dialPad != null)
                 dialPad.ResetState();

@@ -26,11 +26,9 @@ namespace _soldeLin.Converters
                         break;
                     case DnType.Queue:
                     case DnType.Conference:
-                    case DnType.Recorder:
                         extensionName = extInfo.LastName + " " + number;
                         break;
-                    // Virtual and unknown types show only the number.
-                    case DnType.Virtual:
+                    // Other and unknown types show only the number.
                     default:
                         extensionName = number;
                         break;

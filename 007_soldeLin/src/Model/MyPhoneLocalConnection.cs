@@ -15,7 +15,8 @@ namespace _soldeLin.Model
         public MyPhoneLocalConnection(
             int id, int callId, string otherPartyDisplayName, string otherPartyCallID,
             DateTime callStartTime, LocalConnectionState connectionState, string ownerDn,
-            DnType ownerDNType, int callCapabilities, string callIdStr)
+            DnType ownerDNType, int callCapabilities, string callIdStr,
+            string deviceContact = null, string tag3cx = null)
         {
             ID = id;
             CallID = callId;
@@ -27,6 +28,8 @@ namespace _soldeLin.Model
             OwnerDNType = ownerDNType;
             CallCapabilities = callCapabilities;
             CallIdStr = callIdStr;
+            DeviceContact = deviceContact;
+            Tag3CX = tag3cx;
         }
 
         private int _id;
@@ -226,6 +229,11 @@ namespace _soldeLin.Model
         /// connection to the SIP call.
         /// </summary>
         public string Tag3CX { get; set; }
+
+        /// <summary>
+        /// The contact of the device that holds this connection, as the server gives it.
+        /// </summary>
+        public string DeviceContact { get; private set; }
 
         /// <summary>
         /// The server records the call (its connection's Recording), possibly paused

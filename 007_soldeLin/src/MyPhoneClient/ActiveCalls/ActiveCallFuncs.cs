@@ -122,19 +122,6 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
             // Divert or Transfer the call
             if (locaConnection != null)
             {
-                // Connections owned by a phone are always transferred, never diverted, and only
-                // while initiating, ringing or talking.
-                if (locaConnection.OwnerType == DnType.Phone)
-                {
-                    if (callInfo.RawState == LocalConnectionState.Dialing ||
-                        callInfo.RawState == LocalConnectionState.Ringing ||
-                        callInfo.RawState == LocalConnectionState.Connected)
-                    {
-                        MakeTransfer(locaConnection, destination);
-                    }
-                    return;
-                }
-                
                 switch (callInfo.RawState)
                 {
                     case LocalConnectionState.Dialing:

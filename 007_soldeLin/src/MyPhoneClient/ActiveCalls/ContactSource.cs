@@ -9,7 +9,7 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
     {
         public string FindContact(string num, string defaultName, DnType dnType, string dn)
         {
-            if (dnType == DnType.Group)
+            if (dnType == DnType.ExternalLine)
             {
                 var group = App.Channel.RemoteGroups.FirstOrDefault(x => x.BridgeNumber == dn);
                 if (group != null)
