@@ -44,6 +44,10 @@ namespace PhoneServer
         readonly Dictionary<string, string> passwords = new Dictionary<string, string>();
         readonly List<GroupData> groups = new List<GroupData>();
         readonly List<Contact> contacts = new List<Contact>();
+        // per extension: the files put in each folder, the greeting chosen per status slot
+        readonly Dictionary<string, Dictionary<UsersFolder, List<string>>> folders = new Dictionary<string, Dictionary<UsersFolder, List<string>>>();
+        readonly Dictionary<string, ResponseGreetings> greetings = new Dictionary<string, ResponseGreetings>();
+        readonly List<RequestUpsertScheduledConference> schedules = new List<RequestUpsertScheduledConference>();
         readonly XElement pbx;
 
         /// <summary>Interval of the keepalive frames on the notification connection (ms).</summary>
@@ -274,10 +278,55 @@ namespace PhoneServer
                         return Lookup(lookup);
                     case RequestUpdateContact update:
                         return UpdateContact(update);
+                    case RequestPutFile put:
+                        List<string> files = Folder(session, put.Folder ?? UsersFolder.GreetingsFolder);
+                        if (!files.Contains(put.FileName))
+                            files.Add(put.FileName);
+                        return Ack(true);
+                    case RequestGetFolder get:
+                        ResponseGetFolder folder = new ResponseGetFolder { Folder = get.Folder };
+                        folder.Files.AddRange(Folder(session, get.Folder ?? UsersFolder.GreetingsFolder));
+                        return folder;
+                    case RequestGetGreetings _:
+                        ResponseGreetings chosen;
+                        return Serializer.DeepClone(greetings.TryGetValue(session.Ext.Number, out chosen) ? chosen : new ResponseGreetings());
+                    case RequestSetGreetings set:
+                        greetings[session.Ext.Number] = new ResponseGreetings
+                        {
+                            Default = set.Default, Available = set.Available, Away = set.Away,
+                            OutOfOffice = set.OutOfOffice, Custom1 = set.Custom1, Custom2 = set.Custom2,
+                        };
+                        return Ack(true);
+                    case RequestCreateConferenceScheduleTemplate _:
+                        // a new conference: the next id, a PIN made from it, the user as moderator
+                        int id = schedules.Select(x => x.Id ?? 0).DefaultIfEmpty().Max() + 1;
+                        return new RequestUpsertScheduledConference
+                        {
+                            Id = id,
+                            ConferencePIN = (100000 + id).ToString(),
+                            Moderators = session.Ext.Number,
+                            ExternalNumberOfConference = (string)pbx.Attribute("conferenceNumber"),
+                        };
+                    case RequestUpsertScheduledConference upsert:
+                        schedules.RemoveAll(x => x.Id == upsert.Id);
+                        if (upsert.DeleteSchedule != true)
+                            schedules.Add(upsert);
+                        return Ack(true);
                     default:
                         return Ack(true);
                 }
             }
+        }
+
+        List<string> Folder(Session session, UsersFolder folder)
+        {
+            Dictionary<UsersFolder, List<string>> mine;
+            if (!folders.TryGetValue(session.Ext.Number, out mine))
+                folders[session.Ext.Number] = mine = new Dictionary<UsersFolder, List<string>>();
+            List<string> files;
+            if (!mine.TryGetValue(folder, out files))
+                mine[folder] = files = new List<string>();
+            return files;
         }
 
         IExtensible DoLogin(Login login)
