@@ -17,7 +17,7 @@ namespace _soldeLin.Converters
             {
                 case ContactType.CompanyPhonebook:
                     return Application.Current.TryFindResource("imgCompanyContacts");
-                case ContactType.LocalCache:
+                case ContactType.LocalUser:
                     return Application.Current.TryFindResource("imgLocalUserContacts");
                 case ContactType.PersonalPhonebook:
                     return Application.Current.TryFindResource("imgPersonalContacts");

@@ -113,7 +113,7 @@ namespace _soldeLin.Converters
                         // contact's own number; FirstOrDefault takes the first match if several
                         // exist.
                         var presenceContact =
-                            UserPresenceInfoVM.Instance.PresenceInfoCollection.FirstOrDefault(
+                            AllUserPresenceInfoVM.Instance.EverybodyUnique.FirstOrDefault(
                                 x => x.ExtensionNumber == contact.OwnNumber );
                         if ( presenceContact != null )
                         {
@@ -166,8 +166,8 @@ namespace _soldeLin.Converters
                 {
                     case ExtendedContactType.MyPhonePhoneBook:
                         return GetImageForMyPhoneContacts( contact );
-                    case ExtendedContactType.Tiscali:
-                    case ExtendedContactType.Yahoo:
+                    case ExtendedContactType.Google:
+                    case ExtendedContactType.Office365:
                         return GetImageForPersonalOrCompanyPhoneBookContact( contact );
                     default:
                         return null;

@@ -200,7 +200,7 @@ namespace _soldeLin.Views
                                     Biz.Instance.OnControlInViewChanged(new ControlInViewEventArgs(ControlInView.PhoneBookContacts));
                                 }
                             }
-                            , null, null);
+                            , null);
                         }), null);
                     }
                 }
