@@ -173,7 +173,7 @@ namespace _soldeLin.AppWindows
             {
                 // Sends the transfer only when the call allows it and the channel is
                 // authenticated; otherwise it does nothing and logs nothing.
-                if ((locaConnection.CallCapabilitiesMask.Value & (int)CallCapabilities.Transfer) == (int)CallCapabilities.Transfer && App.Channel != null && App.Channel.IsAuthenticated)
+                if ((locaConnection.CallCapabilitiesMask.Value & (int)ConnectionCapabilities.CC_Transfer) == (int)ConnectionCapabilities.CC_Transfer && App.Channel != null && App.Channel.IsAuthenticated)
                 {
                     var reqTransfer = new RequestTransferCall();
                     reqTransfer.IsLocal = false;
