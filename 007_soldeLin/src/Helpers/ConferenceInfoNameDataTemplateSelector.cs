@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using _soldeLin.Model;
+using _soldeLin.ViewModel;
 
 namespace _soldeLin.Helpers
 {
