@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Data;
 using _soldeLin.Model;
+using MyPhonePlugins;
 
 namespace _soldeLin.Converters
 {

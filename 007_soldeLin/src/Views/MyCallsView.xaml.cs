@@ -54,7 +54,7 @@ namespace _soldeLin.Views
 		{
 			if (grdMyCals.SelectedItem != null)
 			{
-				InputBoxWindow inputWindow = new InputBoxWindow();
+				InputBoxWindow inputWindow = new InputBoxWindow(Window.GetWindow(this));
 				inputWindow.WindowTitle = this.TryFindResource("InputNumber").ToString();
 				inputWindow.InputLabel = this.TryFindResource("Destination").ToString();
 
@@ -79,7 +79,7 @@ namespace _soldeLin.Views
 		{
 			if (grdMyCals.SelectedItem != null)
 			{
-				InputBoxWindow inputWindow = new InputBoxWindow();
+				InputBoxWindow inputWindow = new InputBoxWindow(Window.GetWindow(this));
 				inputWindow.WindowTitle = this.TryFindResource("InputNumber").ToString();
 				inputWindow.InputLabel = this.TryFindResource("Destination").ToString();
 
@@ -109,12 +109,12 @@ namespace _soldeLin.Views
 				// Each item is enabled only when its capability bit is set; the mask check works
 				// because the enum is combined bitwise, e.g. Drop|Transfer enables both of those
 				// items.
-				menuDivertToVoiceMail.IsEnabled = ((callConnection.CallCapabilities & LocalConnectionCapabilities.DivertToVoiceMail) == LocalConnectionCapabilities.DivertToVoiceMail);
-				menuTransfer.IsEnabled = ((callConnection.CallCapabilities & LocalConnectionCapabilities.Transfer) == LocalConnectionCapabilities.Transfer);
-				menuDrop.IsEnabled = ((callConnection.CallCapabilities & LocalConnectionCapabilities.Drop) == LocalConnectionCapabilities.Drop);
+				menuDivertToVoiceMail.IsEnabled = ((callConnection.CallCapabilities & (int)ConnectionCapabilities.CC_Divert) == (int)ConnectionCapabilities.CC_Divert);
+				menuTransfer.IsEnabled = ((callConnection.CallCapabilities & (int)ConnectionCapabilities.CC_Transfer) == (int)ConnectionCapabilities.CC_Transfer);
+				menuDrop.IsEnabled = ((callConnection.CallCapabilities & (int)ConnectionCapabilities.CC_Drop) == (int)ConnectionCapabilities.CC_Drop);
 				// Pick up also needs the profiles to use CTI, so a call that allows pickup can
 				// still have this item disabled.
-				menuPickUp.IsEnabled = ((callConnection.CallCapabilities & LocalConnectionCapabilities.Pickup) == LocalConnectionCapabilities.Pickup) && Model.Biz.Instance.IsProfilesUsingCTI;
+				menuPickUp.IsEnabled = ((callConnection.CallCapabilities & (int)ConnectionCapabilities.CC_Pickup) == (int)ConnectionCapabilities.CC_Pickup) && Biz.Instance.IsProfilesUsingCTI;
 
 				// Divert is enabled by the call state being Established, not by a capability flag.
 				menuDivert.IsEnabled = callConnection.State == LocalConnectionState.Connected;
