@@ -79,13 +79,13 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
                     {
                         if (li != null)
                         {
-                            // Capability bit 8 means transfer is possible; when ringing the first
-                            // connection that has it is chosen.
+                            // When ringing the first connection that may be transferred
+                            // (009's CC_Transfer) is chosen.
                             int callCapabilities = LocalConnectionUtils.UpdateConnectionCapabilities(li);
                             if (0 != callCapabilities)
                             {
                                 // transfer capability
-                                if (8 == (callCapabilities & 8))
+                                if ((int)ConnectionCapabilities.CC_Transfer == (callCapabilities & (int)ConnectionCapabilities.CC_Transfer))
                                 {
                                     lcs.Add(li);
                                 }
@@ -143,20 +143,20 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
             if (callInfo == null) { return false; }
             if (callInfo.Connections == null) { return false; }
 
-            // Blind transfer is offered if any connection has divert (bit 4) or transfer (bit 8).
+            // Blind transfer is offered if any connection has divert or transfer (009's CC_Divert, CC_Transfer).
             foreach (LocalConnection ci in callInfo.Connections.Where(x => x != null))
             {
                 int callCapabilities = LocalConnectionUtils.UpdateConnectionCapabilities(ci);
                 if (callCapabilities != 0)
                 {
                     // divert capability
-                    if (4 == (callCapabilities & 4))
+                    if ((int)ConnectionCapabilities.CC_Divert == (callCapabilities & (int)ConnectionCapabilities.CC_Divert))
                     {
                         return true;
                     }
 
                     // transfer capability
-                    if (8 == (callCapabilities & 8))
+                    if ((int)ConnectionCapabilities.CC_Transfer == (callCapabilities & (int)ConnectionCapabilities.CC_Transfer))
                     {
                         return true;
                     }
