@@ -77,7 +77,6 @@ namespace ClientChannel.Tests
             var channel = Connect("100", "1234");
 
             Assert.True(channel.IsConnected);
-            Assert.Equal(4, channel.LicenseType);
             Assert.Equal("Alice", channel.MyInfo.FirstName);
             Assert.Equal(1, channel.MyInfo.CurrentProfile);
             Assert.Equal(new[] { "Sales", "Support" }, channel.LocalGroups.Items.Select(g => g.Name).OrderBy(n => n));

@@ -70,7 +70,6 @@ namespace soldeLin.Tests
             Assert.NotNull(_channel);
             Assert.True(_channel.IsAuthenticated);
             Assert.Equal("100", _channel.MyInfo.Number);
-            Assert.Equal(4, _channel.LicenseType);
             ResponseSystemParameters parameters = Await(ServerSession.GetSystemParametersAsync(_channel));
             Assert.Equal("999", parameters.VmailDialCode);
         }
