@@ -69,9 +69,8 @@ namespace _soldeLin.ViewModel
 		}
 
 		/// <summary>
-		/// Rebuilds the whole list ordered by number as a string, so "100" sorts before "20". The
-		/// protocol's DnType has no video-conference gateway type, so no extension sets
-		/// ConferenceGatewayNumber here.
+		/// Rebuilds the whole list ordered by number as a string, so "100" sorts before "20"; if
+		/// several gateways appear, the last one in that order sets ConferenceGatewayNumber.
 		/// </summary>
 		public void LoadExtensions(IList<ExtensionInfo> allExts)
 		{
@@ -82,6 +81,9 @@ namespace _soldeLin.ViewModel
 				{
 					AllLocalExtensions.Add(new LocalExtensionInfo(_switchboard.SortMode, ex.Action.Value, ex.FirstName, ex.LastName, 
 						ex.Id.Value, ex.Number, ex.MobileNumber, ex.Type.Value));
+
+					if(ex.Type.Value == DnType.Conference)
+						ConferenceGatewayNumber = ex.Number;
 				}
 			}
 		}
@@ -110,6 +112,9 @@ namespace _soldeLin.ViewModel
 			// Here the mobile number comes from contact.Number, while ExtensionNumber carries the
 			// extension.
 			AllLocalExtensions.Add(new LocalExtensionInfo(_switchboard.SortMode, contact.Action.Value, contact.FirstName, contact.LastName, contact.Id.Value, contact.ExtensionNumber, contact.Number, type));
+
+			if (type == DnType.Conference)
+				ConferenceGatewayNumber = contact.ExtensionNumber;
 		}
 
 		public void RefreshExtensions(IExtensible message, IList<ExtensionInfo> allExts)
