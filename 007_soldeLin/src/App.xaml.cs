@@ -106,10 +106,12 @@ namespace _soldeLin
                 Biz.Instance.StartAutoProvisioning();
 
             PluginLoader.LoadPlugins(Path.Combine(AssemblyDirectory, "Plugins"));
+            CallTriggerService.Start();
         }
 
         private void Application_Exit(object sender, ExitEventArgs e)
         {
+            CallTriggerService.Stop();
             PluginLoader.UnloadPlugins();
             Biz.Instance.FreeSIPResources();
             ProfilesInfo.Instance.SaveConfigurationFile();
