@@ -103,7 +103,13 @@ namespace _soldeLin
 
             Biz.Instance.Initialize();
             if (Biz.Instance.GetActiveProfile() == null)
+            {
                 Biz.Instance.StartAutoProvisioning();
+                if (ProfilesInfo.Instance.Accounts.ProfileInfo.Count == 0)
+                    _soldeLin.MainWindow.ShowWindow<Accounts>();
+            }
+            if (IsPresenceWindowRequired)
+                _soldeLin.MainWindow.ShowWindow<SwitchboardWindow>();
 
             PluginLoader.LoadPlugins(Path.Combine(AssemblyDirectory, "Plugins"));
             CallTriggerService.Start();

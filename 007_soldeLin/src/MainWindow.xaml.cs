@@ -34,6 +34,42 @@ namespace _soldeLin
             LoadingWindow = ShowLoadingWindow(TryFindResource("PleaseWait").ToString(), false);
         }
 
+        private void NavigationBar_Click(object sender, RoutedEventArgs e)
+        {
+            var tag = (e.OriginalSource as FrameworkElement)?.Tag;
+            if (tag is ControlInView)
+                Biz.Instance.OnControlInViewChanged(new ControlInViewEventArgs((ControlInView)tag));
+        }
+
+        private void btnAccounts_Click(object sender, RoutedEventArgs e)
+        {
+            ShowWindow<Accounts>();
+        }
+
+        private void btnSettings_Click(object sender, RoutedEventArgs e)
+        {
+            ShowWindow<AdvancedSettingsWindow>();
+        }
+
+        /// <summary>
+        /// The switchboard window opens again at the next start until the user closes it.
+        /// </summary>
+        private void btnSwitchboard_Click(object sender, RoutedEventArgs e)
+        {
+            App.IsPresenceWindowRequired = true;
+            ShowWindow<SwitchboardWindow>();
+        }
+
+        /// <summary>
+        /// Brings the open window of that type forward, or opens one.
+        /// </summary>
+        public static void ShowWindow<T>() where T : Window, new()
+        {
+            var window = Application.Current.Windows.OfType<T>().FirstOrDefault() ?? new T();
+            window.Show();
+            window.Activate();
+        }
+
         public UserControl GetControl(ControlInView control)
         {
             return _controlManager.GetControl(control);
