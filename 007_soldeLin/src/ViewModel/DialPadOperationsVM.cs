@@ -328,7 +328,10 @@ namespace _soldeLin.ViewModel
             {
                 var channel = await ServerSession.LoginAsync(profile);
                 if (channel == null)
+                {
+                    PluginLoader.callHandler.FireMyPhoneStatus(MyPhonePlugins.MyPhoneStatus.NoConnection);
                     return;
+                }
                 var parameters = await ServerSession.GetSystemParametersAsync(channel);
                 StartSession(profile, channel, parameters);
             }
@@ -351,6 +354,7 @@ namespace _soldeLin.ViewModel
                 EndSession();
 
             channel.ServerEvent += Channel_ServerEvent;
+            channel.Disconnected += Channel_Disconnected;
             _sessionChannel = channel;
             App.Channel = channel;
 
@@ -360,6 +364,7 @@ namespace _soldeLin.ViewModel
             OnPropertyChanged("CurrentUserProfileInfo");
             OnPropertyChanged("SystemParameters");
             DataChangedManager.UpdateAll();
+            PluginLoader.callHandler.FireMyPhoneStatus(MyPhonePlugins.MyPhoneStatus.Connected);
         }
 
         /// <summary>
@@ -373,6 +378,7 @@ namespace _soldeLin.ViewModel
                 return;
             _sessionChannel = null;
             channel.ServerEvent -= Channel_ServerEvent;
+            channel.Disconnected -= Channel_Disconnected;
             DataChangedManager.ClearAll();
             channel.Dispose();
         }
@@ -384,6 +390,14 @@ namespace _soldeLin.ViewModel
         private void Channel_ServerEvent(object sender, IExtensible message)
         {
             Application.Current.Dispatcher.BeginInvoke(new Action(() => ApplyServerEvent(sender, message)));
+        }
+
+        /// <summary>
+        /// The session's connection to the server was lost: the plug-ins hear it.
+        /// </summary>
+        private void Channel_Disconnected(object sender, EventArgs e)
+        {
+            PluginLoader.callHandler.FireMyPhoneStatus(MyPhonePlugins.MyPhoneStatus.Disconnected);
         }
 
         private void ApplyServerEvent(object sender, IExtensible message)

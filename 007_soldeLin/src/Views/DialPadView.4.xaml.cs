@@ -956,7 +956,8 @@ namespace _soldeLin.Views
 
         /// <summary>
         /// The user's connections pushed by the phone server (MyExtensionInfo.Connections) are
-        /// mirrored in MyConnections; in CTI mode their states drive the dial pad's slots.
+        /// mirrored in MyConnections and handed to the plug-ins' CallHandler; in CTI mode their
+        /// states drive the dial pad's slots.
         /// </summary>
         public void ProcessNotification(IMyPhoneClientChannel channel, ProtoBuf.IExtensible message)
         {
@@ -969,6 +970,7 @@ namespace _soldeLin.Views
                 try
                 {
                     ProcessLocalConnection(connection, connection.Action ?? info.Connections.Action);
+                    PluginLoader.callHandler.OnCallStatus(connection);
                 }
                 catch (Exception ex)
                 {
