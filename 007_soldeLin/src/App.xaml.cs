@@ -82,6 +82,10 @@ namespace _soldeLin
         {
             if (e.Args.Length > 0 && File.Exists(e.Args[0]))
                 EmailProvisioningFile = e.Args[0];
+            // a second start hands its file to the running program and ends (Exit would save the
+            // configuration not read yet)
+            if (EmailProvisioningFile != null && EmailProvisioningProxy.HandOver(Path.GetFullPath(EmailProvisioningFile)))
+                Environment.Exit(0);
 
             ProfilesInfo.Instance.InitializeXmlConfiguration();
             var settings = ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow;
@@ -107,11 +111,13 @@ namespace _soldeLin
 
             PluginLoader.LoadPlugins(Path.Combine(AssemblyDirectory, "Plugins"));
             CallTriggerService.Start();
+            EmailProvisioningProxy.Start();
         }
 
         private void Application_Exit(object sender, ExitEventArgs e)
         {
             CallTriggerService.Stop();
+            EmailProvisioningProxy.Stop();
             PluginLoader.UnloadPlugins();
             Biz.Instance.FreeSIPResources();
             ProfilesInfo.Instance.SaveConfigurationFile();
