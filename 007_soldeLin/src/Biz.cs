@@ -2430,6 +2430,9 @@ namespace _soldeLin
 		public void videoOutStarted(IVCECall call, HandleRef wndHandle)
 		{
 			EnsureRunningInUiThread();
+			var cs = GetCallSlotByNumber(call.getCallSlot());
+			if (cs != null)
+				VideoHelper.Show(cs.VideoVM);
 			OnCallVideoOutStarted(new CallVideoWndChangedEventArgs(call, wndHandle));
 		}
 

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows;
+using _soldeLin.AppWindows;
 using _soldeLin.ViewModel;
 
 namespace _soldeLin.Helpers
@@ -10,6 +11,15 @@ namespace _soldeLin.Helpers
     /// </summary>
     public static class VideoHelper
     {
+        /// <summary>
+        /// Opens the slot's video window unless it is open.
+        /// </summary>
+        public static void Show(VideoCallWindowVM video)
+        {
+            if (!Application.Current.Windows.OfType<Window>().Any(w => w.DataContext == video))
+                new VideoCallWindow(video).Show();
+        }
+
         public static void CloseAll(VideoCallWindowVM video)
         {
             foreach (var window in Application.Current.Windows.OfType<Window>().Where(w => w.DataContext == video).ToList())
