@@ -22,6 +22,12 @@ namespace _soldeLin
             InitializeComponent();
             ViewHost.Children.Insert(0, _controlManager.GetControl(ControlInView.DialPad));
             Biz.Instance.ControlInViewChanged += (sender, e) => ShowControlInView(e.ControlView);
+            // An operations view shows the item it is raised for (its DataContext).
+            void ShowFor(ControlInView view, object item) { GetControl(view).DataContext = item; ShowControlInView(view); }
+            Biz.Instance.VoiceMailInfoOperationChanged += (sender, e) => ShowFor(ControlInView.VoiceMailInfoOperations, e.VoiceMailInfo);
+            Biz.Instance.CallHistoryOperationChanged += (sender, e) => ShowFor(ControlInView.CallHistoryInfoOperations, e.CallHistoryItem);
+            Biz.Instance.ContactInfoOperationChanged += (sender, e) => ShowFor(ControlInView.ContactInfoPhoneOperations, e.PhoneContact);
+            Biz.Instance.PresenceInfoOperationChanged += (sender, e) => ShowFor(ControlInView.PresenceInfoPhoneOperations, e.PresenceInfo);
         }
 
         /// <summary>
