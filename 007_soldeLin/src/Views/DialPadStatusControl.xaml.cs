@@ -29,6 +29,8 @@ namespace _soldeLin.Views
         {
             InitializeComponent();
             Loaded += (sender, e) => btnPhoneMode.DataContext = DialPadOperationsVM.Instance;
+            // The count of new voice mails (message-waiting indication) beside the voice-mail button's text.
+            Biz.Instance.MWIChanged += (sender, e) => txtNewVoiceMails.Text = e.UnRead > 0 ? e.UnRead.ToString() : string.Empty;
         }
 
         public string LineStatus
