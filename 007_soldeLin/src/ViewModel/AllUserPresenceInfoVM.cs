@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
+using _soldeLin.Collections;
 using _soldeLin.Helpers;
 using _soldeLin.MyPhoneClient.Presence;
 using MyPhone.Notifications;
@@ -17,7 +19,7 @@ namespace _soldeLin.ViewModel
     {
         private static readonly AllUserPresenceInfoVM _instance = new AllUserPresenceInfoVM();
 
-        private readonly ObservableCollection<object> _everybody = new ObservableCollection<object>();
+        private readonly ValueObservableCollection<INotifyPropertyChanged> _everybody = new ValueObservableCollection<INotifyPropertyChanged>();
         private readonly Dictionary<string, List<UserPresenceInfo>> _byKey = new Dictionary<string, List<UserPresenceInfo>>();
         private readonly Dictionary<string, UserPresenceInfo> _fakes = new Dictionary<string, UserPresenceInfo>();
         private readonly DistinctUserPresenceSource _distinct = new DistinctUserPresenceSource();
@@ -30,7 +32,7 @@ namespace _soldeLin.ViewModel
         public event OnUserPresenceAddedHandler UserPresenceAdded;
         public event OnUserPresenceRemovedHandler UserPresenceRemoved;
 
-        public ObservableCollection<object> Everybody
+        public ValueObservableCollection<INotifyPropertyChanged> Everybody
         {
             get { return _everybody; }
         }

@@ -49,7 +49,10 @@ namespace _soldeLin.Views
         {
             _cs = TryFindResource("myCollectionViewSource") as CollectionViewSource;
             _cs.Source = _group;
-
+            // The search box filters this view once typing pauses.
+            ExtendedControls.DeferredFilter.SetItemsSource(txtSearch, (CollectionView)_cs.View);
+            ExtendedControls.DeferredFilter.SetFilter(txtSearch, Presence_Filter);
+            ExtendedControls.DeferredFilter.SetEnabled(txtSearch, true);
         }
 
         /// <summary>

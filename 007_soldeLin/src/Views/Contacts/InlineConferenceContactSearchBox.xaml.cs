@@ -121,6 +121,7 @@ namespace _soldeLin.Views.Contacts
     public InlineConferenceContactSearchBox()
     {
       InitializeComponent();
+      System.Windows.Interactivity.Interaction.GetBehaviors(Input).Add(new ExtendedControls.DeferredSearchBehaviour { OnSearch = txtSearch_OnSearch });
 
       _filteringBehaviour = new ConferenceParticipantFilteringBehaviour();
 

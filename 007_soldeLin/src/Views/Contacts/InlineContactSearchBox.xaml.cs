@@ -46,6 +46,7 @@ namespace _soldeLin.Views.Contacts
     public InlineContactSearchBox()
     {
       InitializeComponent();
+      System.Windows.Interactivity.Interaction.GetBehaviors(Input).Add(new ExtendedControls.DeferredSearchBehaviour { OnSearch = Input_OnSearch });
 
       LayoutRoot.DataContext = this;
 
