@@ -35,7 +35,12 @@ namespace _soldeLin.Helpers
                 {ControlInView.NoChatMessages, typeof (NoChatMessagesView)},
                 {ControlInView.ChatParticipantExtensions, typeof (ChatParticipantExtensions)},
                 {ControlInView.ChatMessagesHistory, typeof (ChatMessagesHistoryView)},
-                {ControlInView.VoiceMailInfoOperations, typeof (VoiceMailInfoOperations)}
+                {ControlInView.VoiceMailInfoOperations, typeof (VoiceMailInfoOperations)},
+                {ControlInView.ConferenceParticipantExplicit, typeof (ConferenceParticipantExplicitView)},
+                {ControlInView.WebScheduleConference, typeof (Views.WebMeeting.ConferenceWebListScheduleView)},
+                {ControlInView.WebScheduleExplicit, typeof (Views.WebMeeting.ConferenceWebScheduleView)},
+                {ControlInView.WebScheduleDocuments, typeof (Views.WebMeeting.ConferenceWebDocuments)},
+                {ControlInView.WebScheduleAdvancedSettings, typeof (Views.WebMeeting.ConferenceWebScheduleAdvancedSettings)}
             };
 
         private readonly Dictionary<ControlInView, UserControl> controlsInView =

@@ -44,6 +44,15 @@ namespace _soldeLin.Views.Conference
             Biz.Instance.OnControlInViewChanged(new ControlInViewEventArgs(ControlInView.ScheduleConference));
         }
 
+        /// <summary>
+        /// The web-meeting list, loaded from the web meeting server each time it is opened.
+        /// </summary>
+        private void btnWebMeetings_Click(object sender, RoutedEventArgs e)
+        {
+            ((WebMeeting.ConferenceWebListScheduleView)App.GetMainWindow().GetControl(ControlInView.WebScheduleConference)).LoadWebMeetings();
+            Biz.Instance.OnControlInViewChanged(new ControlInViewEventArgs(ControlInView.WebScheduleConference));
+        }
+
         private void btnEdit_Click(object sender, RoutedEventArgs e)
         {
             if (Selected != null && !Selected.IsPrivate)
