@@ -62,8 +62,8 @@ namespace _soldeLin
         }
 
         /// <summary>
-        /// The incoming video is drawn by the video window from the call itself; Biz has nothing
-        /// to do for these.
+        /// The engine's video frames are drawn by the slot's renderers (VideoCallWindowVM's
+        /// Incoming and Preview, started below); Biz has nothing to do for these.
         /// </summary>
         public void videoInWndCreated(IVCECall call, VCEVideoDeviceDesc desc) { }
 
@@ -71,11 +71,18 @@ namespace _soldeLin
 
         public void videoInWndSizeChanged(IVCECall call, VCEVideoDeviceDesc desc) { }
 
-        public void videoInStarted(IVCECall call, VCEVideoDeviceDesc desc) { }
+        public void videoInStarted(IVCECall call, VCEVideoDeviceDesc desc)
+        {
+            Post(() => Biz.Instance.GetCallSlotByNumber(call.getCallSlot())?.VideoVM.Incoming.Start(desc));
+        }
 
         public void videoOutStarted(IVCECall call, VCEVideoDeviceDesc desc, string captureDeviceGuid)
         {
-            Post(() => Biz.Instance.videoOutStarted(call, new HandleRef(call, new IntPtr(desc.Handle))));
+            Post(() =>
+            {
+                Biz.Instance.GetCallSlotByNumber(call.getCallSlot())?.VideoVM.Preview.Start(desc);
+                Biz.Instance.videoOutStarted(call, new HandleRef(call, new IntPtr(desc.Handle)));
+            });
         }
 
         public void videoOutStopped(IVCECall call)

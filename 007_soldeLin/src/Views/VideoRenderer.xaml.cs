@@ -5,7 +5,7 @@ namespace _soldeLin.Views
     public partial class VideoRenderer : UserControl
     {
         /// <summary>
-        /// The picture is shown through the Image named Video; nothing here sets its Source.
+        /// The picture is shown through the Image named Video, bound to the renderer VM's Source.
         /// </summary>
         public VideoRenderer()
         {
