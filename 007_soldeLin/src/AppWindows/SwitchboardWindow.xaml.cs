@@ -26,8 +26,8 @@ namespace _soldeLin.AppWindows
             new FrameworkPropertyMetadata(false));
 
         /// <summary>
-        /// No default value, so Layout is null until a binding or caller sets it, and
-        /// SaveWindowsPosition reads it without a null check.
+        /// No default value; the constructor sets it from the saved settings, and
+        /// SaveWindowsPosition writes it back.
         /// </summary>
         public static readonly DependencyProperty LayoutProperty = DependencyProperty.Register("Layout", typeof(ViewModel.Switchboard.SwitchboardLayout), typeof(SwitchboardWindow));             
 
@@ -36,7 +36,34 @@ namespace _soldeLin.AppWindows
         public SwitchboardWindow()
         {
             InitializeComponent();
-            
+            RestoreWindowsPosition();
+        }
+
+        /// <summary>
+        /// Reads back what SaveWindowsPosition stores; bounds of 0 (the defaults) were never saved.
+        /// </summary>
+        private void RestoreWindowsPosition()
+        {
+            AccountsData.ApplicationGlobalSettingsRow applicationGlobalSettingsRow = ProfilesInfo.Instance.ApplicationGlobalSettingsDataRow;
+            if (applicationGlobalSettingsRow.SwitchboardWindowWidth > 0 && applicationGlobalSettingsRow.SwitchboardWindowHeight > 0)
+            {
+                Top = applicationGlobalSettingsRow.SwitchboardWindowTop;
+                Left = applicationGlobalSettingsRow.SwitchboardWindowLeft;
+                Width = applicationGlobalSettingsRow.SwitchboardWindowWidth;
+                Height = applicationGlobalSettingsRow.SwitchboardWindowHeight;
+            }
+
+            var layout = new ViewModel.Switchboard.SwitchboardLayout();
+            layout.SetHorizontalProportion(applicationGlobalSettingsRow.SwitchboardLayoutLeft, applicationGlobalSettingsRow.SwitchboardLayoutRight);
+            layout.SetVerticalProportion(applicationGlobalSettingsRow.SwitchboardLayoutTop, applicationGlobalSettingsRow.SwitchboardLayoutBottom);
+            layout.ActiveCallsLayout.SetActiveCallsColumnsProportion(applicationGlobalSettingsRow.ActiveCallsCallerColumnWidth,
+                applicationGlobalSettingsRow.ActiveCallsCalleeColumnWidth, applicationGlobalSettingsRow.ActiveCallsDurationColumnWidth);
+            Layout = layout;
+
+            if (applicationGlobalSettingsRow.IsSwitchboardWindowMaximized)
+            {
+                WindowState = WindowState.Maximized;
+            }
         }
         
         /// <summary>
