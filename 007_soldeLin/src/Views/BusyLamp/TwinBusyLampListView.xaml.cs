@@ -32,7 +32,11 @@ namespace _soldeLin.Views.BusyLamp
             IEnumerable<BusyLampField> items = e.NewValue as IEnumerable<BusyLampField>;
 
             // Null or empty input leaves the page count unchanged rather than resetting it to 1.
-            if (items == null || !items.Any()) return;
+            if (items == null || !items.Any())
+            {
+                (d as TwinBusyLampListView).BuildRows();
+                return;
+            }
             int maxPosition = items.Max(x => x.Position);
             // Two lamps share one row, so a max position of 37 needs 19 rows; rounding up to a
             // multiple of 18 gives 36 rows, which is 2 pages.
@@ -58,6 +62,29 @@ namespace _soldeLin.Views.BusyLamp
         {
             InitializeComponent();
             LayoutRoot.DataContext = this;
+            BuildRows();
+        }
+
+        /// <summary>
+        /// The rows the pager pages: positions 1 and 2, 3 and 4, ... for every page shown; a
+        /// position without a lamp holds an EmptyBLF, so its settings add a lamp there.
+        /// </summary>
+        public IList<IBusyLampField[]> Rows { get; private set; }
+
+        private void BuildRows()
+        {
+            var rows = new List<IBusyLampField[]>();
+            for (int position = 1; position < PagesAtLeast * BlfPageSize * 2; position += 2)
+            {
+                rows.Add(new[] { GetLamp(position), GetLamp(position + 1) });
+            }
+            Rows = rows;
+            OnPropertyChanged("Rows");
+        }
+
+        private IBusyLampField GetLamp(int position)
+        {
+            return (IBusyLampField)ItemsSource?.FirstOrDefault(x => x.Position == position) ?? new EmptyBLF(position);
         }
 
         public int PagesAtLeast
@@ -66,6 +93,7 @@ namespace _soldeLin.Views.BusyLamp
             set
             {
                 _pagesAtLeast = value;
+                BuildRows();
                 OnPropertyChanged("PagesAtLeast");
                 // CanAddMorePage is derived from this value, so bindings to it are refreshed here
                 // too.
