@@ -3,7 +3,7 @@
 // a GET with the session header stays open and carries the pushes, each framed as a 4-byte
 // big-endian length and a GenericMessage (length 0 is a keepalive). State (extensions with
 // their profiles, groups, phone-book contacts) starts from PhoneServer.data.xml and changes
-// with what the clients send.
+// with what the clients send; chat conversations and their messages are kept as they are sent.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -36,6 +36,13 @@ namespace PhoneServer
             public List<string> Members;
         }
 
+        class Conversation
+        {
+            public int Id;
+            public List<string> Parties;
+            public readonly List<ChatMessage> Messages = new List<ChatMessage>();
+        }
+
         readonly MessageFactory factory = new MessageFactory(new ClientMessageProcessor());
         readonly HttpListener listener = new HttpListener();
         readonly ConcurrentDictionary<string, Session> sessions = new ConcurrentDictionary<string, Session>();
@@ -48,6 +55,7 @@ namespace PhoneServer
         readonly Dictionary<string, Dictionary<UsersFolder, List<string>>> folders = new Dictionary<string, Dictionary<UsersFolder, List<string>>>();
         readonly Dictionary<string, ResponseGreetings> greetings = new Dictionary<string, ResponseGreetings>();
         readonly List<RequestUpsertScheduledConference> schedules = new List<RequestUpsertScheduledConference>();
+        readonly List<Conversation> conversations = new List<Conversation>();
         readonly XElement pbx;
 
         /// <summary>Interval of the keepalive frames on the notification connection (ms).</summary>
@@ -312,10 +320,71 @@ namespace PhoneServer
                         if (upsert.DeleteSchedule != true)
                             schedules.Add(upsert);
                         return Ack(true);
+                    case RequestCreateConversation create:
+                        Conversation chat = create.IdConversation != null ? Mine(session, create.IdConversation) : ConversationOf(session, create.Party.Split(','));
+                        if (chat == null)
+                            return Ack(false, "No conversation " + create.IdConversation);
+                        return new ResponseConversationInfo { Conversation = new ChatPartyInfo { IdConversation = chat.Id, Party = string.Join(",", chat.Parties) } };
+                    case RequestSendChatMessage send:
+                        return Post(session, ConversationOf(session, send.Recipients.Select(r => string.IsNullOrEmpty(r.BridgeNumber) ? r.ExtNumber : r.ExtNumber + "@" + r.BridgeNumber)), send.Message);
+                    case RequestSendChatMessageToConversation toChat:
+                        Conversation to = Mine(session, toChat.IdConversation);
+                        return to == null ? Ack(false, "No conversation " + toChat.IdConversation) : Post(session, to, toChat.Message);
+                    case RequestGetMyLastMessages last:
+                        ResponseMyMessages read = new ResponseMyMessages();
+                        Conversation of = Mine(session, last.IdConversation);
+                        if (of != null)
+                            read.Messages.AddRange(of.Messages.Where(m => last.StartFromId == null || m.Id < last.StartFromId).Reverse().Take(last.Count ?? of.Messages.Count).Reverse());
+                        return read;
                     default:
                         return Ack(true);
                 }
             }
+        }
+
+        /// <summary>The conversation of that id, when the session's extension takes part in it.</summary>
+        Conversation Mine(Session session, int? id)
+        {
+            return conversations.FirstOrDefault(c => c.Id == id && c.Parties.Contains(session.Ext.Number));
+        }
+
+        /// <summary>
+        /// The conversation of the session's extension with these parties (extension numbers,
+        /// extension@bridge), started when there is none.
+        /// </summary>
+        Conversation ConversationOf(Session session, IEnumerable<string> others)
+        {
+            List<string> parties = others.Select(p => p.Trim()).Concat(new[] { session.Ext.Number }).Distinct().OrderBy(p => p).ToList();
+            Conversation chat = conversations.FirstOrDefault(c => c.Parties.SequenceEqual(parties));
+            if (chat == null)
+                conversations.Add(chat = new Conversation { Id = conversations.Count + 1, Parties = parties });
+            return chat;
+        }
+
+        /// <summary>
+        /// Keeps the message in the conversation and pushes it to every session of its parties,
+        /// the sender's included.
+        /// </summary>
+        IExtensible Post(Session session, Conversation chat, string text)
+        {
+            ChatMessage message = new ChatMessage
+            {
+                Id = conversations.Sum(c => c.Messages.Count) + 1,
+                SenderNumber = session.Ext.Number,
+                SenderName = session.Ext.FirstName + " " + session.Ext.LastName,
+                Recipient = new ChatRecipient { ExtNumber = chat.Parties.First(p => p != session.Ext.Number) },
+                Message = text,
+                Time = System.DateTime.UtcNow,
+                IsNew = true,
+                Party = string.Join(",", chat.Parties),
+                IdConversation = chat.Id,
+            };
+            chat.Messages.Add(message);
+            ResponseMyMessages push = new ResponseMyMessages();
+            push.Messages.Add(message);
+            foreach (Session s in sessions.Values.Where(x => chat.Parties.Contains(x.Ext.Number)))
+                Push(s, push);
+            return Ack(true);
         }
 
         List<string> Folder(Session session, UsersFolder folder)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -117,6 +118,27 @@ namespace ClientChannel.Tests
             WaitUntil(() => bruno.AllExtensions.Single(x => x.Number == "100").LastName == "Moss-Hill");
             Assert.Equal(4, bruno.AllExtensions.Count);
             Assert.Equal("Alice Moss-Hill", bruno.LookupContactName("100", "?"));
+        }
+
+        [Fact]
+        public void ChatMessageOfOneExtensionIsPushedToTheOther()
+        {
+            var alice = Connect("100", "1234");
+            var bruno = Connect("101", "2345");
+            var pushed = new BlockingCollection<ResponseMyMessages>();
+            bruno.ServerEvent += (s, m) => { if (m is ResponseMyMessages) pushed.Add((ResponseMyMessages)m); };
+
+            var send = new RequestSendChatMessage { Message = "Lunch at noon?" };
+            send.Recipients.Add(new ChatRecipient { ExtNumber = "101", Name = "Bruno Keller" });
+            Assert.True((alice.Request(send) as ResponseAcknowledge).Success);
+
+            ResponseMyMessages push;
+            Assert.True(pushed.TryTake(out push, Wait), "no chat push");
+            ChatMessage message = push.Messages.Single();
+            Assert.Equal("Lunch at noon?", message.Message);
+            Assert.Equal("100", message.SenderNumber);
+            Assert.Equal("Alice Moss", message.SenderName);
+            Assert.Equal("100,101", message.Party);
         }
 
         [Fact]
