@@ -22,6 +22,10 @@ namespace _soldeLin
             InitializeComponent();
             ViewHost.Children.Insert(0, _controlManager.GetControl(ControlInView.DialPad));
             Biz.Instance.ControlInViewChanged += (sender, e) => ShowControlInView(e.ControlView);
+            // chat: the contact menu's and the presence menu's Chat items, a message within a call
+            Biz.Instance.StartChat += (sender, e) => ChatMessageWindow.Open(e.ExtensionNumber, e.DisplayName, e.BridgeNumber);
+            Biz.Instance.StartGroupChat += (sender, e) => GroupChatMessageWindow.Open(e.Participants.Keys);
+            Biz.Instance.CallMessageArrived += (sender, e) => DialPadOperationsVM.Instance.CurrentUserProfileInfo.ChatMessages.SendMessageToMe(e.SmsContent, e.Call.getCallInfo().otherSIPIDNumber);
         }
 
         /// <summary>

@@ -31,6 +31,75 @@ namespace _soldeLin.AppWindows
             txtMessage.SetValue(Telerik.Windows.Controls.StyleManager.ThemeProperty, Telerik.Windows.Controls.StyleManager.ApplicationTheme);
         }
 
+        private const int HistoryCount = 50;
+
+        private static ChatMessageWindow Find(string extensionNumber, string bridge)
+        {
+            var party = ChatMessagesVM.BuildPartyFromNumber(extensionNumber, bridge);
+            return Application.Current.Windows.OfType<ChatMessageWindow>().FirstOrDefault(x => ChatMessagesVM.BuildPartyFromNumber(x.ChatParticipantExtensionNumber, x.ChatParticipantBridge) == party);
+        }
+
+        /// <summary>
+        /// Brings the window of that party forward, or opens it with the party's last messages
+        /// (the conversation is then read).
+        /// </summary>
+        public static async void Open(string extensionNumber, string displayName, string bridge)
+        {
+            var window = Find(extensionNumber, bridge);
+            if (window != null)
+            {
+                window.Activate();
+                return;
+            }
+            var party = ChatMessagesVM.BuildPartyFromNumber(extensionNumber, bridge);
+            window = new ChatMessageWindow { ChatParticipantExtensionNumber = extensionNumber, ChatParticipantBridge = bridge, ChatParticipantDisplayName = displayName, CurrentChatMessages = new List<ChatMessage>() };
+            window.PresenceInfo = AllUserPresenceInfoVM.Instance.Get(party);
+            window.Refresh();
+            window.Show();
+            try
+            {
+                var chat = await ChatMessagesVM.Instance.CreateChat(new[] { party });
+                if (chat != null)
+                {
+                    window.CurrentChatMessages = await ChatMessagesVM.Instance.GetMessagesBatch(chat.Id, HistoryCount, null);
+                    ChatMessagesVM.Instance.SetRead(chat.Id);
+                    window.Refresh();
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Error("Error occurred when loading the chat messages of {0}", party);
+                Log.Exception(ex);
+            }
+        }
+
+        /// <summary>
+        /// A pushed message, once ChatMessagesVM holds it, goes to the open window of its
+        /// conversation (then read); with none, a message from the party opens that window when
+        /// the AutomaticallyOpenChatWindow setting is set, else it stays unread in ChatMessagesVM.
+        /// </summary>
+        public static void Received(ChatMessage message)
+        {
+            var chat = ChatMessagesVM.Instance.GetChat(message.IdConversation ?? 0);
+            if (!chat.IsSingleChat)
+            {
+                GroupChatMessageWindow.Received(chat, message);
+                return;
+            }
+            var party = chat.Participants.First(x => !ChatMessagesVM.IsMyUserPresence(x));
+            var window = Find(party.ExtensionNumber, party.BridgeNumber);
+            if (window != null)
+            {
+                window.CurrentChatMessages.Add(message);
+                window.RefreshView();
+                ChatMessagesVM.Instance.SetRead(chat.Id);
+            }
+            else if (Biz.Instance.GetActiveProfile().AutomaticallyOpenChatWindow && !ChatMessagesVM.Instance.IsMyMessage(message))
+            {
+                Open(party.ExtensionNumber, party.DisplayName, party.BridgeNumber);
+            }
+        }
+
         private bool IsRunningInUIThread()
         {
             return (Thread.CurrentThread == Dispatcher.Thread);

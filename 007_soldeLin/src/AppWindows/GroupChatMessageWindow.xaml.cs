@@ -1,5 +1,8 @@
 using _soldeLin.Interfaces;
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -8,6 +11,7 @@ using _soldeLin.ViewModel.Chat;
 using System.Runtime.InteropServices;
 using System.Windows.Input;
 using System.Windows.Interop;
+using MyPhone.Notifications;
 
 namespace _soldeLin.AppWindows
 {
@@ -70,6 +74,112 @@ namespace _soldeLin.AppWindows
                 this.Close();
             }
         }
+
+        private const int HistoryCount = 50;
+
+        /// <summary>
+        /// The conversation shown and its messages, oldest first.
+        /// </summary>
+        public int ConversationId { get; private set; }
+
+        public ObservableCollection<ChatMessage> Messages { get; } = new ObservableCollection<ChatMessage>();
+
+        private static GroupChatMessageWindow Find(int conversationId)
+        {
+            return Application.Current.Windows.OfType<GroupChatMessageWindow>().FirstOrDefault(x => x.ConversationId == conversationId);
+        }
+
+        /// <summary>
+        /// Brings the window of the conversation with these parties (keys) forward, or opens it.
+        /// </summary>
+        public static async void Open(IEnumerable<string> parties)
+        {
+            try
+            {
+                var chat = await ChatMessagesVM.Instance.CreateChat(parties);
+                if (chat != null)
+                    OpenChat(chat);
+            }
+            catch (Exception ex)
+            {
+                Log.Error("Error occurred when starting a group chat");
+                Log.Exception(ex);
+            }
+        }
+
+        /// <summary>
+        /// A pushed message of a group conversation: shown in its open window (then read); with
+        /// none, a message from another opens it when the AutomaticallyOpenChatWindow setting is
+        /// set, else it stays unread in ChatMessagesVM.
+        /// </summary>
+        public static void Received(IChatMessageHistory chat, ChatMessage message)
+        {
+            var window = Find(chat.Id);
+            if (window != null)
+            {
+                window.Messages.Add(message);
+                window.Flash();
+                ChatMessagesVM.Instance.SetRead(chat.Id);
+            }
+            else if (Biz.Instance.GetActiveProfile().AutomaticallyOpenChatWindow && !ChatMessagesVM.Instance.IsMyMessage(message))
+            {
+                OpenChat(chat);
+            }
+        }
+
+        /// <summary>
+        /// Brings the conversation's window forward, or opens it with its last messages (the
+        /// conversation is then read).
+        /// </summary>
+        private static async void OpenChat(IChatMessageHistory chat)
+        {
+            var window = Find(chat.Id);
+            if (window != null)
+            {
+                window.Activate();
+                return;
+            }
+            window = new GroupChatMessageWindow { ConversationId = chat.Id, Participants = chat.Participants };
+            window.Show();
+            try
+            {
+                var messages = await ChatMessagesVM.Instance.GetMessagesBatch(chat.Id, HistoryCount, null);
+                window.Messages.Clear();
+                messages.ForEach(window.Messages.Add);
+                ChatMessagesVM.Instance.SetRead(chat.Id);
+            }
+            catch (Exception ex)
+            {
+                Log.Error("Error occurred when loading the messages of chat {0}", chat.Id);
+                Log.Exception(ex);
+            }
+        }
+
+        private async void Send()
+        {
+            try
+            {
+                await ChatMessagesVM.Instance.SendMessage(ConversationId, txtMessage.Text);
+                txtMessage.Text = String.Empty;
+            }
+            catch (Exception ex)
+            {
+                Log.Error("Error occurred when sending chat message");
+                Log.Exception(ex);
+            }
+        }
+
+        private void btnSend_Click(object sender, RoutedEventArgs e)
+        {
+            Send();
+        }
+
+        private void txtMessage_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+                Send();
+        }
+
         public GroupChatMessageWindow()
         {
             InitializeComponent();

@@ -973,6 +973,7 @@ namespace _soldeLin.MyPhoneClient
             _chatMessages.Dispose();
             _extensions.Dispose();
             _joinBusyLamps.Dispose();
+            _webRtcInboundRuleList.Dispose();
         }
         /// <summary>
         /// Sends each server message to the handler for its type. The conference list sees every

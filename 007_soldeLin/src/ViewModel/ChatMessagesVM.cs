@@ -146,15 +146,16 @@ namespace _soldeLin.ViewModel
         }
 
         /// <summary>
-        /// A push of the server: a message (to or from the user), a conversation changed or
+        /// A push of the server: new messages (to or from the user), a conversation changed or
         /// removed.
         /// </summary>
         public Task ProcessUpdate(IMyPhoneClientChannel channel, IExtensible message)
         {
-            var chatMessage = message as ChatMessage;
-            if (chatMessage != null)
+            var messages = message as ResponseMyMessages;
+            if (messages != null)
             {
-                Received(chatMessage);
+                foreach (var chatMessage in messages.Messages)
+                    Received(chatMessage);
             }
             else if (message is ResponseConversationInfo)
             {
@@ -258,6 +259,19 @@ namespace _soldeLin.ViewModel
             var answer = await App.Channel.RequestAsync(new RequestSendChatMessageToConversation { IdConversation = conversatioId, Message = text }) as ResponseAcknowledge;
             if (answer != null && answer.Success == false)
                 Log.Error("Sending a chat message failed: {0}", answer.Message);
+        }
+
+        /// <summary>
+        /// The conversation is shown to the user (its window): none of its messages is unread.
+        /// </summary>
+        public void SetRead(int conversatioId)
+        {
+            var history = GetChat(conversatioId);
+            if (history == null)
+                return;
+            history.NewMessagesCount = 0;
+            history.HasUnreadChatMessages = false;
+            OnPropertyChanged("HasUnreadChatMessages");
         }
 
         /// <summary>

@@ -420,6 +420,8 @@ namespace _soldeLin.ViewModel
                     Log.Error("Error occurred when applying {0} to the chat", message.GetType().Name);
                     Log.Exception(t.Exception);
                 }, TaskContinuationOptions.OnlyOnFaulted);
+                // then to the chat windows: the open one of the conversation, or opened, or left unread
+                (message as ResponseMyMessages)?.Messages.ForEach(AppWindows.ChatMessageWindow.Received);
             }
         }
 

@@ -38,6 +38,7 @@ namespace _soldeLin.MyPhoneClient.WebRtc
 			_copyWebRtcLinkToClipboard = new DelegateCommand(CopyWebRtcLinkToClipboard, x => HasDefaultRule);
 			_openQuickMeetingLink = new DelegateCommand(OpenQuickMeetingLink, x => !string.IsNullOrEmpty(QuickMeetingLink));
 			_items.CollectionChanged += _items_CollectionChanged;
+			Biz.Instance.ChatStatusChanged += Instance_ChatStatusChanged;
 		}
 
 		public ObservableCollection<WebRtcInboundRule> Items { get { return _items; } }
@@ -184,6 +185,7 @@ namespace _soldeLin.MyPhoneClient.WebRtc
 
 		public void Dispose()
 		{
+			Biz.Instance.ChatStatusChanged -= Instance_ChatStatusChanged;
 		}
 	}
 }
