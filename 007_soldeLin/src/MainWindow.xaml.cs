@@ -28,6 +28,10 @@ namespace _soldeLin
             Biz.Instance.CallHistoryOperationChanged += (sender, e) => ShowFor(ControlInView.CallHistoryInfoOperations, e.CallHistoryItem);
             Biz.Instance.ContactInfoOperationChanged += (sender, e) => ShowFor(ControlInView.ContactInfoPhoneOperations, e.PhoneContact);
             Biz.Instance.PresenceInfoOperationChanged += (sender, e) => ShowFor(ControlInView.PresenceInfoPhoneOperations, e.PresenceInfo);
+            // chat: the contact menu's and the presence menu's Chat items, a message within a call
+            Biz.Instance.StartChat += (sender, e) => ChatMessageWindow.Open(e.ExtensionNumber, e.DisplayName, e.BridgeNumber);
+            Biz.Instance.StartGroupChat += (sender, e) => GroupChatMessageWindow.Open(e.Participants.Keys);
+            Biz.Instance.CallMessageArrived += (sender, e) => DialPadOperationsVM.Instance.CurrentUserProfileInfo.ChatMessages.SendMessageToMe(e.SmsContent, e.Call.getCallInfo().otherSIPIDNumber);
         }
 
         /// <summary>

@@ -146,15 +146,16 @@ namespace _soldeLin.ViewModel
         }
 
         /// <summary>
-        /// A push of the server: a message (to or from the user), a conversation changed or
+        /// A push of the server: new messages (to or from the user), a conversation changed or
         /// removed.
         /// </summary>
         public Task ProcessUpdate(IMyPhoneClientChannel channel, IExtensible message)
         {
-            var chatMessage = message as ChatMessage;
-            if (chatMessage != null)
+            var messages = message as ResponseMyMessages;
+            if (messages != null)
             {
-                Received(chatMessage);
+                foreach (var chatMessage in messages.Messages)
+                    Received(chatMessage);
             }
             else if (message is ResponseConversationInfo)
             {
@@ -236,28 +237,41 @@ namespace _soldeLin.ViewModel
             return response == null || response.Conversation == null ? null : Merge(response.Conversation);
         }
 
-        public IChatMessageHistory GetChat(int conversatioId)
+        public IChatMessageHistory GetChat(int conversationId)
         {
-            return _chatHistory.FirstOrDefault(x => x.Id == conversatioId);
+            return _chatHistory.FirstOrDefault(x => x.Id == conversationId);
         }
 
         /// <summary>
         /// The conversation from the list, or from the server when the list does not hold it yet.
         /// </summary>
-        public async Task<IChatMessageHistory> RequestChat(int conversatioId)
+        public async Task<IChatMessageHistory> RequestChat(int conversationId)
         {
-            var history = GetChat(conversatioId);
+            var history = GetChat(conversationId);
             if (history != null)
                 return history;
-            var response = await App.Channel.RequestAsync(new RequestCreateConversation { IdConversation = conversatioId }) as ResponseConversationInfo;
+            var response = await App.Channel.RequestAsync(new RequestCreateConversation { IdConversation = conversationId }) as ResponseConversationInfo;
             return response == null || response.Conversation == null ? null : Merge(response.Conversation);
         }
 
-        public async Task SendMessage(int conversatioId, string text)
+        public async Task SendMessage(int conversationId, string text)
         {
-            var answer = await App.Channel.RequestAsync(new RequestSendChatMessageToConversation { IdConversation = conversatioId, Message = text }) as ResponseAcknowledge;
+            var answer = await App.Channel.RequestAsync(new RequestSendChatMessageToConversation { IdConversation = conversationId, Message = text }) as ResponseAcknowledge;
             if (answer != null && answer.Success == false)
                 Log.Error("Sending a chat message failed: {0}", answer.Message);
+        }
+
+        /// <summary>
+        /// The conversation is shown to the user (its window): none of its messages is unread.
+        /// </summary>
+        public void SetRead(int conversationId)
+        {
+            var history = GetChat(conversationId);
+            if (history == null)
+                return;
+            history.NewMessagesCount = 0;
+            history.HasUnreadChatMessages = false;
+            OnPropertyChanged("HasUnreadChatMessages");
         }
 
         /// <summary>
