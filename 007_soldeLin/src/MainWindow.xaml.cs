@@ -21,6 +21,10 @@ namespace _soldeLin
         {
             InitializeComponent();
             ViewHost.Children.Insert(0, _controlManager.GetControl(ControlInView.DialPad));
+            // The views that load from the channel (IDataChanged) are made and registered now, so
+            // login's UpdateAll loads them before they are first shown.
+            foreach (var view in new[] { ControlInView.VoiceMailInfo, ControlInView.ConferenceParticipant, ControlInView.ConferenceParticipantExplicit })
+                _controlManager.AddUserControl(view);
             Biz.Instance.ControlInViewChanged += (sender, e) => ShowControlInView(e.ControlView);
             // An operations view shows the item it is raised for (its DataContext).
             void ShowFor(ControlInView view, object item) { GetControl(view).DataContext = item; ShowControlInView(view); }
