@@ -68,6 +68,17 @@ namespace _soldeLin.Views
             // so swapping its Source replaces the grid contents without rebinding the grid.
             _cs = (CollectionViewSource)(TryFindResource("myCollectionViewSource"));
             _cs.Source = _voiceMails.AllVoiceMails;
+            _cs.Filter += Voicemail_Filter;
+        }
+
+        /// <summary>
+        /// Blank search text passes every voice mail; otherwise the caller's name or number must
+        /// match it.
+        /// </summary>
+        private void Voicemail_Filter(object sender, FilterEventArgs e)
+        {
+            var item = e.Item as IVoicemailInfo;
+            e.Accepted = string.IsNullOrWhiteSpace(txtSearch.Text) || item == null || VoicemailFilter.Accepted(item, txtSearch.Text);
         }
 
         /// <summary>
