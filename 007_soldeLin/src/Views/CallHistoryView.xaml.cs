@@ -155,6 +155,25 @@ namespace _soldeLin.Views
             Refresh();
         }
 
+        /// <summary>
+        /// Each state button carries its state in Tag.
+        /// </summary>
+        private void btnState_Click(object sender, RoutedEventArgs e)
+        {
+            SetState((CallHistoryViewState)((FrameworkElement)sender).Tag);
+        }
+
+        /// <summary>
+        /// Each time the view is shown it picks the list to show and loads it afresh.
+        /// </summary>
+        private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if ((bool)e.NewValue)
+            {
+                SelectState();
+            }
+        }
+
         private CallHistoryViewState GetNewState()
         {
             // The most recently changed notification wins; otherwise abandoned calls take priority
