@@ -163,6 +163,11 @@ namespace _soldeLin.ViewModel
             AccountsData.ProfileInfoRow profile = Biz.Instance.GetActiveProfile();
             if (profile != null && ExtensionNumber == profile.User && _group.Bridge.BridgeNumber == null)
                 GroupNameOrder = "a";
+
+            // The profiles' fields raise nothing themselves: a changed profile reaches the shown
+            // status (its name and image) here.
+            OnPropertyChanged("Profile");
+            InvalidateStatusImage();
         }
         
         private ImageSource GetInternalProfileImage(string profileName)

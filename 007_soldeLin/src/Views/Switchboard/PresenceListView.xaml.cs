@@ -210,6 +210,28 @@ namespace _soldeLin.Views.Switchboard
             }
         }
 
+        /// <summary>
+        /// The colleague menu: the presence items for the clicked colleague and the selection, then
+        /// block or unblock chat and copy the number. A click off a colleague opens no menu.
+        /// </summary>
+        private void presenceContextMenu_Opening(object sender, Telerik.Windows.RadRoutedEventArgs e)
+        {
+            var clickedItem = presenceContextMenu.GetClickedElement<ListBoxItem>();
+            var info = clickedItem?.DataContext as UserPresenceInfo;
+            if (info == null)
+            {
+                e.Handled = true;
+                return;
+            }
+            var items = ContextMenuHelper.CreateEmptyContextMenu();
+            var helper = ContextMenuHelper.Create();
+            helper.PopulatePresenceContextMenu(items, info, PresenceListBox.SelectedItems.OfType<UserPresenceInfo>().ToList());
+            if (!ChatMessagesVM.IsMyUserPresence(info))
+                helper.AddChatBlockMenuItem(items, info);
+            helper.AddCopyToClipboardMenuItem(items, info.GetPrefix() + info.ExtensionNumber);
+            presenceContextMenu.ItemsSource = items;
+        }
+
         private void CommandBinding_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = true;
