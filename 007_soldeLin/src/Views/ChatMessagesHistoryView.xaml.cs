@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using _soldeLin.Helpers;
 using _soldeLin.ViewModel;
 
@@ -23,6 +24,43 @@ namespace _soldeLin.Views
             if ((bool)e.NewValue)
             {
                 lstChats.ItemsSource = ChatMessagesVM.Instance == null ? null : ChatMessagesVM.Instance.ChatHistory;
+            }
+        }
+
+        /// <summary>
+        /// Opens a conversation's window as the menus do: one other party through Biz.StartChat,
+        /// several through Biz.StartGroupChat.
+        /// </summary>
+        private static void OpenChat(IChatMessageHistory chat)
+        {
+            var others = chat.Participants.Where(x => !ChatMessagesVM.IsMyUserPresence(x)).ToList();
+            if (others.Count == 1)
+            {
+                Biz.Instance.OnStartChat(new ChatParticipantEventArgs(others[0].ExtensionNumber, others[0].DisplayName, others[0].BridgeNumber));
+            }
+            else if (others.Count > 1)
+            {
+                Biz.Instance.OnStartGroupChat(new GroupChatParticipantEventArgs(others.ToDictionary(x => x.UniqueExtensionPath, x => x.DisplayName)));
+            }
+        }
+
+        private void lstChats_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            var item = ItemsControl.ContainerFromElement(lstChats, e.OriginalSource as DependencyObject) as ListBoxItem;
+            var chat = item?.DataContext as IChatMessageHistory;
+            if (chat != null)
+            {
+                OpenChat(chat);
+            }
+        }
+
+        private void lstChats_KeyDown(object sender, KeyEventArgs e)
+        {
+            var chat = lstChats.SelectedItem as IChatMessageHistory;
+            if (e.Key == Key.Enter && chat != null)
+            {
+                OpenChat(chat);
+                e.Handled = true;
             }
         }
 

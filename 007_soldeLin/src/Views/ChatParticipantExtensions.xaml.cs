@@ -58,26 +58,26 @@ namespace _soldeLin.Views
             }
         }
 
-        private async void btnStartChat_Click(object sender, RoutedEventArgs e)
+        /// <summary>
+        /// Opens the conversation's window as the menus do (the window creates the conversation):
+        /// one party through Biz.StartChat, several through Biz.StartGroupChat.
+        /// </summary>
+        private void btnStartChat_Click(object sender, RoutedEventArgs e)
         {
-            var parties = lstExtensions.SelectedItems.OfType<ILocalExtensionInfo>()
-                .Select(x => ChatMessagesVM.BuildPartyFromNumber(x.ExtensionNumber, null)).ToList();
+            var parties = lstExtensions.SelectedItems.OfType<ILocalExtensionInfo>().ToList();
             if (parties.Count == 0 || ChatMessagesVM.Instance == null)
             {
                 return;
             }
-            try
+            if (parties.Count == 1)
             {
-                if (await ChatMessagesVM.Instance.CreateChat(parties) != null)
-                {
-                    Biz.Instance.OnControlInViewChanged(new ControlInViewEventArgs(ControlInView.ChatMessagesHistory));
-                }
+                Biz.Instance.OnStartChat(new ChatParticipantEventArgs(parties[0].ExtensionNumber, parties[0].DisplayName, null));
             }
-            catch (Exception ex)
+            else
             {
-                Log.Error("Error occurred when starting a chat");
-                Log.Exception(ex);
+                Biz.Instance.OnStartGroupChat(new GroupChatParticipantEventArgs(parties.ToDictionary(x => ChatMessagesVM.BuildPartyFromNumber(x.ExtensionNumber, null), x => x.DisplayName)));
             }
+            Biz.Instance.OnControlInViewChanged(new ControlInViewEventArgs(ControlInView.ChatMessagesHistory));
         }
 
         private void btnBack_Click(object sender, RoutedEventArgs e)
