@@ -226,8 +226,7 @@ namespace _soldeLin.Views.Switchboard
             var items = ContextMenuHelper.CreateEmptyContextMenu();
             var helper = ContextMenuHelper.Create();
             helper.PopulatePresenceContextMenu(items, info, PresenceListBox.SelectedItems.OfType<UserPresenceInfo>().ToList());
-            if (!ChatMessagesVM.IsMyUserPresence(info))
-                helper.AddChatBlockMenuItem(items, info);
+            helper.AddChatBlockMenuItem(items, info);
             helper.AddCopyToClipboardMenuItem(items, info.GetPrefix() + info.ExtensionNumber);
             presenceContextMenu.ItemsSource = items;
         }
