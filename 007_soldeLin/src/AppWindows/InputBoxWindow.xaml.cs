@@ -67,6 +67,11 @@ namespace _soldeLin.AppWindows
             }
         }
 
+        private void btnMinimize_Click(object sender, RoutedEventArgs e)
+        {
+            this.WindowState = WindowState.Minimized;
+        }
+
         private void btnClose_Click(object sender, RoutedEventArgs e)
         {
             _CloseCancel();

@@ -42,6 +42,11 @@ namespace _soldeLin.AppWindows
                 DragMove();
         }
 
+        private void btnMinimize_Click(object sender, RoutedEventArgs e)
+        {
+            this.WindowState = WindowState.Minimized;
+        }
+
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
             // Setting DialogResult also closes a window opened with ShowDialog.

@@ -32,6 +32,11 @@ namespace _soldeLin.AppWindows
             }
         }
 
+        private void btnMinimize_Click(object sender, RoutedEventArgs e)
+        {
+            this.WindowState = WindowState.Minimized;
+        }
+
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
             this.DialogResult = true;
