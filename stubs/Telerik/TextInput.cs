@@ -134,6 +134,9 @@ namespace Telerik.Windows.Controls
 		public static readonly DependencyProperty FilteringBehaviorProperty =
 			DependencyProperty.Register("FilteringBehavior", typeof(FilteringBehavior), typeof(RadAutoCompleteBox), new PropertyMetadata(null));
 
+		public static readonly DependencyProperty DropDownItemTemplateProperty =
+			DependencyProperty.Register("DropDownItemTemplate", typeof(DataTemplate), typeof(RadAutoCompleteBox), new PropertyMetadata(null));
+
 		public static readonly DependencyProperty TextSearchPathProperty =
 			DependencyProperty.Register("TextSearchPath", typeof(string), typeof(RadAutoCompleteBox), new PropertyMetadata(null));
 
@@ -184,6 +187,13 @@ namespace Telerik.Windows.Controls
 		{
 			get { return (FilteringBehavior)GetValue(FilteringBehaviorProperty); }
 			set { SetValue(FilteringBehaviorProperty, value); }
+		}
+
+		/// <summary>How each suggestion in the drop-down is drawn.</summary>
+		public DataTemplate DropDownItemTemplate
+		{
+			get { return (DataTemplate)GetValue(DropDownItemTemplateProperty); }
+			set { SetValue(DropDownItemTemplateProperty, value); }
 		}
 
 		public string TextSearchPath
@@ -285,7 +295,8 @@ namespace Telerik.Windows.Controls
 		{
 			var behavior = FilteringBehavior ?? new FilteringBehavior();
 			var escaped = SelectedItem == null ? Enumerable.Empty<object>() : new[] { SelectedItem };
-			var matches = behavior.FindMatchingItems(SearchText, Items, escaped, TextSearchPath ?? DisplayMemberPath, TextSearchMode);
+			// The behavior gets the items as a list of objects, which it may read as IEnumerable<object>.
+			var matches = behavior.FindMatchingItems(SearchText, Items.Cast<object>().ToList(), escaped, TextSearchPath ?? DisplayMemberPath, TextSearchMode);
 			var list = matches == null ? new List<object>() : matches.ToList();
 			SetValue(FilteredItemsPropertyKey, list);
 			if (!pickingItem)
