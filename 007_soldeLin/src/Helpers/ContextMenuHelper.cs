@@ -50,7 +50,7 @@ namespace _soldeLin.Helpers
         /// Orders the name by the active profile's presence column setting. With no profile, or any
         /// other ordering, it falls back to FullName.
         /// </summary>
-        private string GetFullName(PhoneBookContact info)
+        public string GetFullName(PhoneBookContact info)
         {
             var profile = _biz.GetActiveProfile();
             if (profile != null)
@@ -423,7 +423,7 @@ namespace _soldeLin.Helpers
             items.Add(item);
         }
 
-        void MakeCall(object callEventArgs)
+        public void MakeCall(object callEventArgs)
         {
             _biz.OnOutgoingCallChanged((OutgoingCallEventArgs)callEventArgs);
         }
@@ -431,13 +431,13 @@ namespace _soldeLin.Helpers
         /// <summary>
         /// Starts a conference with just one member: the contact's extension.
         /// </summary>
-        void StartConference(object number)
+        public void StartConference(object number)
         {
             var dic = new List<string> { (string)number };
             _biz.OnStartPrivateConference(new PrivateConferenceMembersEventArgs(dic));
         }
         
-        void StartChat(object chatEventArgs)
+        public void StartChat(object chatEventArgs)
         {
             _biz.OnStartChat((ChatParticipantEventArgs)chatEventArgs);
         }

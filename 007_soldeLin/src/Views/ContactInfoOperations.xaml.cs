@@ -239,6 +239,50 @@ namespace _soldeLin.Views
         {
             Biz.Instance.OnControlInViewChanged(new ControlInViewEventArgs(ControlInView.PhoneBookContacts));
         }
+
+        /// <summary>
+        /// Each action button does what the contact menu's item of the same name does
+        /// (ContextMenuHelper), with the value its visibility rule in SetOperationsState reads.
+        /// </summary>
+        private void ActionButton_Click(object sender, RoutedEventArgs e)
+        {
+            PhoneBookContact contact = this.DataContext as PhoneBookContact;
+            if (contact == null)
+            {
+                return;
+            }
+            ContextMenuHelper menuHelper = ContextMenuHelper.Create();
+
+            if (sender == btnConference)
+                menuHelper.StartConference(contact.ExtensionNumber);
+            else if (sender == btnChat)
+                menuHelper.StartChat(new ChatParticipantEventArgs(contact.OriginalExtensionNumber, menuHelper.GetFullName(contact), contact.BridgeNumber));
+            else if (sender == btnEmailAddress)
+                MainGlobalOperationsVM.Instance.EmailCommand.Execute(contact.ContactData5);
+            else if (sender == btnCallExtension)
+                menuHelper.MakeCall(new OutgoingCallEventArgs(contact.ExtensionNumber, CallDestinationType.Extension));
+            else if (sender == btnLeaveVoiceMail)
+                menuHelper.MakeCall(new OutgoingCallEventArgs(contact.ExtensionNumber, CallDestinationType.VoiceMailBox));
+            else if (sender == btnIntercom)
+                menuHelper.MakeCall(new OutgoingCallEventArgs(contact.ExtensionNumber, CallDestinationType.Intercom));
+            else
+            {
+                // The other numbers are dialled as external numbers, as the menu's items are.
+                string number =
+                    sender == btnCallMobile ? contact.Number :
+                    sender == btnCallMobile2 ? contact.ContactData0 :
+                    sender == btnCallHome ? contact.ContactData1 :
+                    sender == btnCallHome2 ? contact.ContactData2 :
+                    sender == btnCallBusiness ? contact.ContactData3 :
+                    sender == btnCallBusiness2 ? contact.ContactData4 :
+                    sender == btnOther ? contact.ContactData6 :
+                    sender == btnBusinessFax ? contact.ContactData7 :
+                    sender == btnHomeFax ? contact.ContactData8 :
+                    sender == btnPager ? contact.ContactData9 : null;
+                if (!string.IsNullOrEmpty(number))
+                    menuHelper.MakeCall(new OutgoingCallEventArgs(number, CallDestinationType.Mobile));
+            }
+        }
         #endregion
 
     }
