@@ -5,12 +5,15 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using _soldeLin.Helpers;
 using _soldeLin.ViewModel;
+using Telerik.Windows;
+using Telerik.Windows.Controls;
 
 namespace _soldeLin.Views
 {
     /// <summary>
     /// The phone book: the loaded contacts (PhoneBookContactVM), searched and paged through the
-    /// contacts controller's paging manager; a double click opens the contact's operations.
+    /// contacts controller's paging manager; a double click opens the contact's operations, a right
+    /// click its menu.
     /// </summary>
     public partial class ContactsView : UserControl
     {
@@ -77,6 +80,33 @@ namespace _soldeLin.Views
                 operations.SetDataContext(contact);
             }
             Biz.Instance.OnControlInViewChanged(new ControlInViewEventArgs(ControlInView.ContactInfoPhoneOperations));
+        }
+
+        /// <summary>
+        /// The menu of the contact under the pointer: its calls, conference, chat and e-mail
+        /// (ContextMenuHelper), then copying the number its row shows. Off any contact it stays
+        /// closed.
+        /// </summary>
+        private void contactsContextMenu_Opening(object sender, RadRoutedEventArgs e)
+        {
+            var menu = (RadContextMenu)sender;
+            var clickedItem = menu.GetClickedElement<ListBoxItem>();
+            var contact = clickedItem?.DataContext as PhoneBookContact;
+            if (contact == null)
+            {
+                e.Handled = true;
+                return;
+            }
+            lstContacts.SelectedItem = contact;
+
+            var items = ContextMenuHelper.CreateEmptyContextMenu();
+            var menuHelper = ContextMenuHelper.Create();
+            menuHelper.PopulateContactContextMenu(items, contact);
+            if (!string.IsNullOrEmpty(contact.OwnNumber))
+            {
+                menuHelper.AddCopyToClipboardMenuItem(items, contact.OwnNumber);
+            }
+            menu.ItemsSource = items;
         }
 
         private void btnNew_Click(object sender, RoutedEventArgs e)
