@@ -625,6 +625,7 @@ namespace _soldeLin.Views
                 case Key.Escape:
                     {
                         e.Handled = true;
+                        txtDialledNumberBox.SearchResultVisibility = Visibility.Collapsed;
                         // Declining does not return, so the same Escape press can also run the
                         // first matching action below. The order of checks sets which action wins.
                         if (IncomingCallGrid.IsVisible)
@@ -667,7 +668,10 @@ namespace _soldeLin.Views
                             // With an outgoing call button visible, nothing is dialled while
                             // already in a call.
                             if (!IsInCall)
+                            {
                                 MakeOutgoingCall(txtDialledNumberBox.GetNumber());
+                                txtDialledNumberBox.SearchResultVisibility = Visibility.Collapsed;
+                            }
                         }
                         else if (this.txtDialledNumberBox.SearchResultVisibility == Visibility.Visible && !string.IsNullOrWhiteSpace(this.txtDialledNumberBox.GetNumber()))
                         {
@@ -678,6 +682,7 @@ namespace _soldeLin.Views
                             {
                                 this.HandleCallSlotChanged(slot);
                                 this.MakeOutgoingCall(txtDialledNumberBox.GetNumber());
+                                txtDialledNumberBox.SearchResultVisibility = Visibility.Collapsed;
                             }
                         }
                         else if (this.btnTransferCommit.IsVisible && this.btnTransferCommit.IsEnabled)
@@ -705,7 +710,10 @@ namespace _soldeLin.Views
                             if (txtDialledNumberBox.SearchResultVisibility != Visibility.Visible)
                                 this.OpenLine(_lastDestination);
                             else
+                            {
                                 this.MakeOutgoingCall(txtDialledNumberBox.GetNumber());
+                                txtDialledNumberBox.SearchResultVisibility = Visibility.Collapsed;
+                            }
                         }
                         e.Handled = true;
                     }

@@ -215,6 +215,12 @@ namespace _soldeLin.Views.Contacts
         if (textBox.Text.Length > 1)
         {
           await PerfromSearch();
+          // The list shows when a search of the typed text finds participants.
+          SearchResultVisibility = (SearchResults.HasItems && !String.IsNullOrEmpty(Text)) ? Visibility.Visible : Visibility.Hidden;
+        }
+        else if (textBox.Text.Length == 0)
+        {
+          SearchResultVisibility = Visibility.Hidden;
         }
       }
 

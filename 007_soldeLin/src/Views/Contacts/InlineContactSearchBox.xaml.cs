@@ -132,6 +132,11 @@ namespace _soldeLin.Views.Contacts
 
     private void Input_TextChanged(object sender, TextChangedEventArgs args)
     {
+      if (String.IsNullOrEmpty(Input.Text))
+      {
+        SearchResultVisibility = Visibility.Collapsed;
+      }
+
       if (this.TextChanged != null)
       {
         this.TextChanged(this, args);
@@ -143,10 +148,15 @@ namespace _soldeLin.Views.Contacts
       await this.PerfromSearch(this.Input.Text);
     }
 
-    private Task PerfromSearch(string searchText)
+    private async Task PerfromSearch(string searchText)
     {
       // A null search string is sent as empty, which reloads with no filter.
-      return this.phoneBookManager.Reload(searchText ?? string.Empty);
+      await this.phoneBookManager.Reload(searchText ?? string.Empty);
+
+      // The list shows when a search of typed text finds contacts; it stays hidden for an empty
+      // text, also when the text was emptied while the search ran.
+      SearchResultVisibility = (!String.IsNullOrEmpty(searchText) && !String.IsNullOrEmpty(Input.Text) && SearchResults.HasItems)
+        ? Visibility.Visible : Visibility.Collapsed;
     }
 
     private void InlineContactSearchBox_PreviewKeyDown(object sender, KeyEventArgs e)
