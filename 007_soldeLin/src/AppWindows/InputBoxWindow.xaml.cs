@@ -34,6 +34,9 @@ namespace _soldeLin.AppWindows
             this.phoneBookManager = new PagingManager<PhoneBookContact>(pager, container, new SpecialExtensionsSource());
             txtEnterNameOrNumber.SearchTextChanged += this.TxtEnterNameOrNumber_SearchTextChanged;
             txtEnterNameOrNumber.ItemsSource = container.Items;
+            // The phone book search has already matched the name or the number: every contact it
+            // found is suggested.
+            txtEnterNameOrNumber.FilteringBehavior = new NoMatchingFilteringBehaviour();
 
             // Delay before search
             this.timer.OnTimer += this.Timer_OnTimer;
