@@ -72,10 +72,11 @@ namespace _soldeLin.Helpers
 
         /// <summary>
         /// Compares by type, so keys mapped to the same type would count as in view together.
+        /// Before any view has been shown, the dial pad counts as in view.
         /// </summary>
         public bool IsInView(ControlInView key)
         {
-            return _controlInView.GetType() == _controlFactoryDictionary[key];
+            return _controlFactoryDictionary[GetCurrentControlInViewType()] == _controlFactoryDictionary[key];
         }
 
         public UserControl AddUserControl(ControlInView key)

@@ -67,6 +67,7 @@ namespace _soldeLin.ViewModel
         private string _profileId;
         private bool _loggingIn;
         private bool _loadingData;
+        private bool _phoneBookRegistered;
         private bool _isVideoEnabled;
         private string _audioDeviceError;
         private string _audioDeviceErrorDetails;
@@ -357,6 +358,13 @@ namespace _soldeLin.ViewModel
             channel.Disconnected += Channel_Disconnected;
             _sessionChannel = channel;
             App.Channel = channel;
+            // The phone book's controller reads the services the first channel makes: it is
+            // registered then, once, and takes the phone book pushes from that session on.
+            if (!_phoneBookRegistered)
+            {
+                DataChangedManager.RegisterDataController(ContactsDataChanged.Instance);
+                _phoneBookRegistered = true;
+            }
 
             var frontend = (IDeprecatedFrontend)App.GetMainWindow().GetControl(ControlInView.DialPad);
             CurrentUserProfileInfo.Initialize(parameters, channel.MyInfo, channel.LicenseType, _defaultBusyLampCommand, frontend);
