@@ -2,14 +2,20 @@
 // 006_MyPhoneClientChannelNet over HTTP on 127.0.0.1. POST carries one request and its reply,
 // a GET with the session header stays open and carries the pushes, each framed as a 4-byte
 // big-endian length and a GenericMessage (length 0 is a keepalive). State (extensions with
-// their profiles, groups, phone-book contacts) starts from PhoneServer.data.xml and changes
-// with what the clients send; chat conversations and their messages are kept as they are sent.
+// their profiles, groups, phone-book contacts, call history, voice mail, queues, scheduled
+// conferences) starts from PhoneServer.data.xml and changes with what the clients send; chat
+// conversations, web meetings and their messages are kept as they are sent. Requests that
+// order a phone (make, drop, transfer, divert, pick up, barge in, record, play on the phone)
+// are only acknowledged. POSTs under /webmeeting go to the web-meeting server (WebMeetings.cs).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Linq;
@@ -18,7 +24,7 @@ using ProtoBuf;
 
 namespace PhoneServer
 {
-    public class Server : IDisposable
+    public partial class Server : IDisposable
     {
         const string SessionHeader = "X-MyPhone-Session";
 
@@ -41,6 +47,8 @@ namespace PhoneServer
             public int Id;
             public List<string> Parties;
             public readonly List<ChatMessage> Messages = new List<ChatMessage>();
+            // per party: the id of the last message it has read
+            public readonly Dictionary<string, int> Read = new Dictionary<string, int>();
         }
 
         readonly MessageFactory factory = new MessageFactory(new ClientMessageProcessor());
@@ -56,7 +64,14 @@ namespace PhoneServer
         readonly Dictionary<string, ResponseGreetings> greetings = new Dictionary<string, ResponseGreetings>();
         readonly List<RequestUpsertScheduledConference> schedules = new List<RequestUpsertScheduledConference>();
         readonly List<Conversation> conversations = new List<Conversation>();
+        int lastConversationId, lastMessageId;
+        readonly List<CallHistoryRecord> calls = new List<CallHistoryRecord>();
+        readonly List<QueueStat> queues = new List<QueueStat>();
+        readonly List<QueueCallRecord> queueCalls = new List<QueueCallRecord>();
+        readonly List<WebMeetingState> webMeetings = new List<WebMeetingState>();
         readonly XElement pbx;
+        readonly string dataDir;
+        string webMeetingUri;
 
         /// <summary>Interval of the keepalive frames on the notification connection (ms).</summary>
         public int Keepalive { get; set; }
@@ -64,6 +79,7 @@ namespace PhoneServer
         public Server(string dataFile)
         {
             pbx = XElement.Load(dataFile);
+            dataDir = Path.GetDirectoryName(Path.GetFullPath(dataFile));
             Keepalive = (int?)pbx.Attribute("keepalive") ?? 5000;
             List<XElement> profiles = pbx.Elements("profile").ToList();
             foreach (XElement g in pbx.Elements("group"))
@@ -85,6 +101,8 @@ namespace PhoneServer
                     ChatStatus = ChatStatusType.Online,
                     MyProfiles = new ForwardingProfiles { Action = ActionType.FullUpdate },
                     MyGroups = new GroupIds { Action = ActionType.FullUpdate },
+                    VoiceMailBox = new VoiceMails { Action = ActionType.FullUpdate },
+                    WebMeetingMD5Password = Md5((string)e.Attribute("password")),
                 };
                 foreach (XElement p in profiles)
                     ext.MyProfiles.Items.Add(new ForwardingProfile { Action = ActionType.FullUpdate, Id = (int)p.Attribute("id"), Name = (string)p.Attribute("name") });
@@ -104,11 +122,104 @@ namespace PhoneServer
                     Company = (string)c.Attribute("company"),
                     ContactType = ContactType.CompanyPhonebook,
                 });
+            // the history oldest first, so that a record's id grows with its start
+            foreach (XElement c in pbx.Elements("call").OrderBy(c => (System.DateTime)c.Attribute("start")))
+            {
+                System.DateTime start = (System.DateTime)c.Attribute("start");
+                int talk = (int?)c.Attribute("talk") ?? 0;
+                string number = (string)c.Attribute("number");
+                CallHistoryRecord record = new CallHistoryRecord { DnOwner = (string)c.Attribute("ext"), Id = calls.Count + 1, connections = new CallHistoryConnections() };
+                record.connections.parties.Add(new CallHistoryParty
+                {
+                    Id = record.Id,
+                    StartTime = start,
+                    ConnectedAt = talk > 0 ? start : default(System.DateTime),
+                    EndedAt = talk > 0 ? start.AddSeconds(talk) : default(System.DateTime),
+                    PartyDN = number,
+                    PartyCallerId = number,
+                    PartyDNName = NameOf(number),
+                    PartyDNType = extensions.Any(x => x.Number == number) ? DnType.Extension : DnType.ExternalLine,
+                    CallType = (CallHistoryType)Enum.Parse(typeof(CallHistoryType), (string)c.Attribute("type")),
+                });
+                calls.Add(record);
+            }
+            foreach (MyExtensionInfo ext in extensions)
+                ext.MissedCallsCount = calls.Count(r => r.DnOwner == ext.Number && r.connections.parties[0].CallType == CallHistoryType.Missed);
+            int voicemails = 0;
+            foreach (XElement v in pbx.Elements("voicemail"))
+            {
+                string from = (string)v.Attribute("from");
+                extensions.First(x => x.Number == (string)v.Attribute("ext")).VoiceMailBox.Items.Add(new VoiceMail
+                {
+                    Action = ActionType.FullUpdate,
+                    Id = ++voicemails,
+                    Folder = UsersFolder.VoiceMailFolder,
+                    Filename = (string)v.Attribute("file"),
+                    CallerId = from,
+                    CallerName = NameOf(from),
+                    ReceivedAt = (System.DateTime)v.Attribute("received"),
+                    Duration = (int)v.Attribute("seconds"),
+                    IsNew = (bool?)v.Attribute("new") ?? false,
+                });
+            }
+            foreach (XElement q in pbx.Elements("queue"))
+            {
+                QueueStat queue = new QueueStat { Action = ActionType.FullUpdate, Id = (int)q.Attribute("id"), Number = (string)q.Attribute("number"), Name = (string)q.Attribute("name"), Agents = new QueueAgents { Action = ActionType.FullUpdate } };
+                string[] loggedIn = ((string)q.Attribute("loggedIn") ?? "").Split(' ');
+                // the stand-in puts no call through a queue: no agent has serviced one
+                foreach (MyExtensionInfo agent in ((string)q.Attribute("agents")).Split(' ').Select(n => extensions.First(x => x.Number == n)))
+                    queue.Agents.Items.Add(new QueueAgent
+                    {
+                        Action = ActionType.FullUpdate, Id = agent.Id, Number = agent.Number, FirstName = agent.FirstName, LastName = agent.LastName,
+                        QueueStatus = loggedIn.Contains(agent.Number), Available = agent.DND != true,
+                        Stat = new QueueAgentStat { Action = ActionType.FullUpdate, TotalCallsServiced = "0" },
+                    });
+                queues.Add(queue);
+            }
+            foreach (XElement c in pbx.Elements("queueCall"))
+                queueCalls.Add(new QueueCallRecord
+                {
+                    Id = queueCalls.Count + 1,
+                    QueueNumber = (string)c.Attribute("queue"),
+                    TimeStart = (System.DateTime)c.Attribute("start"),
+                    Waiting = (string)c.Attribute("waited"),
+                    FromUserPart = (string)c.Attribute("from"),
+                    FromDisplayName = NameOf((string)c.Attribute("from")),
+                    DealStatus = QueueCallDealStatus.NotDealt,
+                });
+            foreach (XElement c in pbx.Elements("conference"))
+                schedules.Add(new RequestUpsertScheduledConference
+                {
+                    Id = schedules.Count + 1,
+                    Name = (string)c.Attribute("name"),
+                    StartAtUTC = (string)c.Attribute("start"),
+                    EndAtUTC = (string)c.Attribute("end"),
+                    Moderators = (string)c.Attribute("moderators"),
+                    InternalParticipants = (string)c.Attribute("participants"),
+                    ConferencePIN = (string)c.Attribute("pin"),
+                });
+        }
+
+        static string Md5(string text)
+        {
+            using (MD5 md5 = MD5.Create())
+                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+        }
+
+        /// <summary>The name of an extension or phone-book contact of that number; empty when none.</summary>
+        string NameOf(string number)
+        {
+            MyExtensionInfo ext = extensions.FirstOrDefault(x => x.Number == number);
+            if (ext != null)
+                return ext.FirstName + " " + ext.LastName;
+            Contact contact = contacts.FirstOrDefault(x => x.Number == number);
+            return contact == null ? "" : contact.FirstName + " " + contact.LastName;
         }
 
         public void Start(int port)
         {
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            webMeetingUri = "http://127.0.0.1:" + port + "/webmeeting/";
             listener.Start();
             Task.Run(Accept);
         }
@@ -169,6 +280,11 @@ namespace PhoneServer
                 }
                 MemoryStream body = new MemoryStream();
                 ctx.Request.InputStream.CopyTo(body);
+                if (ctx.Request.Url.AbsolutePath.StartsWith("/webmeeting", StringComparison.OrdinalIgnoreCase))
+                {
+                    ServeWebMeeting(ctx, body.ToArray());
+                    return;
+                }
                 IExtensible request = factory.Deserialize(body.ToArray(), (int)body.Length);
                 if (session == null && !(request is Login))
                 {
@@ -258,6 +374,12 @@ namespace PhoneServer
                     case RequestMyInfo _:
                         Push(session, Serializer.DeepClone(session.Ext));
                         Push(session, LocalGroups(session.Ext, ActionType.FullUpdate, null));
+                        Queues mine = new Queues { Action = ActionType.FullUpdate };
+                        mine.Items.AddRange(queues.Where(q => IsAgent(q, session.Ext)).Select(Serializer.DeepClone));
+                        Push(session, mine);
+                        Conferences scheduled = new Conferences { Action = ActionType.FullUpdate };
+                        scheduled.Items.AddRange(schedules.Where(x => Sees(session.Ext, x)).Select(x => ToConference(x, ActionType.FullUpdate)));
+                        Push(session, scheduled);
                         return Ack(true);
                     case RequestServerTime _:
                         System.DateTime sent = System.DateTime.UtcNow;
@@ -279,6 +401,7 @@ namespace PhoneServer
                             VmailDialCode = (string)pbx.Attribute("vmailDialCode"),
                             IntercomDialCode = (string)pbx.Attribute("intercomDialCode"),
                             ChatIsEnabled = true,
+                            WebMeetingURI = webMeetingUri,
                         };
                     case RequestChangeStatus change:
                         return ChangeStatus(session, change);
@@ -316,15 +439,85 @@ namespace PhoneServer
                             ExternalNumberOfConference = (string)pbx.Attribute("conferenceNumber"),
                         };
                     case RequestUpsertScheduledConference upsert:
-                        schedules.RemoveAll(x => x.Id == upsert.Id);
-                        if (upsert.DeleteSchedule != true)
-                            schedules.Add(upsert);
+                        return Upsert(session, upsert);
+                    case RequestGetConferenceSchedule get:
+                        RequestUpsertScheduledConference schedule = schedules.FirstOrDefault(x => x.Id == get.Id);
+                        return schedule == null ? Ack(false, "No conference " + get.Id) : (IExtensible)Serializer.DeepClone(schedule);
+                    case RequestChangeConference change when change.method == "delete":
+                        RequestUpsertScheduledConference ended = schedules.FirstOrDefault(x => x.ConferencePIN == change.pin);
+                        return ended == null ? Ack(false, "No conference with PIN " + change.pin) : Upsert(session, new RequestUpsertScheduledConference { Id = ended.Id, DeleteSchedule = true });
+                    case RequestCallHistory history:
+                        ResponseCallHistory page = new ResponseCallHistory();
+                        page.Records.AddRange(calls.Where(r => r.DnOwner == session.Ext.Number && (history.CallType == null || history.CallType == CallHistoryType.AllCalls || r.connections.parties.Any(p => p.CallType == history.CallType)))
+                            .OrderByDescending(r => r.Id).Skip(history.RecordOffset ?? 0).Take(history.RecordLimit ?? int.MaxValue));
+                        return page;
+                    case RequestDeleteCallHistory delete:
+                        calls.RemoveAll(r => r.DnOwner == session.Ext.Number && (delete.Type == DeleteHistoryType.All || delete.IdList.Contains(r.Id)));
+                        return Ack(true);
+                    case RequestResetMyMissedCalls _:
+                        session.Ext.MissedCallsCount = 0;
+                        PushTo(session.Ext, new MyExtensionInfo { Action = ActionType.Updated, Id = session.Ext.Id, MissedCallsCount = 0 });
+                        return Ack(true);
+                    case RequestGetFile file:
+                        VoiceMail recorded = session.Ext.VoiceMailBox.Items.FirstOrDefault(v => v.Filename == file.FileName);
+                        return recorded == null ? Ack(false, "No file " + file.FileName) : new ResponseFile { Content = File.ReadAllBytes(Path.Combine(dataDir, recorded.Filename)) };
+                    case RequestSetVoiceMailHeard heard:
+                        VoiceMail listened = session.Ext.VoiceMailBox.Items.FirstOrDefault(v => v.Id == heard.Id);
+                        if (listened == null)
+                            return Ack(false, "No voice mail " + heard.Id);
+                        listened.IsNew = heard.IsHeard != true;
+                        return PushVoiceMail(session.Ext, new VoiceMail { Action = ActionType.Updated, Id = listened.Id, IsNew = listened.IsNew });
+                    case RequestDeleteVoiceMail deleteVoiceMail:
+                        if (session.Ext.VoiceMailBox.Items.RemoveAll(v => v.Id == deleteVoiceMail.Id) == 0)
+                            return Ack(false, "No voice mail " + deleteVoiceMail.Id);
+                        return PushVoiceMail(session.Ext, new VoiceMail { Action = ActionType.Deleted, Id = deleteVoiceMail.Id });
+                    case RequestGetMyRights _:
+                        return new ResponseGetMyRights { CanModifyCompanyBook = (bool?)pbx.Elements("extension").First(e => (string)e.Attribute("number") == session.Ext.Number).Attribute("editPhoneBook") ?? false };
+                    case RequestQueueCalls queued:
+                        ResponseQueueCalls abandoned = new ResponseQueueCalls();
+                        abandoned.Records.AddRange(queueCalls.Where(c => c.TimeStart >= queued.TimeStart && queues.Any(q => q.Number == c.QueueNumber && IsAgent(q, session.Ext)))
+                            .OrderByDescending(c => c.TimeStart).Skip(queued.RecordOffset ?? 0).Take(queued.RecordLimit ?? int.MaxValue));
+                        return abandoned;
+                    case RequestSetQueueCallData dealt:
+                        return SetQueueCalls(new[] { dealt.Id }, dealt.DealStatus, dealt.IsVisible);
+                    case RequestSetQueueCallDataBulk dealtAll:
+                        return SetQueueCalls(dealtAll.IdList, dealtAll.DealStatus, dealtAll.IsVisible);
+                    case RequestSetQueueStatus queueStatus:
+                        return SetQueueStatus(session, queueStatus);
+                    case RequestUpdateFwdProfile fwd:
+                        return UpdateProfiles(session.Ext, fwd.Update);
+                    case WebMeetingState meeting:
+                        return UpsertWebMeeting(session, meeting);
+                    case RequestGetWebMeetings _:
+                        WebMeetings invited = new WebMeetings { Action = ActionType.FullUpdate };
+                        invited.Items.AddRange(webMeetings.Where(m => IsInvited(m, session.Ext)).Select(Serializer.DeepClone));
+                        return invited;
+                    case RequestMyChatParties chats:
+                        return ChatParties(session, chats);
+                    case RequestUnreadMessagesCount _:
+                        ResponseUnreadMessagesCount unread = new ResponseUnreadMessagesCount();
+                        foreach (Conversation c in conversations.Where(c => c.Parties.Contains(session.Ext.Number)))
+                        {
+                            int seen;
+                            c.Read.TryGetValue(session.Ext.Number, out seen);
+                            int count = c.Messages.Count(m => m.SenderNumber != session.Ext.Number && m.Id > seen);
+                            if (count > 0)
+                                unread.Items.Add(new PartyWithUnreadMessages { Party = string.Join(",", c.Parties), IdConversation = c.Id, Count = count });
+                        }
+                        return unread;
+                    case RequestDeleteChat deleteChat:
+                        foreach (Conversation c in conversations.Where(c => c.Parties.Contains(session.Ext.Number) && (deleteChat.ConversationIds.Contains(c.Id) || deleteChat.Items.Contains(string.Join(",", c.Parties)))).ToList())
+                        {
+                            conversations.Remove(c);
+                            foreach (Session s in sessions.Values.Where(x => x != session && c.Parties.Contains(x.Ext.Number)))
+                                Push(s, new NotificationConversationRemoved { IdConversation = c.Id });
+                        }
                         return Ack(true);
                     case RequestCreateConversation create:
                         Conversation chat = create.IdConversation != null ? Mine(session, create.IdConversation) : ConversationOf(session, create.Party.Split(','));
                         if (chat == null)
                             return Ack(false, "No conversation " + create.IdConversation);
-                        return new ResponseConversationInfo { Conversation = new ChatPartyInfo { IdConversation = chat.Id, Party = string.Join(",", chat.Parties) } };
+                        return new ResponseConversationInfo { Conversation = PartyInfo(chat) };
                     case RequestSendChatMessage send:
                         return Post(session, ConversationOf(session, send.Recipients.Select(r => string.IsNullOrEmpty(r.BridgeNumber) ? r.ExtNumber : r.ExtNumber + "@" + r.BridgeNumber)), send.Message);
                     case RequestSendChatMessageToConversation toChat:
@@ -335,6 +528,9 @@ namespace PhoneServer
                         Conversation of = Mine(session, last.IdConversation);
                         if (of != null)
                             read.Messages.AddRange(of.Messages.Where(m => last.StartFromId == null || m.Id < last.StartFromId).Reverse().Take(last.Count ?? of.Messages.Count).Reverse());
+                        // the newest messages shown: the conversation is read
+                        if (of != null && of.Messages.Count > 0 && last.StartFromId == null)
+                            of.Read[session.Ext.Number] = of.Messages.Last().Id.Value;
                         return read;
                     default:
                         return Ack(true);
@@ -357,7 +553,7 @@ namespace PhoneServer
             List<string> parties = others.Select(p => p.Trim()).Concat(new[] { session.Ext.Number }).Distinct().OrderBy(p => p).ToList();
             Conversation chat = conversations.FirstOrDefault(c => c.Parties.SequenceEqual(parties));
             if (chat == null)
-                conversations.Add(chat = new Conversation { Id = conversations.Count + 1, Parties = parties });
+                conversations.Add(chat = new Conversation { Id = ++lastConversationId, Parties = parties });
             return chat;
         }
 
@@ -369,7 +565,7 @@ namespace PhoneServer
         {
             ChatMessage message = new ChatMessage
             {
-                Id = conversations.Sum(c => c.Messages.Count) + 1,
+                Id = ++lastMessageId,
                 SenderNumber = session.Ext.Number,
                 SenderName = session.Ext.FirstName + " " + session.Ext.LastName,
                 Recipient = new ChatRecipient { ExtNumber = chat.Parties.First(p => p != session.Ext.Number) },
@@ -380,11 +576,228 @@ namespace PhoneServer
                 IdConversation = chat.Id,
             };
             chat.Messages.Add(message);
+            chat.Read[session.Ext.Number] = lastMessageId;
             ResponseMyMessages push = new ResponseMyMessages();
             push.Messages.Add(message);
             foreach (Session s in sessions.Values.Where(x => chat.Parties.Contains(x.Ext.Number)))
                 Push(s, push);
             return Ack(true);
+        }
+
+        /// <summary>
+        /// One page of the conversations of the session's extension, the latest first, whose
+        /// parties' numbers or names hold the search text; none are archived.
+        /// </summary>
+        IExtensible ChatParties(Session session, RequestMyChatParties request)
+        {
+            string search = request.SearchString ?? "";
+            ResponseMyChatParties page = new ResponseMyChatParties();
+            foreach (Conversation c in conversations
+                .Where(c => request.IsArchived != true && c.Parties.Contains(session.Ext.Number) && c.Parties.Any(p => (p + " " + NameOf(p)).IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0))
+                .OrderByDescending(c => c.Messages.Count == 0 ? 0 : c.Messages.Last().Id).Skip(request.From ?? 0).Take(request.Count ?? int.MaxValue))
+            {
+                page.Participants.Add(PartyInfo(c));
+                if (c.Messages.Count > 0)
+                    page.LastMessages.Add(c.Messages.Last());
+            }
+            return page;
+        }
+
+        ChatPartyInfo PartyInfo(Conversation chat)
+        {
+            ChatPartyInfo info = new ChatPartyInfo { IdConversation = chat.Id, Party = string.Join(",", chat.Parties) };
+            foreach (string[] party in chat.Parties.Select(p => p.Split('@')))
+                info.Recipients.Add(new ChatRecipientEx { Recipient = new ChatRecipient { ExtNumber = party[0], BridgeNumber = party.Length > 1 ? party[1] : null, Name = NameOf(party[0]) } });
+            return info;
+        }
+
+        void PushTo(MyExtensionInfo ext, IExtensible message)
+        {
+            foreach (Session s in sessions.Values.Where(x => x.Ext == ext))
+                Push(s, message);
+        }
+
+        /// <summary>Pushes a change of one message of the extension's voice mail box.</summary>
+        IExtensible PushVoiceMail(MyExtensionInfo ext, VoiceMail change)
+        {
+            MyExtensionInfo upd = new MyExtensionInfo { Action = ActionType.Updated, Id = ext.Id, VoiceMailBox = new VoiceMails { Action = ActionType.Updated } };
+            upd.VoiceMailBox.Items.Add(change);
+            PushTo(ext, upd);
+            return Ack(true);
+        }
+
+        /// <summary>Copies the members the change carries (not null), Action and Id aside.</summary>
+        static void Copy(object change, object kept, params string[] skip)
+        {
+            foreach (PropertyInfo p in change.GetType().GetProperties().Where(p => p.CanWrite && p.Name != "Action" && p.Name != "Id" && !skip.Contains(p.Name)))
+            {
+                object value = p.GetValue(change, null);
+                if (value != null)
+                    p.SetValue(kept, value, null);
+            }
+        }
+
+        /// <summary>
+        /// Stores the profiles' changes and pushes the changed profiles to the extension's sessions.
+        /// </summary>
+        IExtensible UpdateProfiles(MyExtensionInfo ext, ForwardingProfiles update)
+        {
+            MyExtensionInfo upd = new MyExtensionInfo { Action = ActionType.Updated, Id = ext.Id, MyProfiles = new ForwardingProfiles { Action = ActionType.Updated } };
+            foreach (ForwardingProfile change in update.Items)
+            {
+                ForwardingProfile profile = ext.MyProfiles.Items.FirstOrDefault(p => p.Id == change.Id);
+                if (profile == null)
+                    return Ack(false, "No profile " + change.Id);
+                Copy(change, profile);
+                ForwardingProfile sent = Serializer.DeepClone(profile);
+                sent.Action = ActionType.Updated;
+                upd.MyProfiles.Items.Add(sent);
+            }
+            PushTo(ext, upd);
+            return Ack(true);
+        }
+
+        static bool IsAgent(QueueStat queue, MyExtensionInfo ext)
+        {
+            return queue.Agents.Items.Any(a => a.Number == ext.Number);
+        }
+
+        /// <summary>
+        /// Logs the agent (the session's extension when none is named) in or out of the queue and
+        /// pushes the change to the sessions of the queue's agents.
+        /// </summary>
+        IExtensible SetQueueStatus(Session session, RequestSetQueueStatus request)
+        {
+            QueueStat queue = queues.FirstOrDefault(q => q.Id == request.QueueId);
+            QueueAgent agent = queue?.Agents.Items.FirstOrDefault(a => a.Id == (request.AgentId ?? session.Ext.Id));
+            if (agent == null)
+                return Ack(false, "No agent " + (request.AgentId ?? session.Ext.Id) + " in queue " + request.QueueId);
+            agent.QueueStatus = request.NewQueueStatus;
+            Queues change = new Queues { Action = ActionType.Updated };
+            change.Items.Add(new QueueStat { Action = ActionType.Updated, Id = queue.Id, Agents = new QueueAgents { Action = ActionType.Updated } });
+            change.Items[0].Agents.Items.Add(new QueueAgent { Action = ActionType.Updated, Id = agent.Id, QueueStatus = agent.QueueStatus });
+            foreach (Session s in sessions.Values.Where(x => IsAgent(queue, x.Ext)))
+                Push(s, change);
+            return Ack(true);
+        }
+
+        /// <summary>Marks abandoned queue calls dealt with, or hides them (not visible).</summary>
+        IExtensible SetQueueCalls(IEnumerable<int?> ids, QueueCallDealStatus? status, bool? visible)
+        {
+            foreach (QueueCallRecord call in queueCalls.Where(c => ids.Contains(c.Id)).ToList())
+            {
+                if (status != null)
+                    call.DealStatus = status;
+                if (visible == false)
+                    queueCalls.Remove(call);
+            }
+            return Ack(true);
+        }
+
+        /// <summary>The schedule's moderators and participants see it.</summary>
+        static bool Sees(MyExtensionInfo ext, RequestUpsertScheduledConference schedule)
+        {
+            return (schedule.Moderators + "," + schedule.InternalParticipants).Split(',').Select(n => n.Trim()).Contains(ext.Number);
+        }
+
+        static ConferenceState ToConference(RequestUpsertScheduledConference schedule, ActionType action)
+        {
+            return new ConferenceState
+            {
+                Action = action,
+                Id = schedule.Id,
+                ScheduleID = schedule.Id,
+                Name = schedule.Name,
+                Description = schedule.Description,
+                StartAt = schedule.StartAtUTC,
+                EndAt = schedule.EndAtUTC,
+                PinCode = schedule.ConferencePIN,
+                DisableUserInteractions = schedule.DisableUserInteractions,
+                IsScheduled = true,
+                IsActive = false,
+            };
+        }
+
+        /// <summary>
+        /// Stores (or deletes) a schedule; one without an id is new: it gets the next id, a PIN
+        /// when it has none and the user as moderator when it names none. Who sees it gets it,
+        /// who saw it and no longer does gets its removal.
+        /// </summary>
+        IExtensible Upsert(Session session, RequestUpsertScheduledConference upsert)
+        {
+            if (upsert.Id == null)
+            {
+                upsert.Id = schedules.Select(x => x.Id ?? 0).DefaultIfEmpty().Max() + 1;
+                if (string.IsNullOrEmpty(upsert.ConferencePIN))
+                    upsert.ConferencePIN = (100000 + upsert.Id).ToString();
+                if (string.IsNullOrEmpty(upsert.Moderators))
+                    upsert.Moderators = session.Ext.Number;
+            }
+            RequestUpsertScheduledConference old = schedules.FirstOrDefault(x => x.Id == upsert.Id);
+            schedules.Remove(old);
+            bool kept = upsert.DeleteSchedule != true;
+            if (kept)
+                schedules.Add(upsert);
+            foreach (Session s in sessions.Values)
+            {
+                Conferences change = new Conferences { Action = ActionType.Updated };
+                if (kept && Sees(s.Ext, upsert))
+                    change.Items.Add(ToConference(upsert, ActionType.FullUpdate));
+                else if (old != null && Sees(s.Ext, old))
+                    change.Items.Add(new ConferenceState { Action = ActionType.Deleted, Id = old.Id });
+                if (change.Items.Count > 0)
+                    Push(s, change);
+            }
+            return Ack(true);
+        }
+
+        static bool IsInvited(WebMeetingState meeting, MyExtensionInfo ext)
+        {
+            return new[] { meeting.Organizer }.Concat(meeting.Participants.Items).Any(p => p.ExtensionNumber == ext.Number || string.Equals(p.Email, ext.Email, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Creates (no id), changes (the members sent, participants by their action) or deletes a
+        /// web meeting; a new one gets the next id, a PIN and the user as organizer. Answered with
+        /// the meeting's new state, a deletion with an acknowledge.
+        /// </summary>
+        IExtensible UpsertWebMeeting(Session session, WebMeetingState change)
+        {
+            WebMeetingState meeting = webMeetings.FirstOrDefault(m => m.Id == change.Id);
+            if (change.Id != null && meeting == null)
+                return Ack(false, "No web meeting " + change.Id);
+            if (change.Action == ActionType.Deleted)
+            {
+                webMeetings.Remove(meeting);
+                return Ack(meeting != null, meeting == null ? "No web meeting" : null);
+            }
+            if (meeting == null)
+            {
+                int id = webMeetings.Select(m => m.Id ?? 0).DefaultIfEmpty().Max() + 1;
+                webMeetings.Add(meeting = new WebMeetingState
+                {
+                    Action = ActionType.FullUpdate,
+                    Id = id,
+                    Pin = (200000 + id).ToString(),
+                    Organizer = new WebMeetingParticipant { Action = ActionType.NoUpdates, Key = Guid.NewGuid().ToString("N"), Name = NameOf(session.Ext.Number), Email = session.Ext.Email, ExtensionNumber = session.Ext.Number, Moderator = true },
+                    Participants = new WebMeetingParticipants { Action = ActionType.FullUpdate },
+                });
+            }
+            Copy(change, meeting, "Participants", "Organizer");
+            foreach (WebMeetingParticipant p in change.Participants == null ? new List<WebMeetingParticipant>() : change.Participants.Items)
+            {
+                WebMeetingParticipant kept = meeting.Participants.Items.FirstOrDefault(x => string.Equals(x.Email, p.Email, StringComparison.OrdinalIgnoreCase));
+                if (p.Action == ActionType.Deleted)
+                    meeting.Participants.Items.Remove(kept);
+                else if (p.Action == ActionType.Inserted || p.Action == ActionType.Updated)
+                {
+                    if (kept == null)
+                        meeting.Participants.Items.Add(kept = new WebMeetingParticipant { Action = ActionType.NoUpdates, Key = Guid.NewGuid().ToString("N"), Email = p.Email });
+                    kept.Name = p.Name;
+                    kept.ExtensionNumber = p.ExtensionNumber;
+                }
+            }
+            return Serializer.DeepClone(meeting);
         }
 
         List<string> Folder(Session session, UsersFolder folder)
