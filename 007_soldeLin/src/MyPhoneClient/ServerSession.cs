@@ -36,9 +36,11 @@ namespace _soldeLin.MyPhoneClient
 
         /// <summary>
         /// The channel, logged in and connected; null (logged) when the profile has no server
-        /// address, the server refuses the login or does not answer.
+        /// address, the server refuses the login or does not answer. pushes hears the server's
+        /// pushes from before the login on: the server sends the user's queues and conferences
+        /// with the user's state.
         /// </summary>
-        public static async Task<IMyPhoneClientChannel> LoginAsync(AccountsData.ProfileInfoRow profile)
+        public static async Task<IMyPhoneClientChannel> LoginAsync(AccountsData.ProfileInfoRow profile, ServerEventHandler pushes = null)
         {
             var addresses = GetServerAddresses(profile);
             if (addresses.Count == 0)
@@ -48,6 +50,8 @@ namespace _soldeLin.MyPhoneClient
             }
 
             var channel = ClientChannelFactory.CreateExtendedChannel(addresses);
+            if (pushes != null)
+                channel.ServerEvent += pushes;
             var connected = new TaskCompletionSource<bool>();
             EventHandler onConnected = (sender, e) => connected.TrySetResult(true);
             channel.Connected += onConnected;

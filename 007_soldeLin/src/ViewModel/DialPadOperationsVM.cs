@@ -66,6 +66,8 @@ namespace _soldeLin.ViewModel
         private IMyPhoneClientChannel _sessionChannel;
         private string _profileId;
         private bool _loggingIn;
+        // pushes of the channel logging in, applied once its session starts
+        private readonly System.Collections.Generic.List<Tuple<object, IExtensible>> _earlyPushes = new System.Collections.Generic.List<Tuple<object, IExtensible>>();
         private bool _loadingData;
         private bool _isVideoEnabled;
         private string _audioDeviceError;
@@ -326,7 +328,8 @@ namespace _soldeLin.ViewModel
             _loggingIn = true;
             try
             {
-                var channel = await ServerSession.LoginAsync(profile);
+                _earlyPushes.Clear();
+                var channel = await ServerSession.LoginAsync(profile, Channel_ServerEvent);
                 if (channel == null)
                 {
                     PluginLoader.callHandler.FireMyPhoneStatus(MyPhonePlugins.MyPhoneStatus.NoConnection);
@@ -353,7 +356,6 @@ namespace _soldeLin.ViewModel
             else
                 EndSession();
 
-            channel.ServerEvent += Channel_ServerEvent;
             channel.Disconnected += Channel_Disconnected;
             _sessionChannel = channel;
             App.Channel = channel;
@@ -365,6 +367,9 @@ namespace _soldeLin.ViewModel
             OnPropertyChanged("SystemParameters");
             DataChangedManager.UpdateAll();
             PluginLoader.callHandler.FireMyPhoneStatus(MyPhonePlugins.MyPhoneStatus.Connected);
+            foreach (var early in _earlyPushes.Where(x => x.Item1 == channel).ToList())
+                ApplyServerEvent(early.Item1, early.Item2);
+            _earlyPushes.Clear();
         }
 
         /// <summary>
@@ -402,9 +407,14 @@ namespace _soldeLin.ViewModel
 
         private void ApplyServerEvent(object sender, IExtensible message)
         {
-            // a push of a channel already left behind
+            // a push of the channel logging in waits for its session; one of a channel already
+            // left behind is dropped
             if (sender != _sessionChannel)
+            {
+                if (_loggingIn)
+                    _earlyPushes.Add(Tuple.Create(sender, message));
                 return;
+            }
 
             var profileInfo = CurrentUserProfileInfo;
             try
