@@ -29,11 +29,11 @@ namespace _soldeLin
     /// </summary>
     public partial class App : Application
     {
-        private static Services.Services _services;
+        private static readonly Services.Services _services = new Services.Services(null);
         private static bool _resumedFromSuspend;
 
         /// <summary>
-        /// The contact, phone book and chat services; null until a channel is set.
+        /// The contact, phone book and chat services; they talk over the channel once one is set.
         /// </summary>
         public static Services.Services GetServices()
         {
@@ -45,10 +45,7 @@ namespace _soldeLin
         /// </summary>
         static partial void ChannelChanged(IMyPhoneClientChannel channel)
         {
-            if (_services == null)
-                _services = new Services.Services(channel);
-            else
-                _services.SetChannel(channel);
+            _services.SetChannel(channel);
         }
 
         public static MainWindow GetMainWindow()

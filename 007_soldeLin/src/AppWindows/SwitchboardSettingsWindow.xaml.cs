@@ -1,5 +1,8 @@
+using _soldeLin.ViewModel;
 using _soldeLin.ViewModel.Switchboard;
 using _soldeLin.Views.Switchboard;
+using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 
@@ -34,6 +37,19 @@ namespace _soldeLin.AppWindows
 
         public SwitchboardVM SwitchboardVM { get; private set; }
         public GroupsVisibilityDialogVM GroupsDialogVM { get; private set; }
+
+        /// <summary>
+        /// The modes offered: the wallboard and queue manager modes need a professional licence.
+        /// </summary>
+        public SwitchboardMode[] SwitchboardModes
+        {
+            get
+            {
+                bool professional = DialPadOperationsVM.Instance.CurrentUserProfileInfo.IsProfessionalLicense;
+                return ((SwitchboardMode[])Enum.GetValues(typeof(SwitchboardMode)))
+                    .Where(m => professional || (m != SwitchboardMode.WallboardMode && m != SwitchboardMode.QueueManagerMode)).ToArray();
+            }
+        }
 
 
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

@@ -55,6 +55,7 @@ namespace _soldeLin.MyPhoneClient
             var connected = new TaskCompletionSource<bool>();
             EventHandler onConnected = (sender, e) => connected.TrySetResult(true);
             channel.Connected += onConnected;
+            bool loggedIn = false;
             try
             {
                 string user = profile.User;
@@ -72,6 +73,7 @@ namespace _soldeLin.MyPhoneClient
                     channel.Dispose();
                     return null;
                 }
+                loggedIn = true;
                 return channel;
             }
             catch (Exception ex)
@@ -84,6 +86,8 @@ namespace _soldeLin.MyPhoneClient
             finally
             {
                 channel.Connected -= onConnected;
+                if (!loggedIn && pushes != null)
+                    channel.ServerEvent -= pushes;
             }
         }
 

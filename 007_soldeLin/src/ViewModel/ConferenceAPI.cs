@@ -756,7 +756,7 @@ namespace _soldeLin.ViewModel
                     return;
                 }
 
-                Process.Start(new ProcessStartInfo(new Uri($"https://{WebMeetingUrl}/join/{key}").AbsoluteUri));
+                Process.Start(new ProcessStartInfo(new Uri($"https://{new Uri(WebMeetingUrl).Host}/join/{key}").AbsoluteUri));
             }
             catch (Exception ex)
             {

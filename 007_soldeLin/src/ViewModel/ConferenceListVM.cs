@@ -428,6 +428,7 @@ namespace _soldeLin.ViewModel
             {
                 ProcessPrivateConference(channel.MyInfo);
             }
+            UpdateWebMeetings();
         }
 
         /// <summary>

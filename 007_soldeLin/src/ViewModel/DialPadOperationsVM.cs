@@ -327,10 +327,11 @@ namespace _soldeLin.ViewModel
                 return;
 
             _loggingIn = true;
+            IMyPhoneClientChannel channel = null;
             try
             {
                 _earlyPushes.Clear();
-                var channel = await ServerSession.LoginAsync(profile, Channel_ServerEvent);
+                channel = await ServerSession.LoginAsync(profile, Channel_ServerEvent);
                 if (channel == null)
                 {
                     PluginLoader.callHandler.FireMyPhoneStatus(MyPhonePlugins.MyPhoneStatus.NoConnection);
@@ -343,6 +344,11 @@ namespace _soldeLin.ViewModel
             {
                 Log.Error("Error occurred when logging in to the phone server");
                 Log.Exception(ex);
+                if (channel != null && channel != _sessionChannel)
+                {
+                    channel.ServerEvent -= Channel_ServerEvent;
+                    channel.Dispose();
+                }
             }
             finally
             {

@@ -106,7 +106,7 @@ namespace _soldeLin.ViewModel.Switchboard
 	    private SwitchboardMode _switchboardMode;
 	    private ViewMode _presenceViewMode;
 	    private Orientation _presenceLayoutOrientation;
-	    private HiddenGroupsStorage _hiddenGroupsStorage;
+	    private HiddenGroupsStorage _hiddenGroupsStorage = new HiddenGroupsStorage(null);
         private bool _showUnregisteredExtensions;
         private bool _isLoading;
         private ActiveCallsFilterOptions _activeCallsFilter = new ActiveCallsFilterOptions(0);
@@ -236,7 +236,6 @@ namespace _soldeLin.ViewModel.Switchboard
             _profile.PresenceLayoutOrientation = PresenceLayoutOrientation.ToString();
             _profile.SwitchboardMode = SwitchboardMode.ToString();
             _profile.ActiveCallsFilter = ActiveCallsFilterOptions.Filter;
-            // Save assumes Load has created the storage; without it this line throws.
             _profile.HiddenGroups = _hiddenGroupsStorage.BuildHiddenGroupString();
 
             _profile.AcceptChanges();
