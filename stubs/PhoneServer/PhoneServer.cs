@@ -64,7 +64,8 @@ namespace PhoneServer
         readonly Dictionary<string, ResponseGreetings> greetings = new Dictionary<string, ResponseGreetings>();
         readonly List<RequestUpsertScheduledConference> schedules = new List<RequestUpsertScheduledConference>();
         readonly List<Conversation> conversations = new List<Conversation>();
-        int lastConversationId, lastMessageId;
+        // lastConferenceId numbers scheduled conferences and web meetings alike: 007 lists both by id
+        int lastConversationId, lastMessageId, lastConferenceId;
         readonly List<CallHistoryRecord> calls = new List<CallHistoryRecord>();
         readonly List<QueueStat> queues = new List<QueueStat>();
         readonly List<QueueCallRecord> queueCalls = new List<QueueCallRecord>();
@@ -103,6 +104,7 @@ namespace PhoneServer
                     MyGroups = new GroupIds { Action = ActionType.FullUpdate },
                     VoiceMailBox = new VoiceMails { Action = ActionType.FullUpdate },
                     WebMeetingMD5Password = Md5((string)e.Attribute("password")),
+                    SharedBlfs = e.Element("PhoneDevice")?.ToString(SaveOptions.DisableFormatting),
                 };
                 foreach (XElement p in profiles)
                     ext.MyProfiles.Items.Add(new ForwardingProfile { Action = ActionType.FullUpdate, Id = (int)p.Attribute("id"), Name = (string)p.Attribute("name") });
@@ -120,6 +122,7 @@ namespace PhoneServer
                     LastName = (string)c.Attribute("lastName"),
                     Number = (string)c.Attribute("number"),
                     Company = (string)c.Attribute("company"),
+                    AddressNumberOrData5 = (string)c.Attribute("email"),
                     ContactType = ContactType.CompanyPhonebook,
                 });
             // the history oldest first, so that a record's id grows with its start
@@ -158,7 +161,7 @@ namespace PhoneServer
                     CallerId = from,
                     CallerName = NameOf(from),
                     ReceivedAt = (System.DateTime)v.Attribute("received"),
-                    Duration = (int)v.Attribute("seconds"),
+                    Duration = (int)v.Attribute("seconds") * 1000,
                     IsNew = (bool?)v.Attribute("new") ?? false,
                 });
             }
@@ -190,7 +193,7 @@ namespace PhoneServer
             foreach (XElement c in pbx.Elements("conference"))
                 schedules.Add(new RequestUpsertScheduledConference
                 {
-                    Id = schedules.Count + 1,
+                    Id = ++lastConferenceId,
                     Name = (string)c.Attribute("name"),
                     StartAtUTC = (string)c.Attribute("start"),
                     EndAtUTC = (string)c.Attribute("end"),
@@ -392,8 +395,14 @@ namespace PhoneServer
                         };
                     case RequestGetExtensions get:
                         ResponseGetExtensions list = new ResponseGetExtensions { Action = ActionType.FullUpdate };
-                        if (get.Type == null || get.Type == DnType.Extension)
-                            list.Items.AddRange(extensions.Select(ToExtensionInfo));
+                        list.Items.AddRange(extensions.Select(ToExtensionInfo).Concat(pbx.Elements("dn").Select(d => new ExtensionInfo
+                        {
+                            Action = ActionType.FullUpdate,
+                            Id = (int)d.Attribute("id"),
+                            Type = (DnType)Enum.Parse(typeof(DnType), (string)d.Attribute("type")),
+                            Number = (string)d.Attribute("number"),
+                            FirstName = (string)d.Attribute("name"),
+                        })).Where(x => get.Type == null || x.Type == get.Type));
                         return list;
                     case RequestGetSystemParameters _:
                         return new ResponseSystemParameters
@@ -402,6 +411,9 @@ namespace PhoneServer
                             IntercomDialCode = (string)pbx.Attribute("intercomDialCode"),
                             ChatIsEnabled = true,
                             WebMeetingURI = webMeetingUri,
+                            DialCodeProfile = (string)pbx.Attribute("dialCodeProfile"),
+                            LoggedInQueue = (string)pbx.Attribute("loggedInQueue"),
+                            LoggedOutQueue = (string)pbx.Attribute("loggedOutQueue"),
                         };
                     case RequestChangeStatus change:
                         return ChangeStatus(session, change);
@@ -430,7 +442,7 @@ namespace PhoneServer
                         return Ack(true);
                     case RequestCreateConferenceScheduleTemplate _:
                         // a new conference: the next id, a PIN made from it, the user as moderator
-                        int id = schedules.Select(x => x.Id ?? 0).DefaultIfEmpty().Max() + 1;
+                        int id = ++lastConferenceId;
                         return new RequestUpsertScheduledConference
                         {
                             Id = id,
@@ -486,6 +498,10 @@ namespace PhoneServer
                         return SetQueueStatus(session, queueStatus);
                     case RequestUpdateFwdProfile fwd:
                         return UpdateProfiles(session.Ext, fwd.Update);
+                    case RequestSetSharedBlfs blfs:
+                        session.Ext.SharedBlfs = blfs.SharedBlfs;
+                        PushTo(session.Ext, new MyExtensionInfo { Action = ActionType.Updated, Id = session.Ext.Id, SharedBlfs = blfs.SharedBlfs });
+                        return Ack(true);
                     case WebMeetingState meeting:
                         return UpsertWebMeeting(session, meeting);
                     case RequestGetWebMeetings _:
@@ -727,7 +743,7 @@ namespace PhoneServer
         {
             if (upsert.Id == null)
             {
-                upsert.Id = schedules.Select(x => x.Id ?? 0).DefaultIfEmpty().Max() + 1;
+                upsert.Id = ++lastConferenceId;
                 if (string.IsNullOrEmpty(upsert.ConferencePIN))
                     upsert.ConferencePIN = (100000 + upsert.Id).ToString();
                 if (string.IsNullOrEmpty(upsert.Moderators))
@@ -773,7 +789,7 @@ namespace PhoneServer
             }
             if (meeting == null)
             {
-                int id = webMeetings.Select(m => m.Id ?? 0).DefaultIfEmpty().Max() + 1;
+                int id = ++lastConferenceId;
                 webMeetings.Add(meeting = new WebMeetingState
                 {
                     Action = ActionType.FullUpdate,
@@ -900,7 +916,7 @@ namespace PhoneServer
         /// </summary>
         Groups LocalGroups(MyExtensionInfo viewer, ActionType action, MyExtensionInfo only)
         {
-            Groups result = new Groups { Action = action, FromLocalPbx = true };
+            Groups result = new Groups { Action = action, FromLocalPbx = true, IsConnected = true, IsAllowed = true };
             foreach (GroupData g in groups.Where(x => x.Members.Contains(viewer.Number) && (only == null || x.Members.Contains(only.Number))))
             {
                 Group group = new Group { Action = action, Id = g.Id, Name = g.Name, Members = new GroupMembers { Action = action } };
@@ -921,6 +937,7 @@ namespace PhoneServer
                         ChatStatus = ext.ChatStatus,
                         IsRegistered = sessions.Values.Any(s => s.Ext == ext),
                         CurrentProfile = profile?.Name,
+                        CurrentProfileInternalName = profile?.Name,
                         CurrentStatus = profile?.CustomMessage,
                     });
                 }

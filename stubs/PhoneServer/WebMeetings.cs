@@ -4,7 +4,7 @@
 // user in "login" (the extension's e-mail) and "password" (its web-meeting MD5 password). The
 // reply is the XML <reply> that 007's WebMeetingOperations reads, <error> when the operation
 // fails. Meetings (parameters, participants and their keys, documents) are kept in memory; no
-// invitation e-mail is sent.
+// invitation e-mail is sent, an invitation is answered as done.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -124,10 +124,11 @@ namespace PhoneServer
             }
             XElement request = method == "createkey" ? XElement.Parse(Value(form, "request")) : null;
             string masterKey = request != null ? (string)request.Element("parameters").Element("masterkey") : Value(form, "masterkey");
-            Meeting meeting = meetings.FirstOrDefault(m => m.MasterKey == masterKey && m.Owner == login);
+            string[] keys = (Value(form, "key") ?? "").Split('|');
+            // an invitation of new participants names only their keys
+            Meeting meeting = meetings.FirstOrDefault(m => m.Owner == login && (m.MasterKey == masterKey || masterKey == null && m.Participants.Any(p => keys.Contains(p[2]))));
             if (meeting == null)
                 return new XElement("reply", new XElement("error", "No meeting " + masterKey));
-            string[] keys = (Value(form, "key") ?? "").Split('|');
             switch (method)
             {
                 case "getparameters":
@@ -159,6 +160,10 @@ namespace PhoneServer
                 case "removefile":
                     meeting.Documents.RemoveAll(d => d[0] == Value(form, "hashname"));
                     return Reply();
+                case "sendmeetinginvite":
+                    // no e-mail is sent: each invitee (of the keys, else all but the organizer) is reported invited
+                    return Reply(meeting.Participants.Where(p => masterKey != null ? p[2] != meeting.MasterKey : keys.Contains(p[2]))
+                        .Select(p => new XElement("invite", new XElement("email", p[0]), new XElement("key", p[2]), new XElement("result", 1))));
             }
             return new XElement("reply", new XElement("error", "The stand-in does not serve " + method));
         }
