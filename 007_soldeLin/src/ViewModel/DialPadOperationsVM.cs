@@ -366,8 +366,8 @@ namespace _soldeLin.ViewModel
             channel.Disconnected += Channel_Disconnected;
             _sessionChannel = channel;
             App.Channel = channel;
-            // The phone book's controller reads the services the first channel makes: it is
-            // registered then, once, and takes the phone book pushes from that session on.
+            // The phone book's controller is registered at the first login, once, and takes the
+            // phone book pushes from that session on.
             if (!_phoneBookRegistered)
             {
                 DataChangedManager.RegisterDataController(ContactsDataChanged.Instance);
