@@ -51,8 +51,8 @@ namespace soldeLin.Tests
             row.ProfileName = "Office";
             row.User = user;
             row.AuthPasswordDecrypted = password;
-            row.PBXAddr = "127.0.0.1";
-            row.MyPhonePort = _port;
+            // as provisioning sets it: the URL of the server's web service
+            row.MyPhoneLocalSSLAddr = "http://127.0.0.1:" + _port + "/MyPhone/MPWebService.asmx";
             return row;
         }
 

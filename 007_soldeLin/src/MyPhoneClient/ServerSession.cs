@@ -20,12 +20,19 @@ namespace _soldeLin.MyPhoneClient
         public static TimeSpan ConnectTimeout = TimeSpan.FromSeconds(30);
 
         /// <summary>
-        /// The web service on the local server address, then on the remote one, both on the
-        /// profile's server port.
+        /// The profile's own web service URLs (local, then public) where set, then the web
+        /// service on the local server address and on the remote one, both on the profile's
+        /// server port.
         /// </summary>
         public static List<Uri> GetServerAddresses(AccountsData.ProfileInfoRow profile)
         {
             var addresses = new List<Uri>();
+            foreach (var url in new[] { profile.MyPhoneLocalSSLAddr, profile.MyPhonePublicSSLAddr })
+            {
+                Uri uri;
+                if (Uri.TryCreate(url, UriKind.Absolute, out uri))
+                    addresses.Add(uri);
+            }
             foreach (var host in new[] { profile.PBXAddr, profile.PBXRemoteAddr })
             {
                 if (!string.IsNullOrEmpty(host))

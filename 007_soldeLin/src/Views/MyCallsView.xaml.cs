@@ -54,18 +54,15 @@ namespace _soldeLin.Views
 		{
 			if (grdMyCals.SelectedItem != null)
 			{
+				var connection = (MyPhoneLocalConnection)grdMyCals.SelectedItem;
 				InputBoxWindow inputWindow = new InputBoxWindow(Window.GetWindow(this));
 				inputWindow.WindowTitle = this.TryFindResource("InputNumber").ToString();
 				inputWindow.InputLabel = this.TryFindResource("Destination").ToString();
 
-				// ShowDialog returns true only when the dialog closed with a true DialogResult;
-				// false or null (closed by other means) means the user cancelled.
-				bool result = inputWindow.ShowDialog().Value;
-
-				// The selection is checked again because the grid's calls can change while the
-				// modal dialog is open, and the cast below needs a selected item.
-				if (result && grdMyCals.SelectedItem != null)
-					Biz.Instance.OnMyCallAction(new MyCallActionEventArgs((MyPhoneLocalConnection)grdMyCals.SelectedItem, MyCallActionType.Transfer, inputWindow.Destination));
+				// Non-modal: the call selected when the box opened is transferred once the user
+				// presses OK; any other close cancels.
+				inputWindow.ShowFakeDialog(() =>
+					Biz.Instance.OnMyCallAction(new MyCallActionEventArgs(connection, MyCallActionType.Transfer, inputWindow.Destination)));
 			}
 		}
 
@@ -79,14 +76,13 @@ namespace _soldeLin.Views
 		{
 			if (grdMyCals.SelectedItem != null)
 			{
+				var connection = (MyPhoneLocalConnection)grdMyCals.SelectedItem;
 				InputBoxWindow inputWindow = new InputBoxWindow(Window.GetWindow(this));
 				inputWindow.WindowTitle = this.TryFindResource("InputNumber").ToString();
 				inputWindow.InputLabel = this.TryFindResource("Destination").ToString();
 
-				bool result = inputWindow.ShowDialog().Value;
-
-				if (result && grdMyCals.SelectedItem != null)
-					Biz.Instance.OnMyCallAction(new MyCallActionEventArgs((MyPhoneLocalConnection)grdMyCals.SelectedItem, MyCallActionType.Divert, inputWindow.Destination));
+				inputWindow.ShowFakeDialog(() =>
+					Biz.Instance.OnMyCallAction(new MyCallActionEventArgs(connection, MyCallActionType.Divert, inputWindow.Destination)));
 			}
 		}
 

@@ -33,8 +33,8 @@ namespace _soldeLin.Views.BusyLamp
             LayoutRoot.DataContext = this;
         }
         /// <summary>
-        /// Static, so every twin view shares one settings window and a click only retargets it to a
-        /// new lamp.
+        /// Static, so every twin view shares one open settings window and a click only retargets it
+        /// to a new lamp.
         /// </summary>
         static BlfSettingsWindow _blfSettingsWindow;
         private void showBlfSettingsWndow(IBusyLampField lamp)
@@ -47,9 +47,12 @@ namespace _soldeLin.Views.BusyLamp
             var one = DialPadOperationsVM.Instance.CurrentUserProfileInfo.Extensions.AllLocalExtensions.Where(x => x.Type == MyPhone.Notifications.DnType.Queue);
             if (!one.Any()) return;
             if (_blfSettingsWindow==null)
+            {
                 _blfSettingsWindow = new BlfSettingsWindow();
-            // The window is shown before its view model is set, so an existing window is reused,
-            // not recreated.
+                _blfSettingsWindow.Closed += (sender, e) => _blfSettingsWindow = null;
+            }
+            // The window is shown before its view model is set, so an open window is reused, not
+            // recreated; a closed one is not shown again.
             if (!_blfSettingsWindow.IsVisible)
                 _blfSettingsWindow.Show();
             // A configured lamp is edited in place; an empty slot passes only its position so that
