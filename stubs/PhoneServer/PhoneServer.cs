@@ -2,11 +2,12 @@
 // 006_MyPhoneClientChannelNet over HTTP on 127.0.0.1. POST carries one request and its reply,
 // a GET with the session header stays open and carries the pushes, each framed as a 4-byte
 // big-endian length and a GenericMessage (length 0 is a keepalive). State (extensions with
-// their profiles, groups, phone-book contacts, call history, voice mail, queues, scheduled
-// conferences) starts from PhoneServer.data.xml and changes with what the clients send; chat
-// conversations, web meetings and their messages are kept as they are sent. Requests that
-// order a phone (make, drop, transfer, divert, pick up, barge in, record, play on the phone)
-// are only acknowledged. POSTs under /webmeeting go to the web-meeting server (WebMeetings.cs).
+// their profiles and registered phones, groups, phone-book contacts, call history, voice mail,
+// queues, scheduled conferences, web-meeting settings) starts from PhoneServer.data.xml and
+// changes with what the clients send; chat conversations, web meetings and their messages are
+// kept as they are sent. Requests that order a phone (make, drop, transfer, divert, pick up,
+// barge in, record, play on the phone) are only acknowledged. POSTs under /webmeeting go to the
+// web-meeting server (WebMeetings.cs).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -20,6 +21,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using MyPhone.Notifications;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using ProtoBuf;
 
 namespace PhoneServer
@@ -98,7 +101,6 @@ namespace PhoneServer
                     Email = (string)e.Attribute("email"),
                     CurrentProfile = (int)e.Attribute("profile"),
                     DND = false,
-                    QueueStatus = false,
                     ChatStatus = ChatStatusType.Online,
                     MyProfiles = new ForwardingProfiles { Action = ActionType.FullUpdate },
                     MyGroups = new GroupIds { Action = ActionType.FullUpdate },
@@ -179,6 +181,8 @@ namespace PhoneServer
                     });
                 queues.Add(queue);
             }
+            foreach (MyExtensionInfo ext in extensions)
+                ext.QueueStatus = LoggedIn(ext);
             foreach (XElement c in pbx.Elements("queueCall"))
                 queueCalls.Add(new QueueCallRecord
                 {
@@ -207,6 +211,51 @@ namespace PhoneServer
         {
             using (MD5 md5 = MD5.Create())
                 return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+        }
+
+        /// <summary>
+        /// The web-meeting settings of the data file as the JSON 007 reads (bitrates, formats, media
+        /// servers); null when it has none.
+        /// </summary>
+        string WebMeetingParameters()
+        {
+            XElement settings = pbx.Element("webMeeting");
+            if (settings == null)
+                return null;
+            return new JObject(
+                new JProperty("bitrate", new JArray(Bitrates())),
+                new JProperty("bitrate_default", (int)settings.Attribute("bitrateDefault")),
+                new JProperty("bitrate_data_default", (int)settings.Attribute("bitrateDataDefault")),
+                new JProperty("video_format", new JArray(((string)settings.Attribute("videoFormats")).Split(' '))),
+                new JProperty("video_format_default", (string)settings.Attribute("videoFormatDefault")),
+                new JProperty("mcus", new JArray(settings.Elements("mcu").Select(m => new JObject(
+                    m.Attributes().Select(a => new JProperty(a.Name.LocalName, a.Name == "default" ? (JToken)(bool)a : (string)a)))))))
+                .ToString(Formatting.None);
+        }
+
+        /// <summary>The video bitrates (kbit/s) a web meeting may take.</summary>
+        IEnumerable<int> Bitrates()
+        {
+            return ((string)pbx.Element("webMeeting")?.Attribute("bitrates") ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse);
+        }
+
+        /// <summary>
+        /// The phones registered on the extension (its registrations in the data file), each
+        /// lasting its seconds from now, as a phone registers again before its time runs out.
+        /// </summary>
+        Registrations Devices(MyExtensionInfo ext)
+        {
+            Registrations devices = new Registrations { Action = ActionType.FullUpdate };
+            foreach (XElement r in pbx.Elements("extension").First(e => (string)e.Attribute("number") == ext.Number).Elements("registration"))
+                devices.Items.Add(new Registration
+                {
+                    Action = ActionType.FullUpdate,
+                    Id = (int)r.Attribute("id"),
+                    Contact = (string)r.Attribute("contact"),
+                    UserAgent = (string)r.Attribute("userAgent"),
+                    ExpiresAt = System.DateTime.UtcNow.AddSeconds((int)r.Attribute("expires")),
+                });
+            return devices;
         }
 
         /// <summary>The name of an extension or phone-book contact of that number; empty when none.</summary>
@@ -373,9 +422,14 @@ namespace PhoneServer
                     case Logout _:
                         sessions.TryRemove(session.Id, out _);
                         session.Pushes.CompleteAdding();
+                        // its last session ended: the extension is no longer registered
+                        if (!sessions.Values.Any(s => s.Ext == session.Ext))
+                            PushMember(session.Ext);
                         return Ack(true);
                     case RequestMyInfo _:
-                        Push(session, Serializer.DeepClone(session.Ext));
+                        MyExtensionInfo info = Serializer.DeepClone(session.Ext);
+                        info.ActiveDevices = Devices(session.Ext);
+                        Push(session, info);
                         Push(session, LocalGroups(session.Ext, ActionType.FullUpdate, null));
                         Queues mine = new Queues { Action = ActionType.FullUpdate };
                         mine.Items.AddRange(queues.Where(q => IsAgent(q, session.Ext)).Select(Serializer.DeepClone));
@@ -402,6 +456,9 @@ namespace PhoneServer
                             Type = (DnType)Enum.Parse(typeof(DnType), (string)d.Attribute("type")),
                             Number = (string)d.Attribute("number"),
                             FirstName = (string)d.Attribute("name"),
+                        })).Concat(queues.Select(q => new ExtensionInfo
+                        {
+                            Action = ActionType.FullUpdate, Id = q.Id, Type = DnType.Queue, Number = q.Number, FirstName = q.Name,
                         })).Where(x => get.Type == null || x.Type == get.Type));
                         return list;
                     case RequestGetSystemParameters _:
@@ -411,6 +468,8 @@ namespace PhoneServer
                             IntercomDialCode = (string)pbx.Attribute("intercomDialCode"),
                             ChatIsEnabled = true,
                             WebMeetingURI = webMeetingUri,
+                            WebMeetingParameters = WebMeetingParameters(),
+                            WebMeetingBestMCU = (string)pbx.Element("webMeeting")?.Attribute("bestMcu"),
                             DialCodeProfile = (string)pbx.Attribute("dialCodeProfile"),
                             LoggedInQueue = (string)pbx.Attribute("loggedInQueue"),
                             LoggedOutQueue = (string)pbx.Attribute("loggedOutQueue"),
@@ -654,7 +713,8 @@ namespace PhoneServer
         }
 
         /// <summary>
-        /// Stores the profiles' changes and pushes the changed profiles to the extension's sessions.
+        /// Stores the profiles' changes and pushes the changed profiles to the extension's sessions,
+        /// a change of the current one (its name, its message) to its colleagues too.
         /// </summary>
         IExtensible UpdateProfiles(MyExtensionInfo ext, ForwardingProfiles update)
         {
@@ -670,6 +730,8 @@ namespace PhoneServer
                 upd.MyProfiles.Items.Add(sent);
             }
             PushTo(ext, upd);
+            if (update.Items.Any(p => p.Id == ext.CurrentProfile))
+                PushMember(ext);
             return Ack(true);
         }
 
@@ -678,9 +740,16 @@ namespace PhoneServer
             return queue.Agents.Items.Any(a => a.Number == ext.Number);
         }
 
+        /// <summary>An agent logged in to one of its queues.</summary>
+        bool LoggedIn(MyExtensionInfo ext)
+        {
+            return queues.Any(q => q.Agents.Items.Any(a => a.Number == ext.Number && a.QueueStatus == true));
+        }
+
         /// <summary>
-        /// Logs the agent (the session's extension when none is named) in or out of the queue and
-        /// pushes the change to the sessions of the queue's agents.
+        /// Logs the agent (the session's extension when none is named) in or out of the queue; its
+        /// extension's queue status follows (logged in to one of its queues), pushed as a status
+        /// change.
         /// </summary>
         IExtensible SetQueueStatus(Session session, RequestSetQueueStatus request)
         {
@@ -688,13 +757,29 @@ namespace PhoneServer
             QueueAgent agent = queue?.Agents.Items.FirstOrDefault(a => a.Id == (request.AgentId ?? session.Ext.Id));
             if (agent == null)
                 return Ack(false, "No agent " + (request.AgentId ?? session.Ext.Id) + " in queue " + request.QueueId);
-            agent.QueueStatus = request.NewQueueStatus;
+            LogAgent(queue, agent, request.NewQueueStatus);
+            MyExtensionInfo ext = extensions.First(x => x.Number == agent.Number);
+            if (ext.QueueStatus != LoggedIn(ext))
+            {
+                ext.QueueStatus = LoggedIn(ext);
+                PushTo(ext, new MyExtensionInfo { Action = ActionType.Updated, Id = ext.Id, QueueStatus = ext.QueueStatus });
+                PushMember(ext);
+            }
+            return Ack(true);
+        }
+
+        /// <summary>
+        /// Logs the agent in or out of the queue and pushes the change to the sessions of the
+        /// queue's agents.
+        /// </summary>
+        void LogAgent(QueueStat queue, QueueAgent agent, bool? status)
+        {
+            agent.QueueStatus = status;
             Queues change = new Queues { Action = ActionType.Updated };
             change.Items.Add(new QueueStat { Action = ActionType.Updated, Id = queue.Id, Agents = new QueueAgents { Action = ActionType.Updated } });
             change.Items[0].Agents.Items.Add(new QueueAgent { Action = ActionType.Updated, Id = agent.Id, QueueStatus = agent.QueueStatus });
             foreach (Session s in sessions.Values.Where(x => IsAgent(queue, x.Ext)))
                 Push(s, change);
-            return Ack(true);
         }
 
         /// <summary>Marks abandoned queue calls dealt with, or hides them (not visible).</summary>
@@ -800,6 +885,9 @@ namespace PhoneServer
                 });
             }
             Copy(change, meeting, "Participants", "Organizer");
+            // the video bitrate is one the settings offer: their default when none or another is sent
+            if (pbx.Element("webMeeting") != null && !Bitrates().Contains(meeting.BitrateVideo ?? 0))
+                meeting.BitrateVideo = (int)pbx.Element("webMeeting").Attribute("bitrateDefault");
             foreach (WebMeetingParticipant p in change.Participants == null ? new List<WebMeetingParticipant>() : change.Participants.Items)
             {
                 WebMeetingParticipant kept = meeting.Participants.Items.FirstOrDefault(x => string.Equals(x.Email, p.Email, StringComparison.OrdinalIgnoreCase));
@@ -834,7 +922,11 @@ namespace PhoneServer
             if (ext == null || !passwords.TryGetValue(ext.Number, out password) || password != login.Password)
                 return new LoginInfo { IsAuthenticated = false, ValidationMessage = "Wrong user name or password" };
             Session session = new Session { Id = Guid.NewGuid().ToString("N"), Ext = ext };
+            bool registered = sessions.Values.Any(s => s.Ext == ext);
             sessions[session.Id] = session;
+            // its first session registers the extension (the session itself gets it with its groups)
+            if (!registered)
+                PushMember(ext, session);
             return new LoginInfo
             {
                 IsAuthenticated = true,
@@ -874,7 +966,12 @@ namespace PhoneServer
             if (change.DND != null)
                 ext.DND = upd.DND = change.DND;
             if (change.QueueStatus != null)
+            {
                 ext.QueueStatus = upd.QueueStatus = change.QueueStatus;
+                // the agent logs in to or out of each of its queues
+                foreach (QueueStat queue in queues.Where(q => IsAgent(q, ext)))
+                    LogAgent(queue, queue.Agents.Items.First(a => a.Number == ext.Number), change.QueueStatus);
+            }
             if (change.ChatStatus != null)
                 ext.ChatStatus = upd.ChatStatus = change.ChatStatus;
             if (change.FirstName != null)
@@ -903,11 +1000,23 @@ namespace PhoneServer
                     Push(s, upd);
                 if (renamed != null)
                     Push(s, renamed);
+            }
+            PushMember(ext);
+            return Ack(true);
+        }
+
+        /// <summary>
+        /// Pushes the member as it stands (profile, status, registered: while it has a session) to
+        /// the sessions of the extensions sharing a group with it, skip aside.
+        /// </summary>
+        void PushMember(MyExtensionInfo ext, Session skip = null)
+        {
+            foreach (Session s in sessions.Values.Where(x => x != skip))
+            {
                 Groups member = LocalGroups(s.Ext, ActionType.Updated, ext);
                 if (member.Items.Count > 0)
                     Push(s, member);
             }
-            return Ack(true);
         }
 
         /// <summary>
@@ -936,7 +1045,8 @@ namespace PhoneServer
                         QueueStatus = ext.QueueStatus,
                         ChatStatus = ext.ChatStatus,
                         IsRegistered = sessions.Values.Any(s => s.Ext == ext),
-                        CurrentProfile = profile?.Name,
+                        // the name the user sees: the custom name where one is set
+                        CurrentProfile = string.IsNullOrEmpty(profile?.CustomName) ? profile?.Name : profile.CustomName,
                         CurrentProfileInternalName = profile?.Name,
                         CurrentStatus = profile?.CustomMessage,
                     });
@@ -990,8 +1100,9 @@ namespace PhoneServer
         }
 
         /// <summary>
-        /// Phone-book contacts (and extensions when asked) whose name, company or number holds
-        /// the input, from Offset, at most Count of them.
+        /// Phone-book contacts (and extensions when asked), with an e-mail when asked, whose name,
+        /// company, e-mail or number holds the input (SearchBy 1, 007's ContactsSearchType
+        /// PHONENUMBERS: a number), from Offset, at most Count of them.
         /// </summary>
         IExtensible Lookup(RequestLookupContact lookup)
         {
@@ -1006,9 +1117,12 @@ namespace PhoneServer
                     LastName = x.LastName,
                     ExtensionNumber = x.Number,
                     Number = x.MobileNumber,
+                    AddressNumberOrData5 = x.Email,
                     ContactType = ContactType.LocalUser,
                 }).Concat(contacts);
-            List<Contact> found = all.Where(c => new[] { c.FirstName + " " + c.LastName, c.Company, c.Number, c.ExtensionNumber }
+            Func<Contact, string[]> numbers = c => new[] { c.Number, c.ExtensionNumber, c.AddressNumberOrData0, c.AddressNumberOrData1, c.AddressNumberOrData2, c.AddressNumberOrData3, c.AddressNumberOrData4 };
+            List<Contact> found = all.Where(c => lookup.MustHaveEmail != true || !string.IsNullOrEmpty(c.AddressNumberOrData5))
+                .Where(c => (lookup.SearchBy == 1 ? numbers(c) : numbers(c).Concat(new[] { c.FirstName + " " + c.LastName, c.Company, c.AddressNumberOrData5 }))
                 .Any(f => f != null && f.IndexOf(input, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
             ResponseLookup result = new ResponseLookup { TotalCount = found.Count };
             result.Entries.AddRange(found.Skip(lookup.Offset ?? 0).Take(lookup.Count ?? found.Count));

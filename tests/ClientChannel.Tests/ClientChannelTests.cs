@@ -81,7 +81,7 @@ namespace ClientChannel.Tests
             Assert.Equal("Alice", channel.MyInfo.FirstName);
             Assert.Equal(1, channel.MyInfo.CurrentProfile);
             Assert.Equal(new[] { "Sales", "Support" }, channel.LocalGroups.Items.Select(g => g.Name).OrderBy(n => n));
-            Assert.Equal(new[] { "100", "101", "102", "103", "700" }, channel.AllExtensions.Select(x => x.Number));
+            Assert.Equal(new[] { "100", "101", "102", "103", "700", "800", "801" }, channel.AllExtensions.Select(x => x.Number));
             Assert.Equal("Bruno Keller", channel.LookupContactName("101", "?"));
             Assert.Equal("?", channel.LookupContactName("555", "?"));
         }
@@ -116,7 +116,7 @@ namespace ClientChannel.Tests
             Assert.Equal("at lunch", aliceInSales().CurrentStatus);
             Assert.Equal(3, bruno.LocalGroups.Items.Single(g => g.Name == "Sales").Members.Items.Count);
             WaitUntil(() => bruno.AllExtensions.Single(x => x.Number == "100").LastName == "Moss-Hill");
-            Assert.Equal(5, bruno.AllExtensions.Count);
+            Assert.Equal(7, bruno.AllExtensions.Count);
             Assert.Equal("Alice Moss-Hill", bruno.LookupContactName("100", "?"));
         }
 
