@@ -11,8 +11,7 @@ namespace CRMPluginUtils.Tests
     /// <summary>
     /// A CRM plug-in's notifier as a plug-in writes one: it hands its handler methods to the
     /// program's call handler and shows / stores what the base class decides. The base class reads
-    /// its settings (GeneralConfiguration, defaults when the INI file is absent) at every step, so
-    /// these run on Windows only.
+    /// its settings (GeneralConfiguration, defaults when the INI file is absent) at every step.
     /// </summary>
     public class CallNotifierTests
     {
@@ -52,15 +51,23 @@ namespace CRMPluginUtils.Tests
             /// <summary>
             /// Each status change is handled on the thread pool; the base class logs under its lock
             /// before it acts, so once the line is there the next change is handled after it.
+            /// The log is read sharing write: a plain read would refuse the notifier's append, and
+            /// the logger drops a line it can't write.
             /// </summary>
             public void WaitLog(string text)
             {
                 DateTime end = DateTime.Now.AddMilliseconds(Timeout);
-                while (!(File.Exists(LogPath) && File.ReadAllText(LogPath).Contains(text)))
+                while (!(File.Exists(LogPath) && ReadLog().Contains(text)))
                 {
                     Assert.True(DateTime.Now < end, "not logged: " + text);
                     Thread.Sleep(20);
                 }
+            }
+
+            string ReadLog()
+            {
+                using (StreamReader reader = new StreamReader(new FileStream(LogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    return reader.ReadToEnd();
             }
 
             public void Dispose() { File.Delete(LogPath); }
@@ -73,7 +80,7 @@ namespace CRMPluginUtils.Tests
             return item;
         }
 
-        [WindowsFact]
+        [Fact]
         public void InboundCall_RingConnectEnd_ShowsContactOnRing_AndStoresTheAnsweredCall()
         {
             FakeCallHandler handler = new FakeCallHandler { Number = "101" };
@@ -96,7 +103,7 @@ namespace CRMPluginUtils.Tests
             }
         }
 
-        [WindowsFact]
+        [Fact]
         public void MakeCall_DialsDigits_AndTheCallRingingOurExtension_IsStoredAsOutbound()
         {
             FakeCallHandler handler = new FakeCallHandler { Number = "101" };

@@ -6,7 +6,7 @@ namespace CRMPluginUtils.Tests
 {
     public class SettingsTests
     {
-        [WindowsFact]
+        [Fact]
         public void PluginSettings_WrittenPlainAndEncrypted_AreReadBack()
         {
             string folder = Path.Combine(Path.GetTempPath(), "crm-settings-" + Guid.NewGuid());
@@ -24,6 +24,30 @@ namespace CRMPluginUtils.Tests
                 Assert.Equal(secret, reread.GetCryptedValue("Password", ""));
                 Assert.NotEqual(secret, reread.GetValue("Password", ""));
                 Assert.Equal("none", reread.GetCryptedValue("Missing", "none"));
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void Settings_MatchInAnyCase_AreReplaced_LongValuesCut_AndAFailedWriteThrows()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "crm-settings-" + Guid.NewGuid());
+            try
+            {
+                ConfigurationManager settings = new ConfigurationManager(folder, "plugin.ini");
+                settings.SetValue("Plugin", "Port", "5060");
+                settings.SetValue("PLUGIN", "port", "5061");
+                settings.SetValue("Plugin", "Note", new string('x', 2000));
+                Assert.Equal("5061", settings.GetValue("plugin", "PORT", ""));
+                Assert.Equal(new string('x', 1023), settings.GetValue("Plugin", "Note", ""));
+                Assert.Equal("none", settings.GetValue("Other", "Port", "none"));
+
+                Directory.CreateDirectory(Path.Combine(folder, "folder.ini"));
+                Assert.Throws<UnauthorizedAccessException>(() => new ConfigurationManager(folder, "folder.ini").SetValue("Plugin", "Port", "1"));
             }
             finally
             {
