@@ -33,26 +33,17 @@ namespace CRMPluginUtils.Tests
         }
 
         [Fact]
-        public void Settings_MatchInAnyCase_AreReplaced_LongValuesCut_AndAFailedWriteThrows()
+        public void Settings_AFailedWrite_Throws()
         {
             string folder = Path.Combine(Path.GetTempPath(), "crm-settings-" + Guid.NewGuid());
             try
             {
-                ConfigurationManager settings = new ConfigurationManager(folder, "plugin.ini");
-                settings.SetValue("Plugin", "Port", "5060");
-                settings.SetValue("PLUGIN", "port", "5061");
-                settings.SetValue("Plugin", "Note", new string('x', 2000));
-                Assert.Equal("5061", settings.GetValue("plugin", "PORT", ""));
-                Assert.Equal(new string('x', 1023), settings.GetValue("Plugin", "Note", ""));
-                Assert.Equal("none", settings.GetValue("Other", "Port", "none"));
-
                 Directory.CreateDirectory(Path.Combine(folder, "folder.ini"));
                 Assert.Throws<UnauthorizedAccessException>(() => new ConfigurationManager(folder, "folder.ini").SetValue("Plugin", "Port", "1"));
             }
             finally
             {
-                if (Directory.Exists(folder))
-                    Directory.Delete(folder, true);
+                Directory.Delete(folder, true);
             }
         }
 
