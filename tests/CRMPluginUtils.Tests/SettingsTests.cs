@@ -6,7 +6,7 @@ namespace CRMPluginUtils.Tests
 {
     public class SettingsTests
     {
-        [WindowsFact]
+        [Fact]
         public void PluginSettings_WrittenPlainAndEncrypted_AreReadBack()
         {
             string folder = Path.Combine(Path.GetTempPath(), "crm-settings-" + Guid.NewGuid());
@@ -29,6 +29,21 @@ namespace CRMPluginUtils.Tests
             {
                 if (Directory.Exists(folder))
                     Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void Settings_AFailedWrite_Throws()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "crm-settings-" + Guid.NewGuid());
+            try
+            {
+                Directory.CreateDirectory(Path.Combine(folder, "folder.ini"));
+                Assert.Throws<UnauthorizedAccessException>(() => new ConfigurationManager(folder, "folder.ini").SetValue("Plugin", "Port", "1"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
 
