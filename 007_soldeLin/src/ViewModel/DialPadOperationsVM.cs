@@ -269,8 +269,13 @@ namespace _soldeLin.ViewModel
             try
             {
                 var active = biz.GetActiveProfile();
-                bool ctiChanged = biz.IsProfilesUsingCTI != (active == null || active.UseCTI);
-                biz.IsProfilesUsingCTI = active == null || active.UseCTI;
+                bool useCTI = active == null || active.UseCTI;
+                bool ctiChanged = biz.IsProfilesUsingCTI != useCTI;
+                // leaving the softphone: its lines are dropped (unregistered) while still SIP lines
+                if (ctiChanged && useCTI)
+                    foreach (var row in accounts.Rows.Cast<AccountsData.ProfileInfoRow>().ToList())
+                        biz.ProfileDeleted(row);
+                biz.IsProfilesUsingCTI = useCTI;
 
                 foreach (var row in accounts.Rows.Cast<AccountsData.ProfileInfoRow>().ToList())
                 {
@@ -285,7 +290,8 @@ namespace _soldeLin.ViewModel
                 accounts.AcceptChanges();
                 ProfilesInfo.Instance.SaveConfigurationFile();
 
-                if (active == null || active.ID != _profileId)
+                // a new mode starts a new session, so its login sees the registered phones anew
+                if (active == null || active.ID != _profileId || ctiChanged)
                     SetProfile(active);
                 if (biz.IsProfilesUsingCTI)
                     biz.OnRequestMyPhoneLogin();

@@ -211,6 +211,18 @@ namespace _soldeLin.Views
 					case MyCallActionType.Transfer:
 						MyCallTransfer(e.Param.ToString(), localConnection);
 						break;
+					case MyCallActionType.PickUp:
+						RequestToServer(new MyPhone.Notifications.RequestPickupCall { LocalConnectionId = localConnection.ID }, "PickUp");
+						break;
+					case MyCallActionType.DivertToVoiceMail:
+						IncomingCallDivert(Biz.Instance.GetSlot(localConnection));
+						break;
+					case MyCallActionType.Drop:
+						DropLocalConnection(localConnection);
+						break;
+					case MyCallActionType.Divert:
+						RequestToServer(new MyPhone.Notifications.RequestDivertCall { IsLocal = true, LocalConnectionId = localConnection.ID, Destination = e.Param.ToString(), vmail = false }, "Divert");
+						break;
 					case MyCallActionType.AttendedTransfer:
 						{
 							int slot = Biz.Instance.GetSlot(localConnection);
