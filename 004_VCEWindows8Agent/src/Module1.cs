@@ -2802,7 +2802,7 @@ internal partial class Module1
                             // If the larger block cannot be allocated, a smaller grow is tried
                             // before giving up. A second OutOfMemoryException is caught by the
                             // outer handler, and added stays false.
-                            IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr((int)(*__pexit_list_size * 4u + 8u)));
+                            IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr((int)(*__pexit_list_size * 4u + 16u)));
                             end = (delegate*<void>*)((nint)block.ToPointer() + usedBytes);
                             begin = (delegate*<void>*)block.ToPointer();
                             *__pexit_list_size = *__pexit_list_size + 4u;
