@@ -172,6 +172,7 @@ namespace _obdeLix
 			internal byte[] _payload;
 			internal IPEndPoint _remote_ep;
 			internal WaitHandle _handle;
+			internal ManualResetEvent _received = new ManualResetEvent(false);
 		}
 
 		private List<UdpListen> _listening;
@@ -215,7 +216,18 @@ namespace _obdeLix
 		private static void GotProvisionMessage(IAsyncResult res)
 		{
 			UdpListen li = (UdpListen)res.AsyncState;
-			li._payload = li._udp_client.EndReceive(res, ref li._remote_ep);
+			try
+			{
+				li._payload = li._udp_client.EndReceive(res, ref li._remote_ep);
+			}
+			catch (SocketException)
+			{
+				li._payload = null;
+			}
+			finally
+			{
+				li._received.Set();
+			}
 		}
 
 		private static void PRDInvoked(System.IAsyncResult res)
@@ -246,7 +258,7 @@ namespace _obdeLix
 					li._payload = null;
 					this._listening.Add(li);
 					IAsyncResult ares = li._udp_client.BeginReceive(GotProvisionMessage, li);
-					li._handle = ares.AsyncWaitHandle;
+					li._handle = li._received;
 					evs.Add(li._handle);
 				}
 			}
@@ -306,8 +318,9 @@ namespace _obdeLix
 							}
 						}
 
+						li._received.Reset();
 						ares = li._udp_client.BeginReceive(GotProvisionMessage, li);
-						evs.Add(ares.AsyncWaitHandle);
+						evs.Add(li._handle);
 					}
 					else
 					{	// запрос всё ещё активен слушаем дальше
