@@ -235,6 +235,12 @@ namespace _soldeLin.AppWindows
                 }
             }
 
+            if ((ViewModel.LampType.Model == BusyLampFieldType.BLF || ViewModel.LampType.Model == BusyLampFieldType.SpeedDial)
+                && ViewModel.SelectedExtension == null)
+            {
+                return false;
+            }
+
             return true;
         }
 
