@@ -275,8 +275,7 @@ namespace _soldeLin.AppWindows
 
                 request.Recipients.Add(recipient);
 
-                // Without an authenticated channel nothing is sent, yet the text box is still
-                // cleared below.
+                // Without an authenticated channel nothing is sent and the typed text is kept.
                 if (App.Channel != null && App.Channel.IsAuthenticated)
                 {
                     ResponseAcknowledge response = App.Channel.Request(request) as ResponseAcknowledge;
@@ -290,8 +289,11 @@ namespace _soldeLin.AppWindows
                         }
                     }
                 }
-                // Reached after a successful send, when the reply is not an acknowledgement, or
-                // when no request was made.
+                else
+                {
+                    return;
+                }
+                // Reached after a successful send or when the reply is not an acknowledgement.
                 this.txtMessage.Text = String.Empty;
             }
             catch(Exception ex)
