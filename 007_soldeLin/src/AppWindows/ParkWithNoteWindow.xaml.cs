@@ -39,6 +39,10 @@ namespace _soldeLin.AppWindows
         /// </summary>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
+            if (!string.IsNullOrEmpty(this.txtEnterNameOrNumber.SearchText))
+            {
+                Destination = DialPadOperationsVM.Instance.StripSpecialCharaceters(this.txtEnterNameOrNumber.SearchText);
+            }
             this.DialogResult = true;
         }
 
