@@ -1269,7 +1269,8 @@ namespace _soldeLin
 			for (int i = 0; i < ProfilesInfo.Instance.Accounts.ProfileInfo.Rows.Count; i++)
 			{
 				var row = ProfilesInfo.Instance.Accounts.ProfileInfo[i];
-				if (newProfileInfo.ProvisionedID == row.ProvisionedID)
+				var rowProvisionedId = row.RowState == DataRowState.Deleted ? row["ProvisionedID", DataRowVersion.Original] as string : row.ProvisionedID;
+				if (newProfileInfo.ProvisionedID == rowProvisionedId)
 				{
 					existingProfileInfo = row;
 					profileExists = true;
@@ -1295,7 +1296,7 @@ namespace _soldeLin
 				else
 				{
 
-					ProfilesInfo.Instance.Accounts.ProfileInfo.AddProfileInfoRow(existingProfileInfo);
+					existingProfileInfo.RejectChanges();
 				}	
 			}
 			else
