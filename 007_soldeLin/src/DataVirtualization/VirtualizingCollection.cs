@@ -117,7 +117,19 @@ namespace _soldeLin.DataVirtualization
             // Fetches pick up at the running offset; while IsLoading is true the indexer starts no
             // further fetch.
             _itemsProvider.FetchRange(_dataOffset, _dataPageSize)
-                .ContinueWith(x => LoadDataCompleted(x.Result), CancellationToken.None, TaskContinuationOptions.None,
+                .ContinueWith(x =>
+                              {
+                                  if (x.IsFaulted || x.IsCanceled)
+                                  {
+                                      // Observe the error and allow the indexer to request the page again.
+                                      AggregateException ignored = x.Exception;
+                                      IsLoading = false;
+                                  }
+                                  else
+                                  {
+                                      LoadDataCompleted(x.Result);
+                                  }
+                              }, CancellationToken.None, TaskContinuationOptions.None,
                               _ui);
         }
 
@@ -321,12 +333,15 @@ namespace _soldeLin.DataVirtualization
         /// </summary>
         public bool Remove(T value)
         {
-            bool removed = _items.Remove(value);
+            int removedIndex = _items.IndexOf(value);
+            bool removed = removedIndex >= 0;
             if (removed)
             {
+                _items.RemoveAt(removedIndex);
                 FirePropertyChanged("Count");
                 FirePropertyChanged("Item[]");
-                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, value));
+                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, value,
+                                                                         removedIndex));
             }
             return removed;
         }
