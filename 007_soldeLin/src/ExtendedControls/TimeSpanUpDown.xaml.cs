@@ -25,7 +25,7 @@ namespace _soldeLin.ExtendedControls
         public TimeSpanUpDown()
         {
             InitializeComponent();
-            this.DataContext = this;
+            ((FrameworkElement)this.Content).DataContext = this;
 
             this.radMaskedDateTimeInput.ValueChanging += RadMaskedDateTimeInput_ValueChanging;
         }
