@@ -29,13 +29,9 @@ namespace _soldeLin.Helpers.Concurrent
                 var dispatcherObject = handler.Target as DispatcherObject;
                 if (dispatcherObject != null && !dispatcherObject.CheckAccess())
                 {
-                    // Reset is delivered synchronously so the list is not refilled before the
-                    // listener has processed the clear. Other actions are queued, so the lock is
-                    // released without waiting for the UI thread.
-                    if (args.Action == NotifyCollectionChangedAction.Reset)
-                        dispatcherObject.Dispatcher.Invoke(DispatcherPriority.DataBind, handler, this, new object[] { args });
-                    else
-                        dispatcherObject.Dispatcher.BeginInvoke(DispatcherPriority.DataBind, handler, this, new object[] { args });
+                    // Every action is queued, so the lock is released without waiting for the UI
+                    // thread; the dispatcher delivers the events in the order raised.
+                    dispatcherObject.Dispatcher.BeginInvoke(DispatcherPriority.DataBind, handler, this, new object[] { args });
 
                 }
                 else
