@@ -57,9 +57,13 @@ namespace _soldeLin.Helpers
                 mask |= pred(val, text);
             }
 
-            foreach (string val in listStrings2)
+            // Text with no digits leaves sanitizedText empty, which would match every number.
+            if (!string.IsNullOrEmpty(sanitizedText))
             {
-                mask |= pred(val, sanitizedText);
+                foreach (string val in listStrings2)
+                {
+                    mask |= pred(val, sanitizedText);
+                }
             }
             return mask;
         }
