@@ -241,7 +241,7 @@ namespace _soldeLin.Helpers
 
             var textBlock = new FrameworkElementFactory(typeof (TextBlock));
 
-            var display = new Binding {Path = new PropertyPath("Text")};
+            var display = new Binding {Path = new PropertyPath(".")};
 
             textBlock.SetBinding(TextBlock.TextProperty, display);
 
