@@ -89,9 +89,8 @@ namespace _soldeLin.Model
         {
             get
             {
-                // This follows the duration text, not the display name, so it matches
-                // DurationVisibility.
-                return string.IsNullOrEmpty(DurationString) ? Visibility.Collapsed : Visibility.Visible;
+                // This follows the display name, so it is shown whenever a name exists.
+                return string.IsNullOrEmpty(DisplayName) ? Visibility.Collapsed : Visibility.Visible;
             }
         }
 
