@@ -180,11 +180,12 @@ namespace _soldeLin.MyPhoneClient.CallHistory
 
 		void updatePresentation(string name)
 		{
-			// When name is null this stops at Equals below; callers are expected to pass a name or
-			// rely on the DN name being set.
+			// When name is null the number alone is shown.
+			if (name == null)
+				name = OtherPartyNumber;
 			var sb = new System.Text.StringBuilder(@name);
 
-			if (!name.Equals(OtherPartyNumber))
+			if (!string.Equals(name, OtherPartyNumber))
 				sb.Append(" " + OtherPartyNumber);
 
 			if (isSpecialMenu)
