@@ -548,7 +548,7 @@ namespace _soldeLin.MyPhoneClient
         {
             if (extensionInfo.HasCurrentProfileOverride != null)
             {
-                _hasCurrentProfileOverride = extensionInfo.HasCurrentProfileOverride!.Value;
+                HasCurrentProfileOverride = extensionInfo.HasCurrentProfileOverride!.Value;
             }
 
             if (extensionInfo.CurrentProfile != null)
