@@ -116,8 +116,8 @@ namespace _soldeLin.MyPhoneClient.WebRtc
 		}
 
 		/// <summary>
-		/// Runs on add, remove, clear; an IsEnabled change on an existing item does not raise this,
-		/// so HasDefaultRule may lag until the list itself changes.
+		/// Runs on add, remove and clear, and on an IsEnabled change of an existing item, which the
+		/// collection raises as a Replace.
 		/// </summary>
 		private void _items_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
 		{
