@@ -12,7 +12,7 @@ namespace _soldeLin
 		{ 
 			new _soldeLin.ViewModel.CheckedItem("640x480", "640x480", true), 
 			new _soldeLin.ViewModel.CheckedItem("352x288", "352x288", true), 
-			new _soldeLin.ViewModel.CheckedItem("176x44", "176x44", true), 
+			new _soldeLin.ViewModel.CheckedItem("176x144", "176x144", true), 
 			new _soldeLin.ViewModel.CheckedItem("88x72", "88x72", true)
 		};
 
