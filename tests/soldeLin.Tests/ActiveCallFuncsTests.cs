@@ -27,6 +27,19 @@ namespace soldeLin.Tests
             Assert.Equal(allowed, ActiveCallFuncs.IsBlindTransferAllowed(call));
         }
 
+        [Fact]
+        public void OwnCallStaysThroughAGroupFullUpdate()
+        {
+            var vm = new ActiveCallsVM(lc => { var call = new Call(); call.Connections.Add(lc); return call; });
+            var own = new LocalConnections { Action = ActionType.FullUpdate };
+            own.Items.Add(new LocalConnection { Action = ActionType.FullUpdate, Id = 1, CallId = 10 });
+            vm.ACUpdate(new MyExtensionInfo { Action = ActionType.FullUpdate, Connections = own });
+
+            vm.ACUpdate(new Groups { Action = ActionType.FullUpdate, FromLocalPbx = true });
+
+            Assert.Single(vm.ActiveCalls);
+        }
+
         private class Call : IActiveCallInfo
         {
             public event PropertyChangedEventHandler PropertyChanged { add { } remove { } }

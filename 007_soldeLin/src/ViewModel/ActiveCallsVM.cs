@@ -98,12 +98,15 @@ namespace _soldeLin.ViewModel
 					if (_queueCalls.ContainsKey(callid))
 					{
 						var call = _queueCalls[callid];
+						int? orgCallId = call.Connections.Count > 0 ? call.Connections[0].CallId.Value : (int?)null;
 						if (call.Deleted(lc.Id.Value))
 						{
 							_queueCalls.Remove(callid);
 							// Called after removal so the regular call with the same call id can
 							// be shown again.
 							EnsureQueueCallShown(call);
+							if (orgCallId.HasValue && _calls.ContainsKey(orgCallId.Value))
+								EnshureCallShown(_calls[orgCallId.Value]);
 						}
 					}
 				}
@@ -306,12 +309,15 @@ namespace _soldeLin.ViewModel
 			// purge calls
 			if (grps.Action == ActionType.FullUpdate)
 			{
-				// A group FullUpdate wipes every call, including own, parked and IVR ones, while
-				// their id lists are left untouched; later deletes for those ids then find nothing
-				// in _idToCallId and do nothing.
-				this.ActiveCalls.Clear();
-				_calls.Clear();
-				_idToCallId.Clear();
+				// A group FullUpdate deletes only the connections contributed by group members;
+				// own, parked and IVR calls are left untouched.
+				foreach (var grp in _grpcons.Values)
+				{
+					foreach (var member in grp.Values)
+					{
+						member.ForEach(ProcessDeleted);
+					}
+				}
 				_grpcons.Clear();
 			}
 
