@@ -8,16 +8,16 @@ namespace _soldeLin.ViewModel
     /// Idle-status options stored under a ClientSettings element of a settings XML document. The
     /// defaults are off, 5 and "DND".
     /// </summary>
-    internal class ClientSettings
+    public class ClientSettings
     {
         private static readonly string ClientSettingsElement = "ClientSettings";
 
         [DefaultValue(false)]
         public bool UseIdleStatus { get; set; }
         [DefaultValue(5)]
-        public int IdleStatusTime { get; set; }
+        public int IdleStatusTime { get; set; } = 5;
         [DefaultValue("DND")]
-        public string IdleStatus { get; set; }
+        public string IdleStatus { get; set; } = "DND";
 
         /// <summary>
         /// A missing document or element is replaced by an empty one, which is then deserialized.
