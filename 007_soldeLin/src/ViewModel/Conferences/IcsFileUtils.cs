@@ -36,6 +36,7 @@ namespace _soldeLin.ViewModel.Conferences
             string[] icsLines = new string[] {
                 "BEGIN:VCALENDAR",
                 "VERSION:2.0",
+                "PRODID:winclient3cx",
                 "BEGIN:VEVENT",
                 "DTSTAMP:"+ getTimeCreated(),
                 "UID:"+ Guid.NewGuid(),
@@ -47,9 +48,7 @@ namespace _soldeLin.ViewModel.Conferences
                 "SUMMARY:" + formatIcsText(title, 10000),
                 "TRANSP:TRANSPARENT",
                 "END:VEVENT",
-                "END:VCALENDAR",
-                "DTSTAMP:" + getTimeCreated(),
-                "PRODID:winclient3cx"
+                "END:VCALENDAR"
             };
             // iCalendar lines are separated by CRLF.
             return string.Join("\r\n", icsLines);
