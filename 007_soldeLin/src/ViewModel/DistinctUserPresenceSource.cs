@@ -24,8 +24,8 @@ namespace _soldeLin.ViewModel
         {            
             _collection.Add(presence);            
             _profile = presence.Profile;
-            // IsBusy is not copied here, so it stays false until some entry reports an IsBusy
-            // change.
+            // IsBusy is copied here along with the other fields.
+            _isBusy = presence.IsBusy;
             _isRinging = presence.IsRinging;
             _isRegistered = presence.IsRegistered;            
             _statusImage = presence.StatusImage;
