@@ -66,12 +66,16 @@ namespace _soldeLin.ViewModel.WebMeeting
         }
 
         /// <summary>
-        /// Keeps at most one default document. When any property of any item changes, every other
+        /// Keeps at most one default document. When an item becomes the default, every other
         /// item flagged IsDefault is reset. The handler is detached while doing so, because
         /// resetting IsDefault raises ItemPropertyChanged again and would re-enter this method.
         /// </summary>
         void _documents_ItemPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            var changed = sender as IDocument;
+            if (e.PropertyName != "IsDefault" || changed == null || !changed.IsDefault)
+                return;
+
             _documents.ItemPropertyChanged -= _documents_ItemPropertyChanged;
 
             // The list is built before the loop, so items are not changed while Documents is being
