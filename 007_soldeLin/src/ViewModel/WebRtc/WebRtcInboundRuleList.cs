@@ -29,6 +29,7 @@ namespace _soldeLin.ViewModel.WebRtc
         private WebRtcInboundRuleList()
         {
             DialPadOperationsVM.Instance.PropertyChanged += DialPadOperationsVM_PropertyChanged;
+            _chatStatus = DialPadOperationsVM.Instance.ChatStatus;
 
             // Sending needs an enabled rule and a known chat status. Copying needs only the
             // enabled rule.
