@@ -234,7 +234,7 @@ namespace _soldeLin.Views
                 string number = item.Number == null ? string.Empty : item.Number;
                 string extNumber = item.ExtensionNumber == null ? string.Empty : item.ExtensionNumber;
                 if (!number.ToLower().Contains(filterString) && !extNumber.ToLower().Contains(filterString) &&
-                    !item.FirstName.ToLower().Contains(filterString) && !item.LastName.ToLower().Contains(filterString))
+                    !(item.FirstName ?? string.Empty).ToLower().Contains(filterString) && !(item.LastName ?? string.Empty).ToLower().Contains(filterString))
                 {
                     e.Accepted = false;
                 }
