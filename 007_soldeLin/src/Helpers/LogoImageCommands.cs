@@ -36,8 +36,10 @@ namespace _soldeLin.Helpers
             {
                 // Any readable format is re-encoded as PNG, so the stored logo file is always PNG
                 // whatever the source extension was.
-                System.Drawing.Image image = System.Drawing.Image.FromFile(openFileDialog.FileName);
-                image.Save(ConfigurationConsts.LogoImageFullPath, System.Drawing.Imaging.ImageFormat.Png);
+                using (System.Drawing.Image image = System.Drawing.Image.FromFile(openFileDialog.FileName))
+                {
+                    image.Save(ConfigurationConsts.LogoImageFullPath, System.Drawing.Imaging.ImageFormat.Png);
+                }
                 LogoImage.SetUserDefinedImage();
             }
         }

@@ -99,7 +99,7 @@ namespace _soldeLin.Views
             // Every custom image goes to this one fixed file, overwriting the previous one.
             string targetFile = Path.Combine(appFolder, "HeaderImage.jpeg");
 
-            var image = System.Drawing.Image.FromFile(pathToSrcfile);
+            using (var image = System.Drawing.Image.FromFile(pathToSrcfile))
             // The source is scaled to 270 by 100 and saved as JPEG at quality 90.
             using (Bitmap transformedImage = ImageUtilities.ResizeImage(image, 270, 100))
             {
