@@ -342,7 +342,7 @@ namespace _soldeLin.Views
                 // When the server supports controlled recording, this path is used even if an
                 // engine call exists. The engine and legacy request paths below run only when it
                 // is unsupported.
-                bool isRequestControlCallRecordingSupported = App.Channel.IsRequestControlCallRecordingSupported();
+                bool isRequestControlCallRecordingSupported = App.Channel != null && App.Channel.IsRequestControlCallRecordingSupported();
                 if (isRequestControlCallRecordingSupported)
                 {
                     #region remote call control recording
