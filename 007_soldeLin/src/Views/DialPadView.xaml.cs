@@ -681,6 +681,7 @@ namespace _soldeLin.Views
                     txtContact.Visibility = Visibility.Collapsed;
                     return;
                 }
+                call = null;
             }
 
             txtContact.Visibility = Visibility.Visible;
