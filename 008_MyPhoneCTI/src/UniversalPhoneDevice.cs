@@ -133,10 +133,10 @@ namespace MyPhoneCTI
                             req_str += _contact.Host;
                             break;
                         case "deskphone_useraccount":
-                            req_str += _cred_username;
+                            req_str += Uri.EscapeDataString(_cred_username);
                             break;
                         case "deskphone_password":
-                            req_str += _cred_password;
+                            req_str += Uri.EscapeDataString(_cred_password);
                             break;
                         case "dialled_number":
                             req_str += TokenizeDial(dialled_str);
@@ -291,7 +291,10 @@ namespace MyPhoneCTI
 
         private static bool isIPLocal(string ipaddress)
         {
-            string[] splitValues = ipaddress.ToString().Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
+            IPAddress addr;
+            if (!IPAddress.TryParse(ipaddress, out addr) || addr.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork)
+                return false;
+            string[] splitValues = addr.ToString().Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
             int[] ipBytesToCheck = { int.Parse(splitValues[0]), int.Parse(splitValues[1]), int.Parse(splitValues[2]), int.Parse(splitValues[3]) };
             if (ipBytesToCheck[0] == 10 || ipBytesToCheck[0] == 192 && ipBytesToCheck[1] == 168 || ipBytesToCheck[0] == 172 && ipBytesToCheck[1] >= 16 && ipBytesToCheck[1] <= 31)
             {
