@@ -36,8 +36,8 @@ namespace MyPhone.Notifications
 
     public override string ToString()
     {
-        // Throws when Recipient is null, even though the field is optional on the wire.
-        return "ChatRecipientEx: Recipient=" + this.Recipient.ToString() + ", IsAnonymousActive=" + this.IsAnonymousActive;
+        // Recipient may be null, since the field is optional on the wire.
+        return "ChatRecipientEx: Recipient=" + this.Recipient + ", IsAnonymousActive=" + this.IsAnonymousActive;
     }
   }
 }
