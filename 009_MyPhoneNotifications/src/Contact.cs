@@ -227,9 +227,8 @@ namespace MyPhone.Notifications
             // With both names empty, the numbers are always shown, whatever ShowNumber says.
             if (String.IsNullOrEmpty(this.LastName) && String.IsNullOrEmpty(this.FirstName))
             {
-                // .Value throws InvalidOperationException when ContactType is null, so this path
-                // needs the type set.
-                if (ContactType.Value == MyPhone.Notifications.ContactType.SimpleNumber || ContactType.Value == MyPhone.Notifications.ContactType.BridgeExtension)
+                // A null ContactType matches neither type, so the "int:" part is left out.
+                if (ContactType == MyPhone.Notifications.ContactType.SimpleNumber || ContactType == MyPhone.Notifications.ContactType.BridgeExtension)
                 {
                     // The "int:" label carries ExtensionNumber and the "ext:" label carries
                     // Number.
@@ -255,7 +254,7 @@ namespace MyPhone.Notifications
             if (ShowNumber)
             {
                 // Same null ContactType rule as above applies when ShowNumber is true.
-                if (ContactType.Value == MyPhone.Notifications.ContactType.SimpleNumber || ContactType.Value == MyPhone.Notifications.ContactType.BridgeExtension)
+                if (ContactType == MyPhone.Notifications.ContactType.SimpleNumber || ContactType == MyPhone.Notifications.ContactType.BridgeExtension)
                 {
                     retString += " int:" + ExtensionNumber;
                 }
