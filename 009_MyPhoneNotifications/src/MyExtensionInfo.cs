@@ -467,7 +467,7 @@ namespace MyPhone.Notifications
                 {
                     // The mask clears bit 1 and also the sign bit. For example, 23 & 0x7FFFFFFE =
                     // 22, and the other flags are kept.
-                    OfficeHours = OfficeHours & (0x7FFFFFFE);
+                    OfficeHours = (OfficeHours ?? 1) & (0x7FFFFFFE);
                 }
             }
         }
@@ -482,7 +482,7 @@ namespace MyPhone.Notifications
             {
                 if (value)
                 {
-                    OfficeHours = OfficeHours | (2);
+                    OfficeHours = (OfficeHours ?? 1) | (2);
                 }
                 else
                 {
@@ -502,7 +502,7 @@ namespace MyPhone.Notifications
             {
                 if (value)
                 {
-                    OfficeHours = OfficeHours | (4);
+                    OfficeHours = (OfficeHours ?? 1) | (4);
                 }
                 else
                 {
@@ -522,7 +522,7 @@ namespace MyPhone.Notifications
             {
                 if (value)
                 {
-                    OfficeHours = OfficeHours | (16);
+                    OfficeHours = (OfficeHours ?? 1) | (16);
                 }
                 else
                 {
