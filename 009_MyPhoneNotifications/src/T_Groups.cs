@@ -746,6 +746,7 @@ namespace MyPhone.Notifications
                 tag3cx = this.tag3cx,
                 RecordingPaused = this.RecordingPaused,
                 DeviceDirectControl = this.DeviceDirectControl,
+                OtherPartyCompanyContactRefs = this.OtherPartyCompanyContactRefs,
                 SIPDialogID = this.SIPDialogID
             };
         }
