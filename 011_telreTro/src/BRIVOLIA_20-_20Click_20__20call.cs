@@ -64,8 +64,9 @@ namespace _telreTro
 
               
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.Error.WriteLine(ex.Message);
             }
         }
 
@@ -74,7 +75,7 @@ namespace _telreTro
             var binding = new NetNamedPipeBinding();
             
             // OpenSubKey returns null when the key is missing, so the GetValue call throws. Main's
-            // catch swallows that silently.
+            // catch reports that error.
             object value = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\BRIVOLIA").GetValue("CallTriggerCmdUri");
             if (value == null)
             {
