@@ -197,13 +197,13 @@ namespace _obdeLix
 
 		public void SendRequest()
 		{
-			IPEndPoint pedestal = new IPEndPoint(new IPAddress(new byte[] {224,0,1,75}), 5060);
+			IPEndPoint multicastEndpoint = new IPEndPoint(new IPAddress(new byte[] {224,0,1,75}), 5060);
 
 			foreach (UdpListen li in _listening)
 			{
 				string req = MakeProvisionReq(li._MAC.ToString(), li._endpoint, UaProfileVersion, UserAgent);
 				byte[] data = Encoding.ASCII.GetBytes(req);
-				li._udp_client.Send(data, data.Length, pedestal);
+				li._udp_client.Send(data, data.Length, multicastEndpoint);
 			}
 		}
 
@@ -257,7 +257,7 @@ namespace _obdeLix
 					li._MAC = iface.GetPhysicalAddress();
 					li._payload = null;
 					this._listening.Add(li);
-					IAsyncResult ares = li._udp_client.BeginReceive(GotProvisionMessage, li);
+					li._udp_client.BeginReceive(GotProvisionMessage, li);
 					li._handle = li._received;
 					evs.Add(li._handle);
 				}
@@ -277,8 +277,6 @@ namespace _obdeLix
 				{
 					if (li._handle.WaitOne(0))
 					{
-						IAsyncResult ares;
-
 						if (li._payload != null)
 						{
 							ProfileInfo pi = new ProfileInfo();
@@ -319,7 +317,7 @@ namespace _obdeLix
 						}
 
 						li._received.Reset();
-						ares = li._udp_client.BeginReceive(GotProvisionMessage, li);
+						li._udp_client.BeginReceive(GotProvisionMessage, li);
 						evs.Add(li._handle);
 					}
 					else
@@ -347,7 +345,7 @@ namespace _obdeLix
 				"Expires: 0\r\n" +
 				"Accept: application/url\r\n" +
 				"Content-Length: 0\r\n\r\n", 
-				mac.ToString(), listen.Address.ToString(), listen.Port, ua_prof_ver, user_agent, branch, tag, callid, this.UaProfileModel);
+				mac, listen.Address.ToString(), listen.Port, ua_prof_ver, user_agent, branch, tag, callid, this.UaProfileModel);
 		}
 
 		private Random _rnd = new Random();
@@ -386,9 +384,9 @@ namespace _obdeLix
 			List<string> names = new List<string>();
 			Dictionary<string, CodecDescriptor> codecs_dict = CodecDescriptor.CodecsDict();
 
-			foreach (var node in rootCodecsNode.ChildNodes)
+			foreach (XmlNode node in rootCodecsNode.ChildNodes)
 			{
-				string node_name = ((XmlNode)node).InnerText;
+				string node_name = node.InnerText;
 				
 				if (codecs_dict.ContainsKey(node_name))
 				{
