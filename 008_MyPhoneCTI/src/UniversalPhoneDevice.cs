@@ -306,9 +306,9 @@ namespace MyPhoneCTI
         /// <summary>
         /// Loads the supported functions and CTI commands of the matched model.
         /// </summary>
-        /// <param name="defs">The matching ua node of the definitions document.</param>
+        /// <param name="ua_node">The matching ua node of the definitions document.</param>
         /// <returns>True if the model definition was loaded.</returns>
-        private bool LoadByModel(XmlNode defs, MyPhone.Notifications.Registration reg)
+        private bool LoadByModel(XmlNode ua_node, MyPhone.Notifications.Registration reg)
         {
 
             _supported_model = isIPLocal(_contact.Host);
@@ -317,10 +317,10 @@ namespace MyPhoneCTI
             {
                 //Current node is ua node
                 //We will select supportedfunctions & cticommands.
-                var run_node = defs.ParentNode.ParentNode;
+                var profile_node = ua_node.ParentNode.ParentNode;
 
                 // Load SUPPORTEDFUNCTIONS into function container
-                var supp_func_nodes = run_node.SelectNodes("supportedfunctions/supported");
+                var supp_func_nodes = profile_node.SelectNodes("supportedfunctions/supported");
                 {
                     _supp_funcs.Clear();
                     foreach (XmlNode sf_node in supp_func_nodes)
@@ -329,49 +329,49 @@ namespace MyPhoneCTI
 
                 // Load SPECIFIC COMMAND DEFINITIONS into descriptors.
                 XmlNode cmd_node;
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"make_call\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"make_call\"]");
                 if (cmd_node != null)
                     _make_call_cmd = new CTICommand(cmd_node.InnerText);
 
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"answer_call\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"answer_call\"]");
                 if (cmd_node != null)
                     _answer_cmd = new CTICommand(cmd_node.InnerText);
 
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"reject\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"reject\"]");
                 if (cmd_node != null)
                     _reject_cmd = new CTICommand(cmd_node.InnerText);
 
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"speaker\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"speaker\"]");
                 if (cmd_node != null)
                     _speaker_onoff_cmd = new CTICommand(cmd_node.InnerText);
 
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"mute\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"mute\"]");
                 if (cmd_node != null)
                     _mute_cmd = new CTICommand(cmd_node.InnerText);
 
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"hold\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"hold\"]");
                 if (cmd_node != null)
                     _hold_cmd = new CTICommand(cmd_node.InnerText);
 
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"bxfer\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"bxfer\"]");
                 if (cmd_node != null)
                     _bxfer_cmd = new CTICommand(cmd_node.InnerText);
 
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"transfer\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"transfer\"]");
                 if (cmd_node != null)
                     _transfer_cmd = new CTICommand(cmd_node.InnerText);
 
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"attxfer\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"attxfer\"]");
                 if (cmd_node != null)
                     _attxfer_cmd = new CTICommand(cmd_node.InnerText);
 
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"f_xfer\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"f_xfer\"]");
                 if (cmd_node != null)
                     _f_xfer_cmd = new CTICommand(cmd_node.InnerText);
 
 
                 // Deal with delimiter...
-                cmd_node = run_node.SelectSingleNode("cticommands/@delim");
+                cmd_node = profile_node.SelectSingleNode("cticommands/@delim");
                 if (cmd_node != null)
                     _token_delim = cmd_node.InnerText;
 
@@ -380,14 +380,14 @@ namespace MyPhoneCTI
                 for (char key = '0'; key <= '9'; ++key)
                 {
                     string cmd_key = string.Format("cticommands/option[@value=\"send_dtmf_{0}\"]", key);
-                    cmd_node = run_node.SelectSingleNode(cmd_key);
+                    cmd_node = profile_node.SelectSingleNode(cmd_key);
                     if (cmd_node != null)
                         _dtmf_cmds.Add(key, new CTICommand(cmd_node.InnerText));
                 }
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"send_dtmf_*\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"send_dtmf_*\"]");
                 if (cmd_node != null)
                     _dtmf_cmds.Add('*', new CTICommand(cmd_node.InnerText));
-                cmd_node = run_node.SelectSingleNode("cticommands/option[@value=\"send_dtmf_#\"]");
+                cmd_node = profile_node.SelectSingleNode("cticommands/option[@value=\"send_dtmf_#\"]");
                 if (cmd_node != null)
                     _dtmf_cmds.Add('#', new CTICommand(cmd_node.InnerText));
 
