@@ -20,9 +20,9 @@ namespace CRMPluginUtils
 
         public string Encrypt(string strToEncrypt)
         {
-            byte[] asciiBytes = Encoding.UTF8.GetBytes(strToEncrypt);
+            byte[] plainBytes = Encoding.UTF8.GetBytes(strToEncrypt);
             // false selects PKCS#1 v1.5 padding; the input size is limited by the key size.
-            byte[] encryptedBytes = rsa.Encrypt(asciiBytes, false);
+            byte[] encryptedBytes = rsa.Encrypt(plainBytes, false);
             return Convert.ToBase64String(encryptedBytes);
         }
 

@@ -39,10 +39,10 @@ namespace CRMPluginUtils
             return encryptedBytes;
         }
 
-        private string decryptData(byte[] strToDecrypt)
+        private string decryptData(byte[] encryptedBytes)
         {
             MemoryStream ms = new MemoryStream();
-            ms.Write(strToDecrypt, 0, strToDecrypt.Length);
+            ms.Write(encryptedBytes, 0, encryptedBytes.Length);
             ms.Seek(0, SeekOrigin.Begin);
             CryptoStream cs = new CryptoStream(ms, tripleDES.CreateDecryptor(key, IV), CryptoStreamMode.Read);
 
