@@ -45,15 +45,15 @@ namespace ExternalContacts.Google
 			}
 			else
 			{
-				var primaryEmail = google.Emails;
-				if (primaryEmail != null && primaryEmail.Count > 0)
+				var emails = google.Emails;
+				if (emails != null && emails.Count > 0)
 				{
 					// When there is no primary address, the first entry with a non-empty Address
 					// is used.
-					var anyName = primaryEmail.FirstOrDefault(e => e != null && !String.IsNullOrEmpty(e.Address));
-					if (anyName != null)
+					var firstEmail = emails.FirstOrDefault(e => e != null && !String.IsNullOrEmpty(e.Address));
+					if (firstEmail != null)
 					{
-						result.Email = anyName.Address;
+						result.Email = firstEmail.Address;
 					}
 				}
 			}
@@ -84,10 +84,10 @@ namespace ExternalContacts.Google
 			}
 
 			if (String.IsNullOrWhiteSpace (result.Number)) {
-                var nextOption = google.PrimaryPhonenumber;
-                if (!string.IsNullOrWhiteSpace(nextOption == null ? null : nextOption.Value))
+                var primaryPhone = google.PrimaryPhonenumber;
+                if (!string.IsNullOrWhiteSpace(primaryPhone == null ? null : primaryPhone.Value))
                 {
-                    result.Number = nextOption.Value;
+                    result.Number = primaryPhone.Value;
                 }
             }
 
@@ -108,8 +108,7 @@ namespace ExternalContacts.Google
 					result.Number = first;
 					if (mobiles.Count() > 1) 
 					{
-						var second = mobiles[1].Value;
-						result.Mobile2 = second;
+						result.Mobile2 = mobiles[1].Value;
 					}
 				}
 			}
