@@ -217,51 +217,51 @@ namespace MyPhoneClientChannelNet.PublicAPI
                     JoinTool.Merge(ref myInfo, _myInfo);
         }
 
-        void PartialUpdate(Groups a)
+        void PartialUpdate(Groups upd)
         {
             // A local-group Remove, or IsAllowed set to false, drops the local copy; it returns
             // only with a later full Add.
-            if ((a.FromLocalPbx != null && a.FromLocalPbx.Value) || string.IsNullOrEmpty(a.BridgeNumber))
+            if ((upd.FromLocalPbx != null && upd.FromLocalPbx.Value) || string.IsNullOrEmpty(upd.BridgeNumber))
             {
                 if (localGroups == null)
                     return;
-                if (a.Action == ActionType.Deleted || (a.IsAllowed != null && !a.IsAllowed.Value))
+                if (upd.Action == ActionType.Deleted || (upd.IsAllowed != null && !upd.IsAllowed.Value))
                 {
                     contactDb?.RemoveGroups(localGroups);
                     localGroups = null;
                     return;
                 }
                 lock (syncLocGrp)
-                    localGroups = UpdateGroup(localGroups, a);
+                    localGroups = UpdateGroup(localGroups, upd);
             }
             else
             {
                 // Remote groups are identified by bridge number, so at most one copy is kept per
                 // bridge.
-                Groups el = remoteGroups.Find(x => x.BridgeNumber.Equals(a.BridgeNumber));
-                if (el == null)
+                Groups existing = remoteGroups.Find(x => x.BridgeNumber.Equals(upd.BridgeNumber));
+                if (existing == null)
                 {
                     // Non-Add updates for an unknown bridge are ignored, because there is no base
                     // to merge into.
-                    if (a.Action == ActionType.FullUpdate)
+                    if (upd.Action == ActionType.FullUpdate)
                     {
-                        if (a.IsAllowed != null && !a.IsAllowed.Value)
+                        if (upd.IsAllowed != null && !upd.IsAllowed.Value)
                             return;
-                        base.OnServerEvent(a);
+                        base.OnServerEvent(upd);
                         lock (syncRemGrp)
-                            remoteGroups.Add(ProtoBuf.Serializer.DeepClone(a));
-                        contactDb?.AddGroups(a);
+                            remoteGroups.Add(ProtoBuf.Serializer.DeepClone(upd));
+                        contactDb?.AddGroups(upd);
                     }
                 }
-                else if (a.Action != ActionType.Deleted && (a.IsAllowed == null || a.IsAllowed.Value))
+                else if (upd.Action != ActionType.Deleted && (upd.IsAllowed == null || upd.IsAllowed.Value))
                     lock (syncRemGrp)
-                        remoteGroups[remoteGroups.IndexOf(el)] = UpdateGroup(el, a);
+                        remoteGroups[remoteGroups.IndexOf(existing)] = UpdateGroup(existing, upd);
                 else
                 {
-                    base.OnServerEvent(a);
+                    base.OnServerEvent(upd);
                     lock (syncRemGrp)
-                        remoteGroups.Remove(el);
-                    contactDb?.RemoveGroups(el);
+                        remoteGroups.Remove(existing);
+                    contactDb?.RemoveGroups(existing);
                     return;
                 }
             }

@@ -207,11 +207,11 @@ namespace MyPhoneClientChannelNet.PublicAPI
                                 {
                                     // For removals, the member must still exist in the full
                                     // snapshot, or its numbers are never removed.
-                                    var ei = group.Members.Items.Find(x => x.Id == gmUpd.Id);
-                                    if (ei != null)
+                                    var gm = group.Members.Items.Find(x => x.Id == gmUpd.Id);
+                                    if (gm != null)
                                     {
-                                        _RemoveNumber(full.Prefix + ei.ExtensionNumber);
-                                        _RemoveNumber(full.Prefix + ei.MobileNumber);
+                                        _RemoveNumber(full.Prefix + gm.ExtensionNumber);
+                                        _RemoveNumber(full.Prefix + gm.MobileNumber);
                                     }
                                 }
                             }
