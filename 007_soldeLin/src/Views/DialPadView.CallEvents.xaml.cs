@@ -167,11 +167,11 @@ namespace _soldeLin.Views
 
 		}
 
-		private void DivertLocalConnection(MyPhoneLocalConnection localConnection, string number)
+		private void TransferLocalConnection(MyPhoneLocalConnection localConnection, string number)
 		{
 			try
 			{
-				// Without CTI profiles, the divert is silently skipped. A failure reply is shown
+				// Without CTI profiles, the transfer is silently skipped. A failure reply is shown
 				// to the user, and other replies or a channel that is not authenticated produce no
 				// feedback.
 				if (Biz.Instance.IsProfilesUsingCTI)
@@ -192,7 +192,7 @@ namespace _soldeLin.Views
 			}
 			catch (Exception ex)
 			{
-				Log.Error("Error occurred when diverting location connection");
+				Log.Error("Error occurred when transferring local connection");
 				Log.Exception(ex);
 			}
 		}
@@ -226,7 +226,7 @@ namespace _soldeLin.Views
 					case MyCallActionType.AttendedTransfer:
 						{
 							int slot = Biz.Instance.GetSlot(localConnection);
-							if (slot != -1)
+							if (slot != Biz.INVALID_INDEX)
 							{
 								if (InitiateAttendedTransfer(slot))
 								{
@@ -246,7 +246,7 @@ namespace _soldeLin.Views
 					case MyCallActionType.CompleteTransfer:
 						{
 							int slot = Biz.Instance.GetSlot(localConnection);
-							if (slot != -1)
+							if (slot != Biz.INVALID_INDEX)
 							{
 								CompleteTransfer(slot);
 							}
@@ -259,13 +259,13 @@ namespace _soldeLin.Views
 					case MyCallActionType.CancelTransfer:
 						{
 							int slot = Biz.Instance.GetSlot(localConnection);
-							if (slot != -1)
+							if (slot != Biz.INVALID_INDEX)
 							{
 								// Cancelling declines the consultation slot linked to this slot
 								// and then switches back to the original slot without making it
 								// current.
 								int heldlocalConnectionSlot = Biz.Instance.GetAttendedTransferToSlot(slot);
-								if (heldlocalConnectionSlot != -1)
+								if (heldlocalConnectionSlot != Biz.INVALID_INDEX)
 								{
 									IncomingCallDecline(heldlocalConnectionSlot);
 									HandleCallSlotChanged(slot, false);
@@ -280,7 +280,7 @@ namespace _soldeLin.Views
 					case MyCallActionType.Activate:
 						{
 							int slot = Biz.Instance.GetSlot(localConnection);
-							if (slot != -1)
+							if (slot != Biz.INVALID_INDEX)
 							{
 								var activateOptions = (MyPhonePlugins.ActivateOptions)e.Param;
 								bool changeCurrent = (activateOptions & MyPhonePlugins.ActivateOptions.ChangeCurrent) != 0;
@@ -417,32 +417,32 @@ namespace _soldeLin.Views
 							// Slots 0 to 4 are scanned. Every slot holding a conference
 							// participant is made the selected slot in turn, so the last match
 							// stays current. With a SIP call, each held one is also retrieved.
-							for (int countCallLoop = 0; countCallLoop < 5; countCallLoop++)
+							for (int slot = 0; slot < Biz.NUM_SLOTS; slot++)
 							{
 								if (call != null)
 								{
-									IVCECall conferenceCall = Biz.Instance.GetCallInSlot(countCallLoop);
+									IVCECall conferenceCall = Biz.Instance.GetCallInSlot(slot);
 									if (conferenceCall != null)
 									{
 										string otherSIPIDNumber = conferenceCall.getCallInfo().otherSIPIDNumber;
 										if (IsConferenceCall(otherSIPIDNumber))
 										{
 											conferenceParticipantsExists = true;
-											HandleCallSlotChanged(countCallLoop, false);
+											HandleCallSlotChanged(slot, false);
 											Biz.Instance.RetrieveCall(GetCurrentCall());
 										}
 									}
 								}
 								else
 								{
-									MyPhoneLocalConnection localConnectionConf = Biz.Instance.GetLocalConnectionInSlot(countCallLoop);
+									MyPhoneLocalConnection localConnectionConf = Biz.Instance.GetLocalConnectionInSlot(slot);
 									if (localConnectionConf != null)
 									{
 										string otherPartyCallerId = localConnectionConf.OtherPartyCallerID;
 										if (IsConferenceCall(otherPartyCallerId))
 										{
 											conferenceParticipantsExists = true;
-											HandleCallSlotChanged(countCallLoop, false);
+											HandleCallSlotChanged(slot, false);
 										}
 									}
 								}
@@ -451,18 +451,18 @@ namespace _soldeLin.Views
 							//normal user is not changing existing conference and PBX doesn't allow Cammand-Conferencing
 							if (!conferenceParticipantsExists)    //restore transfer with consulation
 							{
-								CallSlot callSlottmp = Biz.Instance.GetCallSlotByNumber(_currentCallSlot);
-								var participants = callSlottmp.conferenceParticipants.ToList();
+								CallSlot currentSlot = Biz.Instance.GetCallSlotByNumber(_currentCallSlot);
+								var participants = currentSlot.conferenceParticipants.ToList();
 								if (call != null)
 								{
-									Biz.Instance.SetSlotForCall(call, -1);
+									Biz.Instance.SetSlotForCall(call, Biz.INVALID_INDEX);
 									MakeOutgoingCall(ConferenceTransferNumber, CallDestinationType.Conference, participants);
 									//Reset CIPN so that next transfer doesn't attempt commander conferencing;
 									Biz.Instance._resetCallSlot = false;
 								}
 								else if(Biz.Instance.IsProfilesUsingCTI && IsPhoneModelSupportsCTI)
 								{
-									Biz.Instance.SetSlotForLocalConnection(localConnection, -1);
+									Biz.Instance.SetSlotForLocalConnection(localConnection, Biz.INVALID_INDEX);
 									MakeOutgoingCall(ConferenceTransferNumber, CallDestinationType.Conference, participants);
 									//Reset CIPN so that next transfer doesn't attempt commander conferencing;
 									Biz.Instance._resetCallSlot = false;
@@ -595,11 +595,10 @@ namespace _soldeLin.Views
 
 			UpdateSlotButton(slotNumber);
 
-			int callSlot = slotNumber;
 			switch ((VCERequestType)type)
 			{
 				case VCERequestType.REQ_MAKE_CALL:
-					if (callSlot == _currentCallSlot)
+					if (slotNumber == _currentCallSlot)
 					{
 						ToggleDialerCallOptions(false);
 						UpdateUserInfo();
@@ -626,19 +625,19 @@ namespace _soldeLin.Views
 					}
 					break;
 				case VCERequestType.REQ_TRANSFER:
-					if (callSlot == _currentCallSlot)
+					if (slotNumber == _currentCallSlot)
 					{
 						ToggleDialerCallOptions(false);
 					}
-					EventManager.Instance.WriteToOutput("UI " + getSlotName(callSlot) + ": failed to transfer call, retrieving...");
+					EventManager.Instance.WriteToOutput("UI " + getSlotName(slotNumber) + ": failed to transfer call, retrieving...");
 					break;
 				default:
-					EventManager.Instance.WriteToOutput("UI " + getSlotName(callSlot) + ": request failed: type = " + type.ToString() + ", code = " + code.ToString());
+					EventManager.Instance.WriteToOutput("UI " + getSlotName(slotNumber) + ": request failed: type = " + type.ToString() + ", code = " + code.ToString());
 					break;
 			}
 
 			// Update status line
-			if ((callSlot == _currentCallSlot) && (type != 4))
+			if ((slotNumber == _currentCallSlot) && ((VCERequestType)type != VCERequestType.REQ_DROP))
 			{
 				SetBurstStatus(Messages.GetMessageForFailedRequest(type, code, String.Empty), BURST_SHORT);
 			}
@@ -646,9 +645,9 @@ namespace _soldeLin.Views
 			else
 				UpdateLineStatusMessage();
 
-			if (type == 1)
+			if ((VCERequestType)type == VCERequestType.REQ_HOLD)
 			{
-				if (callSlot == _currentCallSlot)
+				if (slotNumber == _currentCallSlot)
 				{
 					// if we can't transfer, automatically cancel the transfer
 					if (TransferPressed())
@@ -656,7 +655,7 @@ namespace _soldeLin.Views
 				}
 				else if (AttendantTransferPressed())
 				{
-					if (callSlot == Biz.Instance.GetAttendedTransferToSlot(_currentCallSlot))
+					if (slotNumber == Biz.Instance.GetAttendedTransferToSlot(_currentCallSlot))
 					{// avoid sending multiple BYE, which causes a registration error 442
 						SetBurstStatus(Messages.GetMessageForFailedRequest(type, code, String.Empty), BURST_SHORT);
 						CancelTransfer(_currentCallSlot);
@@ -712,9 +711,9 @@ namespace _soldeLin.Views
 						// name replace whatever the local connection and phone book supplied.
 						if (call != null && call.getCallInfo() != null)
 						{
-							var vc = call.getCallInfo();
-							otherPartyCallerId = vc.otherSIPIDNumber;
-							otherPartyDisplayName = vc.otherSIPIDDisplayName;
+							var callInfo = call.getCallInfo();
+							otherPartyCallerId = callInfo.otherSIPIDNumber;
+							otherPartyDisplayName = callInfo.otherSIPIDDisplayName;
 						}
 
 						// Each value goes through ReplaceArgument so a caller-supplied name cannot

@@ -445,7 +445,7 @@ namespace _soldeLin.Views
                 else if (IsPhoneModelSupportsCTI)
                     RunOnPhysicalDevice(device => device.BlindTransfer(number));
                 else
-                    DivertLocalConnection(lc, number);
+                    TransferLocalConnection(lc, number);
                 return;
             }
 
@@ -748,7 +748,7 @@ namespace _soldeLin.Views
                 if (IsPhoneModelSupportsCTI)
                     RunOnPhysicalDevice(device => device.BlindTransfer(number));
                 else
-                    DivertLocalConnection(lc, number);
+                    TransferLocalConnection(lc, number);
             }
             else
             {
@@ -825,7 +825,7 @@ namespace _soldeLin.Views
                 return;
             }
 
-            DivertLocalConnection(localConnection, number);
+            TransferLocalConnection(localConnection, number);
         }
 
         /// <summary>

@@ -140,7 +140,7 @@ namespace _soldeLin.Views
                 if (lc != null && lc.State == LocalConnectionState.Connected)
                 {
                     var toSlot = Biz.Instance.GetAttendedTransferToSlot(slot);
-                    if (toSlot != -1)
+                    if (toSlot != Biz.INVALID_INDEX)
                     {
                         //Complete attended transfer
                         var bgw = new BackgroundWorker();
@@ -177,7 +177,7 @@ namespace _soldeLin.Views
                 // The engine path only continues for Established or Held calls; other states
                 // return above without changing the dialer.
                 int toSlot = Biz.Instance.GetAttendedTransferToSlot(slot);
-                if (toSlot != -1)
+                if (toSlot != Biz.INVALID_INDEX)
                 {
                     IVCECall attendantCall = Biz.Instance.GetCallInSlot(toSlot);
                     if (attendantCall != null)
@@ -283,7 +283,7 @@ namespace _soldeLin.Views
         }
 
         /// <summary>
-        /// Makes a doctor call (placing another call). The current call is put on hold. btnAttendantTransfer is toggled to be in transfer mode, showing a btnCommitTransfer button
+        /// Makes a consultation call (placing another call). The current call is put on hold. btnAttendantTransfer is toggled to be in transfer mode, showing a btnCommitTransfer button
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -299,7 +299,7 @@ namespace _soldeLin.Views
             // -1 means the consultation call could not be started. Otherwise the dialer moves to
             // the new slot and true is returned.
             int newSlot = Biz.Instance.InitiateAttendedTransfer(slot);
-            if (newSlot != -1)
+            if (newSlot != Biz.INVALID_INDEX)
             {
                 this.HandleCallSlotChanged(newSlot);
                 return true;
@@ -354,16 +354,15 @@ namespace _soldeLin.Views
                     }
                     if (lc != null)
                     {
-                        var currentLocalConnection = lc;
                         var folder = DialPadOperationsVM.Instance.CurrentUserProfileInfo.ExtensionNumber;
                         var recordingAction = RecordingAction.Start;
                         // Paused is checked first: a paused connection resumes, a running one
                         // pauses, anything else starts.
-                        if (currentLocalConnection.RecordingPaused)
+                        if (lc.RecordingPaused)
                         {
                             recordingAction = RecordingAction.Resume;
                         }
-                        else if (currentLocalConnection.Recording)
+                        else if (lc.Recording)
                         {
                             recordingAction = RecordingAction.Pause;
                         }
@@ -371,8 +370,8 @@ namespace _soldeLin.Views
                         // extension number, which also serves as the folder.
                         var request = new RequestControlCallRecording()
                         {
-                            LocalConnectionId = currentLocalConnection.ID,
-                            IsLocal = currentLocalConnection.OwnerDN == folder,
+                            LocalConnectionId = lc.ID,
+                            IsLocal = lc.OwnerDN == folder,
                             RecAction = recordingAction,
                             Folder = folder
                         };
@@ -454,7 +453,7 @@ namespace _soldeLin.Views
 
         /// <summary>        
         /// Called when the user presses the btnCommitTransfer button. It starts the transfer procedure, this call is ended
-        /// and the call in transfer mode held, and that call is transferred to the newly established doctor's call with the third participant.
+        /// and the call in transfer mode held, and that call is transferred to the newly established consultation call with the third participant.
         /// Dialpad options are shown for the current call(btnAttendantTransfer) - that is - the transferred call that has replaced the current one in this slot.
         /// </summary>
         /// <param name="sender"></param>
@@ -580,13 +579,12 @@ namespace _soldeLin.Views
             {
                 if (!Biz.Instance.IsProfilesUsingCTI)
                 {
-                    string z = txtContact.Text;
                     // A line break is appended whenever the text has fewer than two. For example,
                     // "Name\r\nNumber" becomes "Name\r\nNumber\r\n" before the first digit; later
                     // keystrokes see two breaks and append directly, so the digits collect on the
                     // third line.
                     if (System.Text.RegularExpressions.Regex.Matches(txtContact.Text, Environment.NewLine).Count < 2)
-                        txtContact.Text = z + Environment.NewLine;
+                        txtContact.Text += Environment.NewLine;
 
                     txtContact.Text = txtContact.Text + textToCopy;
                 }
@@ -678,7 +676,7 @@ namespace _soldeLin.Views
                             Biz.Instance.EnsureRunningInUiThread();
                             // -1 means no free slot, and the number is not dialled.
                             var slot = Biz.Instance.GetFirstFreeCallSlot();
-                            if (-1 != slot)
+                            if (Biz.INVALID_INDEX != slot)
                             {
                                 this.HandleCallSlotChanged(slot);
                                 this.MakeOutgoingCall(txtDialledNumberBox.GetNumber());
@@ -848,7 +846,7 @@ namespace _soldeLin.Views
 
             // Slots 0 to 4 are scanned in index order, not by recency. The first other slot with a
             // local connection becomes current; if none has one, the slot stays as is.
-            for (int i = 0; i < 5; ++i)
+            for (int i = 0; i < Biz.NUM_SLOTS; ++i)
             {
                 if (i != slot)
                 {
@@ -918,7 +916,7 @@ namespace _soldeLin.Views
             if (!TransferPressed() && !AttendantTransferPressed())
             {
                 var slot = Biz.Instance.GetFirstFreeCallSlot();
-                if (slot == -1)
+                if (slot == Biz.INVALID_INDEX)
                     return;
 
                 this.HandleCallSlotChanged(slot);
@@ -987,8 +985,6 @@ namespace _soldeLin.Views
             {
                 DialPadOperationsVM.Instance.LoadingData = true;
 
-                bool isAuthed = channel != null && channel.IsAuthenticated;
-
                 Biz.Instance.OnUpdateCallForwardingInfo();
 
                 DialPadOperationsVM.Instance.LoadingData = false;
@@ -1008,7 +1004,7 @@ namespace _soldeLin.Views
             Biz.Instance.EnsureRunningInUiThread();
             // -1 means the connection has no slot yet. It is registered first because the steps
             // below use AllotedSlotNumber to select and clear the slot.
-            if (myConnection.AllotedSlotNumber == -1)
+            if (myConnection.AllotedSlotNumber == Biz.INVALID_INDEX)
             {
                 Biz.Instance.NewIncomingLocalConnection(myConnection);
                 DialPadOperationsVM.Instance.MyConnections.UpdateLocalConnection(localConn);

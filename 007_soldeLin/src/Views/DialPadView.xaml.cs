@@ -446,17 +446,17 @@ namespace _soldeLin.Views
             {
                 // Slot -1 is skipped before the lookup so that GetCallSlotByNumber is not asked
                 // for it.
-                if (slot != -1 && Biz.Instance.GetCallSlotByNumber(slot).wasDropped)
+                if (slot != Biz.INVALID_INDEX && Biz.Instance.GetCallSlotByNumber(slot).wasDropped)
                 {
                     SetSlotButtonInactive(slotButton);
                     return;
                 }
 
                 // try to find a call
-                IVCECall currentCall = Biz.Instance.GetCallInSlot(slot);
+                IVCECall call = Biz.Instance.GetCallInSlot(slot);
                 MyPhoneLocalConnection localConnection = Biz.Instance.GetLocalConnectionInSlot(slot);
 
-                if (currentCall == null && localConnection == null)
+                if (call == null && localConnection == null)
                 {
                     // During an attendant transfer, an empty slot is still shown as active.
                     if (AttendantTransferPressed())
@@ -471,9 +471,9 @@ namespace _soldeLin.Views
                     return;
                 }
 
-                if (currentCall != null)
+                if (call != null)
                 {
-                    VCEWindows8Agent.VCEManagedCallState state = currentCall.getState();
+                    VCEWindows8Agent.VCEManagedCallState state = call.getState();
 
                     // Ended calls are checked before the state switch, so only live calls reach
                     // the blinker or active style. An in-progress call blinks.
