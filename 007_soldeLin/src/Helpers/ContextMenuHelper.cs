@@ -79,27 +79,27 @@ namespace _soldeLin.Helpers
             // Transfer and CTI state are read once up front, so every item in this menu is built
             // against the same snapshot.
             bool inTransfer = _biz.IsInTransfer;
-            bool isFromSipPlugin = _biz.IsCTIEstablishedNotInTransfer;
+            bool isCTIEstablishedNotInTransfer = _biz.IsCTIEstablishedNotInTransfer;
             // get rid of duplicate items in case of multi display chat group
-            var onlyUidistinctMembers = selectedItems.GroupBy(x => x.UniqueExtensionPath).Select(x => x.First())
+            var distinctMembers = selectedItems.GroupBy(x => x.UniqueExtensionPath).Select(x => x.First())
                                             .Where(x => !ChatMessagesVM.IsMyUserPresence(x)).ToList();
             // GetPrefix returns null for entries that are not extensions. A group conference is
             // offered only when every distinct member has a prefix.
-            bool allAreExtensions = onlyUidistinctMembers.All(x => x.GetPrefix() != null);
+            bool allAreExtensions = distinctMembers.All(x => x.GetPrefix() != null);
             // isEmpty is true when the only selected entry was the user's own presence. That can
             // happen even though selectedItems was not empty.
-            bool isEmpty = onlyUidistinctMembers.Count == 0;
+            bool isEmpty = distinctMembers.Count == 0;
 
             string prefix = clickedOn.GetPrefix();
             string description = clickedOn.DisplayName;
             bool isSipParticipant = clickedOn.IsSipParticipant;
 
-            // robj is the prefixed number shown in the single-member conference caption.
-            var robj = prefix + clickedOn.ExtensionNumber;
+            // The prefixed number shown in the single-member conference caption.
+            var prefixedNumber = prefix + clickedOn.ExtensionNumber;
 
             // Direct calls are hidden for SIP participants and while a CTI connection is active
             // outside a transfer.
-            if (prefix != null && !string.IsNullOrWhiteSpace(clickedOn.ExtensionNumber) && !isSipParticipant && !isFromSipPlugin)
+            if (prefix != null && !string.IsNullOrWhiteSpace(clickedOn.ExtensionNumber) && !isSipParticipant && !isCTIEstablishedNotInTransfer)
             {
                 var extension = prefix + clickedOn.ExtensionNumber;
                 menuItemsCollection.Add(new DynamicMenuItem
@@ -118,7 +118,7 @@ namespace _soldeLin.Helpers
 
             // The mobile number is dialled with the same prefix as the extension, so the call can
             // be routed through the colleague's system.
-            if (prefix != null && !string.IsNullOrWhiteSpace(clickedOn.MobileNumber) && !isSipParticipant && !isFromSipPlugin)
+            if (prefix != null && !string.IsNullOrWhiteSpace(clickedOn.MobileNumber) && !isSipParticipant && !isCTIEstablishedNotInTransfer)
             {
                 menuItemsCollection.Add(new DynamicMenuItem
                 {
@@ -133,7 +133,7 @@ namespace _soldeLin.Helpers
 
             // Voicemail and intercom are not offered for entries with a BridgeNumber, or during a
             // transfer. These use the bare extension number without a prefix.
-            if (String.IsNullOrEmpty(clickedOn.BridgeNumber) && !isEmpty && !string.IsNullOrWhiteSpace(clickedOn.ExtensionNumber) && !inTransfer && !isSipParticipant && !isFromSipPlugin)
+            if (String.IsNullOrEmpty(clickedOn.BridgeNumber) && !isEmpty && !string.IsNullOrWhiteSpace(clickedOn.ExtensionNumber) && !inTransfer && !isSipParticipant && !isCTIEstablishedNotInTransfer)
             {
                 menuItemsCollection.Add(new DynamicMenuItem
                 {
@@ -158,22 +158,22 @@ namespace _soldeLin.Helpers
             // row.
             if (!isEmpty && !inTransfer)
             {
-                if (!isFromSipPlugin && allAreExtensions && !isSipParticipant)
+                if (!isCTIEstablishedNotInTransfer && allAreExtensions && !isSipParticipant)
                 {
                     // Distinct after prefixing drops entries that reach the same prefixed number.
                     // For example, selecting the same extension twice gives one member.
-                    var members = onlyUidistinctMembers.Select(x => x.GetPrefix() + x.ExtensionNumber).Distinct().ToList();
+                    var members = distinctMembers.Select(x => x.GetPrefix() + x.ExtensionNumber).Distinct().ToList();
                     // First never throws here, because members is built from this same list and
                     // isEmpty has already been ruled out. The caption shows details only for a
                     // single member. Otherwise it shows the multiple-participants icon with no
                     // name.
-                    var onlyRealMember = onlyUidistinctMembers.First(x => x.GetPrefix() + x.ExtensionNumber == members.First());
+                    var onlyRealMember = distinctMembers.First(x => x.GetPrefix() + x.ExtensionNumber == members.First());
 
                     menuItemsCollection.Add(new DynamicMenuItem
                     {
                         CommandDescription = _resourceLoader.GetString("Conference"),
                         Text = string.Format("{0} {1}", _resourceLoader.GetString("Conference"),
-                                             members.Count() > 1 ? string.Empty : string.Format("{0} - {1}", robj, onlyRealMember.DisplayName)),
+                                             members.Count() > 1 ? string.Empty : string.Format("{0} - {1}", prefixedNumber, onlyRealMember.DisplayName)),
                         Icon = _resourceLoader.GetImage("imgContextMenuConference"),
                         MultipleParticipantsIcon = members.Count() > 1 ? _resourceLoader.GetImage("imgMultipleParticipants") : null,
                         Command = new DelegateCommand(delegate(object param) { _biz.OnStartPrivateConference((PrivateConferenceMembersEventArgs)param); }),
@@ -181,15 +181,15 @@ namespace _soldeLin.Helpers
                     });
                 }
 
-                var conf = DialPadOperationsVM.Instance.CurrentUserProfileInfo;
+                var profileInfo = DialPadOperationsVM.Instance.CurrentUserProfileInfo;
 
                 // A null ChatIsEnabled still lets chat through. Only an explicit false hides it.
-                if (conf != null && conf.ChatStatus != ChatStatusType.Offline &&
-                    conf.SystemParameters.ChatIsEnabled != false) 
+                if (profileInfo != null && profileInfo.ChatStatus != ChatStatusType.Offline &&
+                    profileInfo.SystemParameters.ChatIsEnabled != false) 
                     //in the case of a XA9 that does not support chat we would get a default of null
                 {
                     //exclude extensions that admin has blocked for chat  
-                    var onlyNonBlockedUsersForChat = onlyUidistinctMembers.Where(x => !conf.ChatBlock.IsExtensionBlockedForChat(x.ExtensionNumber, x.BridgeNumber) && (!x.IsSipParticipant || x.ChatStatus != ChatStatusType.Offline)).ToList();
+                    var onlyNonBlockedUsersForChat = distinctMembers.Where(x => !profileInfo.ChatBlock.IsExtensionBlockedForChat(x.ExtensionNumber, x.BridgeNumber) && (!x.IsSipParticipant || x.ChatStatus != ChatStatusType.Offline)).ToList();
 
                     // generate dictionary from selected items, key is extension number, value is extension name
                     var dic = new SortedDictionary<string, string>(onlyNonBlockedUsersForChat.ToDictionary(x =>
@@ -278,9 +278,9 @@ namespace _soldeLin.Helpers
             bool isBridged = contactExtIsOK && contact.IsRemoteBridgeContact;
 
             bool inTransfer = _biz.IsInTransfer;
-            bool isFromSipPlugin = _biz.IsCTIEstablishedNotInTransfer; 
+            bool isCTIEstablishedNotInTransfer = _biz.IsCTIEstablishedNotInTransfer; 
 
-            if (contact != null && !isFromSipPlugin)
+            if (contact != null && !isCTIEstablishedNotInTransfer)
             {
                 AddCallMenuItem(items, "CallExtension", "imgContextMenuCallExtension", contact.ExtensionNumber, CallDestinationType.Extension);
                 // contact.Number is the primary number. It is added right after the extension, so
@@ -288,13 +288,13 @@ namespace _soldeLin.Helpers
                 AddCallMenuItem(items, "CallMobile", "imgContextMenuCallMobile", contact.Number, CallDestinationType.Mobile);
             }
 
-            if (contactExtIsOK && !inTransfer && !isMe && !isBridged && !isFromSipPlugin)
+            if (contactExtIsOK && !inTransfer && !isMe && !isBridged && !isCTIEstablishedNotInTransfer)
             {
                 AddCallMenuItem(items, "LeaveVoicemail", "imgContextMenuVoiceMail", contact.ExtensionNumber, CallDestinationType.VoiceMailBox);
                 AddCallMenuItem(items, "Intercom", "imgContextMenuIntercom", contact.ExtensionNumber, CallDestinationType.Intercom);
             }
 
-            if (contactExtIsOK && !inTransfer && !isMe && !isFromSipPlugin)
+            if (contactExtIsOK && !inTransfer && !isMe && !isCTIEstablishedNotInTransfer)
             {
                 items.Add(new DynamicMenuItem
                     {
@@ -305,14 +305,14 @@ namespace _soldeLin.Helpers
                     });
             }
 
-            var conf = DialPadOperationsVM.Instance.CurrentUserProfileInfo;
-            if (contactExtIsOK && !inTransfer && !isMe && conf != null && conf.ChatStatus != ChatStatusType.Offline &&
-                conf.SystemParameters.ChatIsEnabled != false) 
+            var profileInfo = DialPadOperationsVM.Instance.CurrentUserProfileInfo;
+            if (contactExtIsOK && !inTransfer && !isMe && profileInfo != null && profileInfo.ChatStatus != ChatStatusType.Offline &&
+                profileInfo.SystemParameters.ChatIsEnabled != false) 
                 //in the case of a XA9 that does not support chat we would get a default of null
             {
                 // The chat block check uses OriginalExtensionNumber, matching the number the chat
                 // is started with. ExtensionNumber is not used here.
-                if (!conf.ChatBlock.IsExtensionBlockedForChat(contact.OriginalExtensionNumber, contact.BridgeNumber))
+                if (!profileInfo.ChatBlock.IsExtensionBlockedForChat(contact.OriginalExtensionNumber, contact.BridgeNumber))
                 {
                     items.Add(new DynamicMenuItem
                     {
@@ -326,7 +326,7 @@ namespace _soldeLin.Helpers
 
             // Secondary numbers go at the end of the menu. Home and business numbers use the
             // Mobile destination type, meaning they are dialled as external numbers.
-            if (contact != null && !isFromSipPlugin)
+            if (contact != null && !isCTIEstablishedNotInTransfer)
             {
                 AddCallMenuItem(items, "CallMobile2", "imgContextMenuCallMobile", contact.Mobile2, CallDestinationType.Mobile);
                 AddCallMenuItem(items, "CallHome", "imgContextMenuHome1", contact.Home, CallDestinationType.Mobile);
@@ -398,25 +398,25 @@ namespace _soldeLin.Helpers
 
             IChatBlock chatBlocksPlugin = DialPadOperationsVM.Instance.CurrentUserProfileInfo.ChatBlock;
 
-            string text;
+            string resourceKey;
             ICommand command;
             // The bridge number is always empty at this point, because of the early return above.
             if (chatBlocksPlugin.IsExtensionBlockedForChat(clickedRecord.ExtensionNumber, clickedRecord.BridgeNumber))
             {
-                text = "UnblockChat";
+                resourceKey = "UnblockChat";
                 command = new DelegateCommand(delegate(object x) { chatBlocksPlugin.Unblock(clickedRecord.ExtensionNumber); });
             }
             else
             {
-                text = "BlockChat";
+                resourceKey = "BlockChat";
                 command = new DelegateCommand(delegate(object x) { chatBlocksPlugin.Block(clickedRecord.ExtensionNumber); });
             }
 
             var item =
                 new DynamicMenuItem
                     {
-                        CommandDescription = _resourceLoader.GetString(text),
-                        Text = (string.Format("{0} {1}", _resourceLoader.GetString(text), string.Format("{0} - {1}", clickedRecord.DisplayExtensionPath, clickedRecord.DisplayName))),
+                        CommandDescription = _resourceLoader.GetString(resourceKey),
+                        Text = (string.Format("{0} {1}", _resourceLoader.GetString(resourceKey), string.Format("{0} - {1}", clickedRecord.DisplayExtensionPath, clickedRecord.DisplayName))),
                         Icon = _resourceLoader.GetImage("imgContextMenuChat"),
                         Command = command
                     };
@@ -433,8 +433,8 @@ namespace _soldeLin.Helpers
         /// </summary>
         public void StartConference(object number)
         {
-            var dic = new List<string> { (string)number };
-            _biz.OnStartPrivateConference(new PrivateConferenceMembersEventArgs(dic));
+            var members = new List<string> { (string)number };
+            _biz.OnStartPrivateConference(new PrivateConferenceMembersEventArgs(members));
         }
         
         public void StartChat(object chatEventArgs)
