@@ -174,8 +174,8 @@ namespace _soldeLin.AppWindows
                     // With no presence the name falls back to the stored display name, and the
                     // status text is replaced by a fixed offline label.
                     BindingOperations.ClearBinding(this.txtExtFullName, TextBlock.TextProperty);
-                    Binding internalExtersionBinding = new Binding("ChatParticipantDisplayName") { Source = this };
-                    BindingOperations.SetBinding(this.txtExtFullName, TextBlock.TextProperty, internalExtersionBinding);
+                    Binding displayNameBinding = new Binding("ChatParticipantDisplayName") { Source = this };
+                    BindingOperations.SetBinding(this.txtExtFullName, TextBlock.TextProperty, displayNameBinding);
 
                     BindingOperations.ClearBinding(this.txtExtStatusText, TextBlock.TextProperty);
                     // Throws if the "ChatStatusOffline" resource is missing; the catch below logs

@@ -81,17 +81,17 @@ namespace _soldeLin.AppWindows
 					// The three DTMF flags come from one combo index, so exactly one of them is
 					// true when an item is selected. The order is 0 = RFC, 1 = in band, 2 = SIP
 					// INFO.
-					bool dtmfMode = this.cmbDTMFMode.SelectedIndex == 0;
-					if (row.DtmfRFC != dtmfMode)
-						row.DtmfRFC = dtmfMode;
+					bool dtmfRfc = this.cmbDTMFMode.SelectedIndex == 0;
+					if (row.DtmfRFC != dtmfRfc)
+						row.DtmfRFC = dtmfRfc;
 
-					bool dtmfMode1 = this.cmbDTMFMode.SelectedIndex == 1;
-					if (row.DtmfInBand != dtmfMode1)
-						row.DtmfInBand = dtmfMode1;
+					bool dtmfInBand = this.cmbDTMFMode.SelectedIndex == 1;
+					if (row.DtmfInBand != dtmfInBand)
+						row.DtmfInBand = dtmfInBand;
 
-					bool dtmfMode2 = this.cmbDTMFMode.SelectedIndex == 2;
-					if (row.DtmfSipInfo != dtmfMode2)
-						row.DtmfSipInfo = dtmfMode2;
+					bool dtmfSipInfo = this.cmbDTMFMode.SelectedIndex == 2;
+					if (row.DtmfSipInfo != dtmfSipInfo)
+						row.DtmfSipInfo = dtmfSipInfo;
 
 					if (row.PBXVoiceMail != this.txtPBXVoiceMail.Text.Trim())
 						row.PBXVoiceMail = this.txtPBXVoiceMail.Text.Trim();

@@ -42,24 +42,24 @@ namespace _soldeLin.ExtendedControls
             var children = Children.OfType<FrameworkElement>().ToList();
 
             if (children.Count == 0) return;
-            var maxOrientHorizontal = Orientation == Orientation.Horizontal ? children.Count - 1 : 0;
-            var maxOrientVertical = Orientation == Orientation.Vertical ? children.Count - 1 : 0;
+            var lastHorizontalIndex = Orientation == Orientation.Horizontal ? children.Count - 1 : 0;
+            var lastVerticalIndex = Orientation == Orientation.Vertical ? children.Count - 1 : 0;
             foreach (var child in children)
             {
                 var index = children.IndexOf(child);
-                // In a horizontal stack the position goes into orientVertical, which drives Left
-                // and Right. In a vertical stack it goes into orientHorizontal, which drives Top
+                // In a horizontal stack the position goes into horizontalIndex, which drives Left
+                // and Right. In a vertical stack it goes into verticalIndex, which drives Top
                 // and Bottom.
-                var orientHorizontal = Orientation == Orientation.Horizontal ? 0 : index;
-                var orientVertical = Orientation == Orientation.Vertical ? 0 : index;
+                var verticalIndex = Orientation == Orientation.Horizontal ? 0 : index;
+                var horizontalIndex = Orientation == Orientation.Vertical ? 0 : index;
 
                 // Example: three horizontal children with ChildMargin 10 get (0,0,5,0), (5,0,5,0)
                 // and (5,0,0,0), so each gap is 10.
                 child.Margin = new Thickness(
-                    orientVertical > 0 ? ChildMargin.Left / 2 : 0,
-                    orientHorizontal > 0 ? ChildMargin.Top / 2 : 0,
-                    orientVertical < maxOrientHorizontal ? ChildMargin.Right / 2 : 0,
-                    orientHorizontal < maxOrientVertical ? ChildMargin.Bottom / 2 : 0);
+                    horizontalIndex > 0 ? ChildMargin.Left / 2 : 0,
+                    verticalIndex > 0 ? ChildMargin.Top / 2 : 0,
+                    horizontalIndex < lastHorizontalIndex ? ChildMargin.Right / 2 : 0,
+                    verticalIndex < lastVerticalIndex ? ChildMargin.Bottom / 2 : 0);
             }
 
         }

@@ -69,9 +69,9 @@ namespace _soldeLin.Views
             // badge is cleared through the server.
             if (newState == CallHistoryViewState.ShowingAbandonedQueueCalls)
             {
-                var callHistory = DialPadOperationsVM.Instance.CurrentUserProfileInfo.CallNotifications;
+                var callNotifications = DialPadOperationsVM.Instance.CurrentUserProfileInfo.CallNotifications;
 
-                callHistory.UnseenAbandonedCalls = false;
+                callNotifications.UnseenAbandonedCalls = false;
 
                 grdCallHistory.Visibility = Visibility.Collapsed;
                 abandonedQueueCalls.Visibility = Visibility.Visible;
@@ -178,20 +178,20 @@ namespace _soldeLin.Views
         {
             // The most recently changed notification wins; otherwise abandoned calls take priority
             // over missed calls, and with nothing unseen the current state is kept.
-            var callHistory = DialPadOperationsVM.Instance.CurrentUserProfileInfo.CallNotifications;
+            var callNotifications = DialPadOperationsVM.Instance.CurrentUserProfileInfo.CallNotifications;
 
-            if ((callHistory.LastChangedProperty == CallNotificationsVM.LastChanged.AbandonedCalls) &&
-                (callHistory.UnseenAbandonedCalls))
+            if ((callNotifications.LastChangedProperty == CallNotificationsVM.LastChanged.AbandonedCalls) &&
+                (callNotifications.UnseenAbandonedCalls))
             {
                 return CallHistoryViewState.ShowingAbandonedQueueCalls;
             }
-            if ((callHistory.LastChangedProperty == CallNotificationsVM.LastChanged.MissedCalls) &&
-                (callHistory.UnseenMissedCalls))
+            if ((callNotifications.LastChangedProperty == CallNotificationsVM.LastChanged.MissedCalls) &&
+                (callNotifications.UnseenMissedCalls))
             {
                 return CallHistoryViewState.ShowingMissedCalls;
             }
-            if (callHistory.UnseenAbandonedCalls) return CallHistoryViewState.ShowingAbandonedQueueCalls;
-            if (callHistory.UnseenMissedCalls) return CallHistoryViewState.ShowingMissedCalls;
+            if (callNotifications.UnseenAbandonedCalls) return CallHistoryViewState.ShowingAbandonedQueueCalls;
+            if (callNotifications.UnseenMissedCalls) return CallHistoryViewState.ShowingMissedCalls;
 
             return State;
         }

@@ -80,8 +80,8 @@ namespace _soldeLin.Views
                 {
                     // Uri needs an absolute path here; SetFromFile stores one built from the
                     // application folder.
-                    var relativePath = new Uri(_settings.CustomImagePath);
-                    return BitmapFromUri(relativePath);
+                    var imageUri = new Uri(_settings.CustomImagePath);
+                    return BitmapFromUri(imageUri);
                 }
                 catch
                 {

@@ -71,12 +71,12 @@ namespace _soldeLin.Views
             {
                 editedRow.TunnelPasswordDecrypted = txtTunnelPassword.Password.Trim();
             }
-            // A blank or non-numeric port fails to parse and leaves tmp at 0, so the saved port
+            // A blank or non-numeric port fails to parse and leaves tunnelPort at 0, so the saved port
             // becomes 0; "5060 " also parses, but "50a" saves 0.
-            int tmp; int.TryParse(txtTunnelPort.Text, out tmp);
-            if (editedRow.TunnelPort != tmp)
+            int tunnelPort; int.TryParse(txtTunnelPort.Text, out tunnelPort);
+            if (editedRow.TunnelPort != tunnelPort)
             {
-                editedRow.TunnelPort = tmp;
+                editedRow.TunnelPort = tunnelPort;
             }
             if (editedRow.AutoProvisioning != chkProvisioning.IsChecked)
             {
@@ -85,10 +85,10 @@ namespace _soldeLin.Views
             // The sort order is stored as the combo box index, so the item order in
             // cmbSortPresenceBy must match the values PresenceColumnOrder expects; no selection
             // saves -1.
-            var temp = this.cmbSortPresenceBy.SelectedIndex;
-            if (editedRow.PresenceColumnOrder != temp)
+            var presenceColumnOrder = this.cmbSortPresenceBy.SelectedIndex;
+            if (editedRow.PresenceColumnOrder != presenceColumnOrder)
             {
-                editedRow.PresenceColumnOrder = temp;
+                editedRow.PresenceColumnOrder = presenceColumnOrder;
             }
         }
 

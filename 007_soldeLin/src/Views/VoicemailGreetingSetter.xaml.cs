@@ -31,7 +31,7 @@ namespace _soldeLin.Views
         /// extension) or a name starting with a dot. Used to check the typed name of a recorded
         /// greeting.
         /// </summary>
-        private static readonly Regex UnicodeCharsRegex = new Regex(
+        private static readonly Regex ValidFileNameRegex = new Regex(
             @"^(?!^(PRN|AUX|CLOCK\$|NUL|CON|COM\d|LPT\d|\..*)(\..+)?$)[^\x00-\x1f\\<>'?*:\"";|/]+$", RegexOptions.IgnoreCase);
 
 
@@ -149,8 +149,8 @@ namespace _soldeLin.Views
                         Log.Error("Couldn't set uploaded greeting {0}", uploadedFileName);
                         return;
                     }
-                    var rview = ((MainWindow) Application.Current.MainWindow).GetControl(ControlInView.VoiceMailInfo) as VoicemailView;
-                    if (rview != null) rview.RefreshGreetings();
+                    var voicemailView = ((MainWindow) Application.Current.MainWindow).GetControl(ControlInView.VoiceMailInfo) as VoicemailView;
+                    if (voicemailView != null) voicemailView.RefreshGreetings();
                 });
             }, TryFindResource("Voicemail_GreetingsUploadingFile").ToString());
         }
@@ -242,7 +242,7 @@ namespace _soldeLin.Views
             var msgWindow = new MessageWindow(TryFindResource("Voicemail_RecordGreeting").ToString(), TryFindResource("Voicemail_RecordGreetingMessage").ToString(), Application.Current.MainWindow, true)
             {
                 ShowInputTextBox = true,
-                ValidateEnteredText = text => UnicodeCharsRegex.IsMatch(text)
+                ValidateEnteredText = text => ValidFileNameRegex.IsMatch(text)
             };
             msgWindow.ShowFakeDialog(() =>
             {

@@ -40,14 +40,14 @@ namespace _soldeLin.Views.BusyLamp
             int maxPosition = items.Max(x => x.Position);
             // Two lamps share one row, so a max position of 37 needs 19 rows; rounding up to a
             // multiple of 18 gives 36 rows, which is 2 pages.
-            int num = maxPosition / 2 + maxPosition%2;
-            var pagesCount = num % BlfPageSize;
-            if (pagesCount != 0)
-                num += (BlfPageSize-pagesCount);
+            int rowCount = maxPosition / 2 + maxPosition%2;
+            var rowsOnLastPage = rowCount % BlfPageSize;
+            if (rowsOnLastPage != 0)
+                rowCount += (BlfPageSize-rowsOnLastPage);
             var listView = d as TwinBusyLampListView;
             // This only sets the page count from the data; it is not capped at MaxCountOfPages, so
             // CanAddMorePage can be false while more pages are shown.
-            listView.PagesAtLeast = num / BlfPageSize;
+            listView.PagesAtLeast = rowCount / BlfPageSize;
         }
 
         public IEnumerable<BusyLampField> ItemsSource
