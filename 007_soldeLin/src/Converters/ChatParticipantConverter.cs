@@ -57,7 +57,7 @@ namespace _soldeLin.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // With no ChatConverterType given as the parameter, the long form is used.
-            var typeParameter = (ChatConverterType)((parameter as ChatConverterType?) ?? ChatConverterType.Long);
+            var typeParameter = (parameter as ChatConverterType?) ?? ChatConverterType.Long;
 
             var user = value as UserPresenceInfo;
             if (user == null)

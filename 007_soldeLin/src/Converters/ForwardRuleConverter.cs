@@ -15,7 +15,7 @@ namespace _soldeLin.Converters
         /// presence entry wins. The local extension list is searched only when the built party key
         /// equals the raw number.
         /// </summary>
-        static string FwdNumberConverter(string awayNumber, string key)
+        static string FindFriendlyName(string awayNumber, string key)
         {
             var userPresenceInfo = AllUserPresenceInfoVM.Instance.Get(key);
             if (userPresenceInfo != null)
@@ -31,11 +31,11 @@ namespace _soldeLin.Converters
             return null;
         }
 
-        static string ConvertInternal(string awayNumber, string _key)
+        static string ConvertInternal(string awayNumber, string key)
         {
             // With no friendly name, the label falls back to the "FwProfileExtension" text plus
             // the raw number.
-            return FwdNumberConverter(awayNumber, _key) ?? App.Current.TryFindResource("FwProfileExtension") + " " + awayNumber;
+            return FindFriendlyName(awayNumber, key) ?? App.Current.TryFindResource("FwProfileExtension") + " " + awayNumber;
         }
 
         static string ConvertDisconnect()
@@ -62,7 +62,7 @@ namespace _soldeLin.Converters
             if (extensionNumber.Equals(awayNumber))
                 return App.Current.TryFindResource("MyVoiceMail").ToString();
 
-            var friendlyName = FwdNumberConverter(awayNumber, key);
+            var friendlyName = FindFriendlyName(awayNumber, key);
             var sufix = App.Current.TryFindResource("VoiceMail");
 
             // With a friendly name the suffix goes after the name, for example "Name 123

@@ -19,7 +19,7 @@ namespace _soldeLin.Helpers
     {
       this.Key = key;
       this.Modifiers = modifiers;
-      this.StringKey = new KeysConverter().ConvertToString((object) this.Key);
+      this.StringKey = new KeysConverter().ConvertToString(this.Key);
     }
 
     public HotKeyEventArgs(IntPtr hotKeyParam)
@@ -29,7 +29,7 @@ namespace _soldeLin.Helpers
       // 0x004B0003 gives key 0x4B with Alt and Control.
       this.Key = (Keys) (int) ((num & 4294901760U) >> 16);
       this.Modifiers = (ModifierKeys) (int) (num & 15U);
-      this.StringKey = new KeysConverter().ConvertToString((object) this.Key);
+      this.StringKey = new KeysConverter().ConvertToString(this.Key);
     }
 
     public bool IsAssigned()

@@ -72,14 +72,14 @@ namespace _soldeLin.Views
                         members.Add(contact.Number);
                     }
 
-                    string explicitParticipant;
+                    string number;
 
                     foreach (var phoneBookContact in privateConferenceMembers)
                     {
                         // A contact's extension is used when one is set, and its full number
                         // otherwise.
-                        explicitParticipant = string.IsNullOrEmpty(phoneBookContact.ExtensionNumber) ? phoneBookContact.Number : phoneBookContact.ExtensionNumber;
-                        members.Add(explicitParticipant);
+                        number = string.IsNullOrEmpty(phoneBookContact.ExtensionNumber) ? phoneBookContact.Number : phoneBookContact.ExtensionNumber;
+                        members.Add(number);
                     }
 
                     //create private conference

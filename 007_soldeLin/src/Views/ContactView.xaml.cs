@@ -86,16 +86,16 @@ namespace _soldeLin.Views
                             Application.Current.MainWindow, true);
 
                         // Only the contact type and Id are copied into the delete request.
-                        var contudeleteToSend = new MyPhone.Notifications.Contact();
-                        contudeleteToSend.ContactType = contact.PhoneBookContactType;
-                        contudeleteToSend.Id = contact.ID;
+                        var contactToDelete = new MyPhone.Notifications.Contact();
+                        contactToDelete.ContactType = contact.PhoneBookContactType;
+                        contactToDelete.Id = contact.ID;
 
                         // The request is built and sent only inside the confirmation callback.
                         msgWindow.ShowFakeDialog((Action)delegate
                         {
                             var request = new MyPhone.Notifications.RequestUpdateContact()
                             {
-                                NewContact = contudeleteToSend,
+                                NewContact = contactToDelete,
                                 Action = MyPhone.Notifications.ActionType.Deleted
                             };
                             RequestHelper.RunRequestAsync(request, delegate(bool success, ProtoBuf.IExtensible msg) 

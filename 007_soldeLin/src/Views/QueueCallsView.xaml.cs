@@ -143,16 +143,16 @@ namespace _soldeLin.Views
 
                 // If the user right-clicked a row where every item ended up collapsed, the menu is
                 // closed instead of opening empty.
-                bool differentVisibiliy = false;
+                bool hasVisibleItems = false;
                 foreach (RadMenuItem item in menu.Items)
                 {
                     if (item.Visibility == Visibility.Visible)
                     {
-                        differentVisibiliy = true;
+                        hasVisibleItems = true;
                     }
                 }
 
-                if (!differentVisibiliy)
+                if (!hasVisibleItems)
                 {
                     menu.IsOpen = false;
                 }

@@ -66,7 +66,7 @@ namespace _soldeLin.Views.Conference
         {
             try
             {
-                MailAddress address=new MailAddress(email);
+                new MailAddress(email);
                 return true;
             }
             catch

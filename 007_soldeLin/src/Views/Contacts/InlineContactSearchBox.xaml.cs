@@ -90,7 +90,7 @@ namespace _soldeLin.Views.Contacts
       // The text box can fall behind the bound Text when TextChanged is not raised, so it is
       // brought in line before the caret position is used.
       if (Input.CurrentText != Text)
-      { // this is a fix for situation when TextChanged: not fired. (WP-2239)
+      {
         Input.CurrentText = Text;
       }
       // Remove control characters
@@ -209,10 +209,8 @@ namespace _soldeLin.Views.Contacts
 
     private void GeneratePreviewEnterKey()
     {
-      Key k_to_send = Key.Return;
-      RoutedEvent rev_to_use = Keyboard.PreviewKeyDownEvent;
-      KeyEventArgs args = new KeyEventArgs(Keyboard.PrimaryDevice, PresentationSource.FromVisual(this), 0, k_to_send)
-        {RoutedEvent = rev_to_use, Source = this, Handled = false};
+      KeyEventArgs args = new KeyEventArgs(Keyboard.PrimaryDevice, PresentationSource.FromVisual(this), 0, Key.Return)
+        {RoutedEvent = Keyboard.PreviewKeyDownEvent, Source = this, Handled = false};
 
       InputManager.Current.ProcessInput(args);
     }

@@ -33,12 +33,12 @@ namespace _soldeLin.Views.FilterHelpers
         {
             _filter = filter;
 
-            _showExternalRingingCalls = new FilterOption(this, 1, "ShowRingingExternalCalls");
-            _showParkedCalls = new FilterOption(this, 2, "ShowParkedCalls");
-            _showExternalConnectedCalls = new FilterOption(this, 4, "ShowExternalConnectedCalls");
-            _showInternalConnectedCalls = new FilterOption(this, 8, "ShowInternalConnectedCalls");
-            _showIVRCalls = new FilterOption(this, 16, "ShowIVRCalls");
-            _showQueueCalls = new FilterOption(this, 32, "ShowQueueCalls");
+            _showExternalRingingCalls = new FilterOption(this, (int)ActiveCallsFilterSetting.ShowRingingExternalCalls, "ShowRingingExternalCalls");
+            _showParkedCalls = new FilterOption(this, (int)ActiveCallsFilterSetting.ShowParkedCalls, "ShowParkedCalls");
+            _showExternalConnectedCalls = new FilterOption(this, (int)ActiveCallsFilterSetting.ShowExternalConnectedCalls, "ShowExternalConnectedCalls");
+            _showInternalConnectedCalls = new FilterOption(this, (int)ActiveCallsFilterSetting.ShowInternalConnectedCalls, "ShowInternalConnectedCalls");
+            _showIVRCalls = new FilterOption(this, (int)ActiveCallsFilterSetting.ShowIVRCalls, "ShowIVRCalls");
+            _showQueueCalls = new FilterOption(this, (int)ActiveCallsFilterSetting.ShowQueueCalls, "ShowQueueCalls");
             Options = new List<FilterOption> { _showExternalRingingCalls, _showParkedCalls, _showExternalConnectedCalls, _showInternalConnectedCalls, _showIVRCalls, _showQueueCalls };
         }
 

@@ -19,7 +19,7 @@ namespace _soldeLin.Views.ForwardingRules
         /// </summary>
         private List<TimeRange> _originalTimeRanges;
         private List<TimeRange> _editableTimeRanges;
-        private string dayOfWeek = string.Empty;
+        private string _dayOfWeekString = string.Empty;
         private DayOfWeek _dayOfWeek;
         public readonly string DATE_TIME_FORMAT = "yyyy-MM-dd HH\\:mm\\:ss";
 
@@ -73,11 +73,11 @@ namespace _soldeLin.Views.ForwardingRules
         {
             get
             {
-                return this.dayOfWeek;
+                return this._dayOfWeekString;
             }
             set
             {
-                this.dayOfWeek = value;
+                this._dayOfWeekString = value;
                 if (!string.IsNullOrEmpty(value))
                 {
                     SetDayOfWeek();

@@ -44,16 +44,16 @@ namespace _soldeLin.Views.ForwardingRules
                 this.btnOOO.Foreground = ViewModel.MainGlobalOperationsVM.Instance.MainFontBrush;
                 // Returns value unless it is null or empty, in which case fallback is used; for
                 // example ("", "Custom1") gives "Custom1".
-                Func<string, string, string> myDel = delegate(string value, string fallback)
+                Func<string, string, string> nameOrFallback = delegate(string value, string fallback)
                 {
                     return string.IsNullOrEmpty(value) ? fallback : value;
                 };
                 // Only the two custom profiles fall back to a fixed label when their name is null
                 // or empty; the first three show whatever CustomName holds, blank included.
-                this.btnCustom1.Content = myDel(ViewModel.DialPadOperationsVM.Instance.CurrentUserProfileInfo.ProfileStatusItems[3].CustomName, "Custom1");
+                this.btnCustom1.Content = nameOrFallback(ViewModel.DialPadOperationsVM.Instance.CurrentUserProfileInfo.ProfileStatusItems[3].CustomName, "Custom1");
                 this.btnCustom1.FontFamily = ViewModel.MainGlobalOperationsVM.Instance.MainFontFamily;
                 this.btnCustom1.Foreground = ViewModel.MainGlobalOperationsVM.Instance.MainFontBrush;
-                this.btnCustom2.Content = myDel(ViewModel.DialPadOperationsVM.Instance.CurrentUserProfileInfo.ProfileStatusItems[4].CustomName, "Custom2");
+                this.btnCustom2.Content = nameOrFallback(ViewModel.DialPadOperationsVM.Instance.CurrentUserProfileInfo.ProfileStatusItems[4].CustomName, "Custom2");
                 this.btnCustom2.FontFamily = ViewModel.MainGlobalOperationsVM.Instance.MainFontFamily;
                 this.btnCustom2.Foreground = ViewModel.MainGlobalOperationsVM.Instance.MainFontBrush;
                 // TryFindResource returns null when no "Exceptions" resource is in scope, and

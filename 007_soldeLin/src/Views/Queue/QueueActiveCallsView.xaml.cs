@@ -115,8 +115,8 @@ namespace _soldeLin.Views.Queue
                                                                : Visibility.Collapsed;
 
                     // The transfer bit gates Transfer, Voicemail, Record and Park alike.
-                    var hasPark = (caps & CapabilityTransfer) == CapabilityTransfer;
-                    ((RadMenuItem)menu.Items[1]).Visibility = hasPark ? Visibility.Visible : Visibility.Collapsed;
+                    var canTransfer = (caps & CapabilityTransfer) == CapabilityTransfer;
+                    ((RadMenuItem)menu.Items[1]).Visibility = canTransfer ? Visibility.Visible : Visibility.Collapsed;
 
                     // States other than Waiting, Breached and Connected match no case, so items 0,
                     // 2 and 5 to 8 keep whatever visibility the previous opening left them with.
@@ -134,7 +134,7 @@ namespace _soldeLin.Views.Queue
                             break;
                         case ActiveQueueCallState.Connected:
                             ((RadMenuItem)menu.Items[0]).Visibility = Visibility.Collapsed;
-                            ((RadMenuItem)menu.Items[2]).Visibility = hasPark ? Visibility.Visible : Visibility.Collapsed;
+                            ((RadMenuItem)menu.Items[2]).Visibility = canTransfer ? Visibility.Visible : Visibility.Collapsed;
 
                             if ((caps & CapabilityTransfer) == CapabilityTransfer)
                             {
@@ -155,7 +155,7 @@ namespace _soldeLin.Views.Queue
                     // with no parkings the item is hidden even if the call can be transferred.
                     if (App.Channel.Parkings != null && App.Channel.Parkings.Items.Count > 0)
                     {
-                        if (hasPark)
+                        if (canTransfer)
                         {
                             RadMenuItem pk = (RadMenuItem)menu.Items[4];
 

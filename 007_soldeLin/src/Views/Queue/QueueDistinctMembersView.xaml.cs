@@ -135,22 +135,22 @@ namespace _soldeLin.Views.Queue
 				e.Handled = true;
 				return;
 			}
-			var viewmodel = ContextMenuHelper.CreateEmptyContextMenu();
+			var menuItems = ContextMenuHelper.CreateEmptyContextMenu();
 
-			UserPresenceInfo currentUser = AllUserPresenceInfoVM.Instance.Get(el.ExtensionNumber);
+			UserPresenceInfo clickedMemberPresence = AllUserPresenceInfoVM.Instance.Get(el.ExtensionNumber);
 			// Presence actions target every selected member that has presence info; members
 			// without it are dropped instead of passed as null.
-			var destinationUser = grdQueueDetails.SelectedItems.OfType<IDistinctQueueMemberVM>().Select(x => AllUserPresenceInfoVM.Instance.Get(x.ExtensionNumber)).Where(x => x != null).ToList();
+			var selectedMembers = grdQueueDetails.SelectedItems.OfType<IDistinctQueueMemberVM>().Select(x => AllUserPresenceInfoVM.Instance.Get(x.ExtensionNumber)).Where(x => x != null).ToList();
 
-			ContextMenuHelper c = ContextMenuHelper.Create();
-			c.PopulatePresenceContextMenu(viewmodel, currentUser, destinationUser);
+			ContextMenuHelper menuHelper = ContextMenuHelper.Create();
+			menuHelper.PopulatePresenceContextMenu(menuItems, clickedMemberPresence, selectedMembers);
 
-			if (viewmodel.Count == 0)
+			if (menuItems.Count == 0)
 			{
 				e.Handled = true;
 				return;
 			}
-			queueDetailsContextMenu.ItemsSource = viewmodel;
+			queueDetailsContextMenu.ItemsSource = menuItems;
 		}
 
 		private void menuLoginQueue_Click(object parameter)
@@ -177,7 +177,7 @@ namespace _soldeLin.Views.Queue
 				AgentId = agent.ID,
 				NewQueueStatus = login
 			};
-			RequestHelper.RunRequestAsync(req, (msg, success) =>
+			RequestHelper.RunRequestAsync(req, (success, msg) =>
 			{
 			});
 		}

@@ -122,14 +122,14 @@ namespace _soldeLin.Views.Queue
 				e.Handled = true;
 				return;
 			}
-			var viewmodel = ContextMenuHelper.CreateEmptyContextMenu();
+			var menuItems = ContextMenuHelper.CreateEmptyContextMenu();
 
 			// Login or logout is offered only for an available member with answered-call data;
 			// QueueStatus true means logged in, so logout is offered.
 			if (el != null && el.AnsweredCalls != null  && el.Available)
 			{
 				if(el.QueueStatus)
-					viewmodel.Add(new DynamicMenuItem()
+					menuItems.Add(new DynamicMenuItem()
 					{
 						Text = string.Format("{0} - {1}", Application.Current.TryFindResource("LogoutFromQueue").ToString(), el.ExtensionFullName),
 						Icon = Application.Current.TryFindResource("imgContextMenuLoginLogout") as System.Windows.Media.ImageSource,
@@ -137,7 +137,7 @@ namespace _soldeLin.Views.Queue
 						CommandParameter = el										
 					});
 				else
-					viewmodel.Add(new DynamicMenuItem()
+					menuItems.Add(new DynamicMenuItem()
 					{
 						Text = string.Format("{0} - {1}", Application.Current.TryFindResource("LoginToQueue").ToString(), el.ExtensionFullName),
 						Icon = Application.Current.TryFindResource("imgContextMenuLoginLogout") as System.Windows.Media.ImageSource,
@@ -145,20 +145,20 @@ namespace _soldeLin.Views.Queue
 						CommandParameter = el							
 					});				
 			}
-			UserPresenceInfo currentUser = AllUserPresenceInfoVM.Instance.Get(el.ExtensionNumber);
+			UserPresenceInfo clickedMemberPresence = AllUserPresenceInfoVM.Instance.Get(el.ExtensionNumber);
 			// Presence actions target every selected member that has presence info; members
 			// without it are dropped instead of passed as null.
-			var destinationUser = grdQueueDetails.SelectedItems.OfType<IQueueMember>().Select(x => AllUserPresenceInfoVM.Instance.Get(x.ExtensionNumber)).Where(x => x != null).ToList();
+			var selectedMembers = grdQueueDetails.SelectedItems.OfType<IQueueMember>().Select(x => AllUserPresenceInfoVM.Instance.Get(x.ExtensionNumber)).Where(x => x != null).ToList();
 
-			ContextMenuHelper c = ContextMenuHelper.Create();
-			c.PopulatePresenceContextMenu(viewmodel, currentUser, destinationUser);
+			ContextMenuHelper menuHelper = ContextMenuHelper.Create();
+			menuHelper.PopulatePresenceContextMenu(menuItems, clickedMemberPresence, selectedMembers);
 
-			if (viewmodel.Count == 0)
+			if (menuItems.Count == 0)
 			{
 				e.Handled = true;
 				return;
 			}
-			queueDetailsContextMenu.ItemsSource = viewmodel;
+			queueDetailsContextMenu.ItemsSource = menuItems;
 		}
 
 		private void menuLoginQueue_Click(object parameter)
@@ -185,7 +185,7 @@ namespace _soldeLin.Views.Queue
 				AgentId = agent.ID,
 				NewQueueStatus = login
 			};
-			RequestHelper.RunRequestAsync(req, (msg, success) =>
+			RequestHelper.RunRequestAsync(req, (success, msg) =>
 			{
 			});
 		}

@@ -39,12 +39,12 @@ namespace _soldeLin.Views.Switchboard
         /// </summary>
         public void Apply()
         {
-            var includedIdx = GetQueuesIds(true);
+            var includedIds = GetQueuesIds(true);
             var excludedIds = GetQueuesIds(false);
 
             _wallboard.CustomMessage1 = CustomMessage1;
             _wallboard.CustomMessage2 = CustomMessage2;
-            _wallboard.UpdateExcludedIds(includedIdx, excludedIds);
+            _wallboard.UpdateExcludedIds(includedIds, excludedIds);
             _queuesVM.WallboardQueuesStatistic.ExcludedQueueIds = _wallboard.ExcludedQueueIds;
         }
 
