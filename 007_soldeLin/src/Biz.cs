@@ -43,7 +43,7 @@ namespace _soldeLin
 		private readonly List<CallSlot> _callSlots = new List<CallSlot>(NUM_SLOTS);
 		private readonly List<IVCELine> _lines = new List<IVCELine>();
 		private readonly object _reinitTimerTag = new object();
-		private volatile bool _isInitiallyCTI = true;
+		private volatile bool _isProfilesUsingCTI = true;
 		public volatile bool _resetCallSlot = true;
 		private string _registeredContact = string.Empty;
 		private readonly HashSet<DispatcherTimer> _activeTimers = new HashSet<DispatcherTimer>();
@@ -537,14 +537,14 @@ namespace _soldeLin
 		{
 			get
 			{
-				return _isInitiallyCTI;
+				return _isProfilesUsingCTI;
 			}
 			set
 			{
-				if (value == _isInitiallyCTI)
+				if (value == _isProfilesUsingCTI)
 					return;
 
-				_isInitiallyCTI = value;
+				_isProfilesUsingCTI = value;
 				OnProfileCTIModeChanged();
 			}
 		}
@@ -814,7 +814,7 @@ namespace _soldeLin
 
 		public bool IsCallRecorded(int slot)
 		{
-			if (slot == -1 || this._callSlots[slot].call == null) {
+			if (slot == INVALID_INDEX || this._callSlots[slot].call == null) {
 				return false;
 			}
 
@@ -1117,7 +1117,7 @@ namespace _soldeLin
 				VCEBizInterface.setSipPort(applicationGlobalSettingsDataRow.LocalSipPort);
 				VCEBizInterface.setEchoCancellation(applicationGlobalSettingsDataRow.EchoCancellation, applicationGlobalSettingsDataRow.EchoCancellationTailLenMs);
 				VCEBizInterface.setVad(applicationGlobalSettingsDataRow.VAD);
-				VCEBizInterface.setMicGain((float)(float)applicationGlobalSettingsDataRow.MicGain);
+				VCEBizInterface.setMicGain((float)applicationGlobalSettingsDataRow.MicGain);
 				
 				CertHelper.ExportTrustedCertificates();
 				VCEBizInterface.SetCertAuthorityListFileName(CertHelper.CERT_LIST_FILE_NAME);
@@ -1703,8 +1703,8 @@ namespace _soldeLin
 			EnsureRunningInUiThread();
 			lock (_lockObject)
 			{
-				var lineInSlot = GetCallInSlot(slot);
-				if (lineInSlot != null)
+				var callInSlot = GetCallInSlot(slot);
+				if (callInSlot != null)
 				{
 					return null;
 				}
@@ -1924,7 +1924,7 @@ namespace _soldeLin
 						return i;
 				}
 			}
-			return -1;
+			return INVALID_INDEX;
 		}
 
 		public bool WasCallEstablished(int slot)

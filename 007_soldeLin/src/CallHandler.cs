@@ -350,7 +350,7 @@ namespace _soldeLin
         /// Home/Home2 and Number/Mobile2 slots; the mobile list runs last, so its first entry
         /// replaces Number.
         /// </summary>
-        private static PhoneBookContact PbContactFromSfboContat(SfbContact sbContact)
+        private static PhoneBookContact PbContactFromSfbContact(SfbContact sbContact)
         {
             var pbContact = new PhoneBookContact()
             {
@@ -395,7 +395,7 @@ namespace _soldeLin
 
         private static void ShowSfbContact(SfbContact contact)
         {
-            PhoneBookContact pbContact = PbContactFromSfboContat(contact);
+            PhoneBookContact pbContact = PbContactFromSfbContact(contact);
 
 
             App.ActivateMainWindow();

@@ -18,9 +18,9 @@ namespace _soldeLin
         public MyPhoneLocalConnection localConnection;
         public string localConnectionCallId = String.Empty;
         public CallGuid guid;
-        // -1 is Biz.INVALID_INDEX: no line, no attended-transfer partner
-        public int lineIdx = -1;
-        public int attTransferToSlot = -1;
+        // no line, no attended-transfer partner
+        public int lineIdx = Biz.INVALID_INDEX;
+        public int attTransferToSlot = Biz.INVALID_INDEX;
         public bool isIncoming;
         public bool wasDropped;
         public bool sipChatSupported;

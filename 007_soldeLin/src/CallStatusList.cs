@@ -34,45 +34,45 @@ namespace _soldeLin
             }
         }
 
-        public CallStatusImpl GetCallStatus(LocalConnection a)
+        public CallStatusImpl GetCallStatus(LocalConnection connection)
         {
             lock (_sync)
             {
                 // An Add for an id that already exists replaces the old call without firing a
                 // Finished event for it.
-                if (a.Action == ActionType.Inserted)
+                if (connection.Action == ActionType.Inserted)
                 {
-                    CallStatusImpl newCall = new CallStatusImpl(a);
+                    CallStatusImpl newCall = new CallStatusImpl(connection);
                     // Id must be set on every message, because reading Value on an empty nullable
                     // throws.
-                    idToCallStatus[a.Id.Value] = newCall;
+                    idToCallStatus[connection.Id.Value] = newCall;
                     return newCall;
                 }
-                else if (a.Action == ActionType.Deleted)
+                else if (connection.Action == ActionType.Deleted)
                 {
-                    if (idToCallStatus.ContainsKey(a.Id.Value))
+                    if (idToCallStatus.ContainsKey(connection.Id.Value))
                     {
-                        CallStatusImpl removed = idToCallStatus[a.Id.Value];
+                        CallStatusImpl removed = idToCallStatus[connection.Id.Value];
                         // Marked Finished before it is returned, so the final event reports the
                         // end of the call.
                         removed.State = CallState.Finished;
-                        idToCallStatus.Remove(a.Id.Value);
+                        idToCallStatus.Remove(connection.Id.Value);
                         return removed;
                     }
                 }
-                else if (a.Action == ActionType.Updated)
+                else if (connection.Action == ActionType.Updated)
                 {
                     // Edits are partial: only the fields present in the message change, and a
                     // message for an unknown id returns null.
-                    if (idToCallStatus.ContainsKey(a.Id.Value))
+                    if (idToCallStatus.ContainsKey(connection.Id.Value))
                     {
-                        CallStatusImpl changed = idToCallStatus[a.Id.Value];
-                        string newCallId = a.CalcCallIdStr();
+                        CallStatusImpl changed = idToCallStatus[connection.Id.Value];
+                        string newCallId = connection.CalcCallIdStr();
                         if (newCallId != null)
                             changed.CallID = newCallId;
-                        if (a.State.HasValue)
+                        if (connection.State.HasValue)
                         {
-                            switch (a.State.Value)
+                            switch (connection.State.Value)
                             {
                                 case LocalConnectionState.Connected:
                                     changed.State = CallState.Talking;
@@ -91,9 +91,9 @@ namespace _soldeLin
                                     break;
                             }
                         }
-                        if (a.OriginatorType.HasValue)
+                        if (connection.OriginatorType.HasValue)
                         {
-                            switch (a.OriginatorType.Value)
+                            switch (connection.OriginatorType.Value)
                             {
                                 case DnType.Conference:
                                     changed.OriginatorType = OriginatorType.Conference;
@@ -124,18 +124,18 @@ namespace _soldeLin
                                     break;
                             }
                         }
-                        if (a.OriginatorDn != null)
-                            changed.Originator = a.OriginatorDn;
-                        if (a.OriginatorName != null)
-                            changed.OriginatorName = a.OriginatorName;
-                        if (a.OtherPartyDisplayName != null)
-                            changed.OtherPartyName = a.OtherPartyDisplayName;
-                        if (a.OtherPartyCallerId != null)
-                            changed.OtherPartyNumber = a.OtherPartyCallerId;
-                        if (a.IsIncoming.HasValue)
-                            changed.Incoming = a.IsIncoming.Value;
-                        if (a.tag3cx != null)
-                            changed.tag3cx = a.tag3cx;
+                        if (connection.OriginatorDn != null)
+                            changed.Originator = connection.OriginatorDn;
+                        if (connection.OriginatorName != null)
+                            changed.OriginatorName = connection.OriginatorName;
+                        if (connection.OtherPartyDisplayName != null)
+                            changed.OtherPartyName = connection.OtherPartyDisplayName;
+                        if (connection.OtherPartyCallerId != null)
+                            changed.OtherPartyNumber = connection.OtherPartyCallerId;
+                        if (connection.IsIncoming.HasValue)
+                            changed.Incoming = connection.IsIncoming.Value;
+                        if (connection.tag3cx != null)
+                            changed.tag3cx = connection.tag3cx;
                         return changed;
                     }
                 }

@@ -27,7 +27,7 @@ namespace soldeLin.Tests
             public int ID { get; set; }
             public bool IsNew { get; set; }
             public DateTime ReceivedAt { get; set; }
-            public DateTime ReceivedAtUTC { get; set; }
+            public DateTime ReceivedAtLocal { get; set; }
             public UsersFolder UserFolder { get; set; }
             public void PlayOnPhone() { }
             public void PlayVoicemail() { }

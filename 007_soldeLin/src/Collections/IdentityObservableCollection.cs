@@ -18,17 +18,17 @@ namespace _soldeLin.Collections
 
         public IdentityObservableCollection()
         {
-            ItemPropertyChanged += ValueObservableCollection_ItemPropertyChanged;
+            ItemPropertyChanged += IdentityObservableCollection_ItemPropertyChanged;
         }
         public IdentityObservableCollection(IEnumerable<T> collection) : base(collection)
         {
-            ItemPropertyChanged += ValueObservableCollection_ItemPropertyChanged;
+            ItemPropertyChanged += IdentityObservableCollection_ItemPropertyChanged;
         }
         /// <summary>
         /// Each item property change is re-raised as a Replace of the item with itself at its
         /// current index, bracketed by the Updating and Updated events.
         /// </summary>
-        void ValueObservableCollection_ItemPropertyChanged(object sender, PropertyChangedEventArgs e)
+        void IdentityObservableCollection_ItemPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             //notify all if present
             if (EventItemUpdating != null) EventItemUpdating(this, new ItemReplacedArg { Item = (T)sender });

@@ -49,7 +49,7 @@ namespace _soldeLin.Model
         /// Starts at -1, meaning no call slot has been allocated yet; any valid slot is assigned
         /// later through AllotedSlotNumber.
         /// </summary>
-        private int _allocatedCallSlotNumber = -1;
+        private int _allocatedCallSlotNumber = Biz.INVALID_INDEX;
         private int _callCapabilities;
         private string _callIdStr;
         private bool _isRecordingOn;

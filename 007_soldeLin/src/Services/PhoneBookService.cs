@@ -203,11 +203,11 @@ namespace _soldeLin.Services
             return GetContacts(searchText, false, false, offset, count);
         }
 
-        public Task<IList<PhoneBookContact>> GetAll(string searchStr, int offset, int number)
+        public Task<IList<PhoneBookContact>> GetAll(string searchStr, int offset, int count)
         {
             var request = new RequestLookupContact
             {
-                Count = number,
+                Count = count,
                 Offset = offset,
                 ExtIncluded = true,
                 SearchPersonal = true,

@@ -167,11 +167,11 @@ namespace _soldeLin.ViewModel
 				if (park.Action != ActionType.FullUpdate && park.Action != ActionType.Updated)
 					continue;
 
-				if (!_prksCalls.TryGetValue(park.Id.Value, out var tmp1))
+				if (!_prksCalls.TryGetValue(park.Id.Value, out var parkingConnectionIds))
 				{
-					tmp1 = _prksCalls[park.Id.Value] = new List<int>();
+					parkingConnectionIds = _prksCalls[park.Id.Value] = new List<int>();
 				}
-				UpdateConnections(park.WaitingCalls, tmp1);
+				UpdateConnections(park.WaitingCalls, parkingConnectionIds);
 			}
 		}
 
@@ -228,11 +228,11 @@ namespace _soldeLin.ViewModel
 				if (ivr.Action != ActionType.FullUpdate && ivr.Action != ActionType.Updated)
 					continue;
 
-				if (!_ivrsCalls.TryGetValue(ivr.Id.Value, out var tmp))
+				if (!_ivrsCalls.TryGetValue(ivr.Id.Value, out var ivrConnectionIds))
 				{
-					tmp = _ivrsCalls[ivr.Id.Value] = new List<int>();
+					ivrConnectionIds = _ivrsCalls[ivr.Id.Value] = new List<int>();
 				}
-				UpdateConnections(ivr.WaitingCalls, tmp);
+				UpdateConnections(ivr.WaitingCalls, ivrConnectionIds);
 			}
 		}
 

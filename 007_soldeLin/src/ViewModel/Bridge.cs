@@ -163,8 +163,8 @@ namespace _soldeLin.ViewModel
             }
             // ToArray snapshots the matches, because removing from GroupMembers while enumerating
             // the live query would invalidate the enumerator.
-            var uids = GroupMembers.Where(x => x.GroupId == gid).ToArray();
-            foreach (UserPresenceInfo upi in uids)
+            var members = GroupMembers.Where(x => x.GroupId == gid).ToArray();
+            foreach (UserPresenceInfo upi in members)
             {
                 AllUserPresenceInfoVM.Instance.Remove(upi);
                 GroupMembers.Remove(upi);
@@ -376,8 +376,8 @@ namespace _soldeLin.ViewModel
                 if (_sortMode != value)
                 {
                     _sortMode = value;
-                    foreach (UserPresenceInfo cg in _presenceInfoMembers)
-                        cg.SortMode = _sortMode;
+                    foreach (UserPresenceInfo member in _presenceInfoMembers)
+                        member.SortMode = _sortMode;
                 }
             }
         }

@@ -239,13 +239,13 @@ namespace _soldeLin.ViewModel
             var nonCurrentUserParticipants = details.Participants.Where(p => p.Number != DialPadOperationsVM.Instance.CurrentUserProfileInfo.ExtensionNumber).ToList();
             var allParticipants = new List<SimpleConferenceParticipantVM>(nonCurrentUserParticipants);
 
-            var ui = DialPadOperationsVM.Instance.CurrentUserProfileInfo;
+            var profileInfo = DialPadOperationsVM.Instance.CurrentUserProfileInfo;
             var organizer = new SimpleConferenceParticipantVM
             {
-                Name = ui.FullName,
-                Number = ui.ExtensionNumber,
+                Name = profileInfo.FullName,
+                Number = profileInfo.ExtensionNumber,
                 IsExtension = true,
-                Email = ui.Email
+                Email = profileInfo.Email
             };
 
             allParticipants.Add(organizer);
@@ -267,7 +267,7 @@ namespace _soldeLin.ViewModel
             {
                 emails.Add(organizer.Email);
             }
-            var emails2 = string.Join(",", emails);
+            var joinedEmails = string.Join(",", emails);
 
             // Moderators and EmailBody come from the server template, and everything else comes
             // from the edited details. A new conference sends no Id.
@@ -279,7 +279,7 @@ namespace _soldeLin.ViewModel
                 Name = details.NameOfConference,
                 Description = details.DescriptionOfConference,
                 DisableUserInteractions = !details.EnableAnnouncements,
-                Emails = emails2,
+                Emails = joinedEmails,
                 InternalParticipants = internalParticipants,
                 CallToExternalNumbers = callToExternalNumbers,
                 ConferencePIN = details.PinCode,
@@ -366,13 +366,13 @@ namespace _soldeLin.ViewModel
             var result = new List<SimpleConferenceParticipantVM>();
             foreach (var number in Unpack(sc.InternalParticipants))
             {
-                var eu = AllUserPresenceInfoVM.Instance.EverybodyUnique.FirstOrDefault(x => x.ExtensionNumber == number);
-                if (eu != null)
+                var presence = AllUserPresenceInfoVM.Instance.EverybodyUnique.FirstOrDefault(x => x.ExtensionNumber == number);
+                if (presence != null)
                 {
                     result.Add(new SimpleConferenceParticipantVM
                     {
-                        Name = eu.DisplayName,
-                        Email = eu.EmailAddress,
+                        Name = presence.DisplayName,
+                        Email = presence.EmailAddress,
                         Number = number,
                         IsExtension = true
                     });
@@ -439,13 +439,13 @@ namespace _soldeLin.ViewModel
 
             foreach (var number in Unpack(sc.CallToExternalNumbers))
             {
-                var eu = AllUserPresenceInfoVM.Instance.EverybodyUnique.FirstOrDefault(x => x.MobileNumber == number);
-                if (eu != null)
+                var presence = AllUserPresenceInfoVM.Instance.EverybodyUnique.FirstOrDefault(x => x.MobileNumber == number);
+                if (presence != null)
                 {
                     result.Add(new SimpleConferenceParticipantVM
                     {
-                        Name = eu.DisplayName,
-                        Email = eu.EmailAddress,
+                        Name = presence.DisplayName,
+                        Email = presence.EmailAddress,
                         Number = number
                     });
                 }

@@ -110,10 +110,7 @@ namespace _soldeLin.ViewModel
         /// <returns></returns>
         public static async Task<string> GetDisplayNameByNumber(string number)
         {
-            string displayName;
-            string contactFullname = await GetPhoneBookContactFullName(number);
-
-            displayName = contactFullname;
+            string displayName = await GetPhoneBookContactFullName(number);
             // Fallback when the phone book gives no name: a colleague matches when their prefix
             // followed by their extension equals the number. Only colleagues with a BridgeNumber
             // are considered.
@@ -205,8 +202,7 @@ namespace _soldeLin.ViewModel
                 case MyPhone.Notifications.ActionType.Updated:
                     foreach (var participant in participants.Items)
                     {
-                        var info1 = info;
-                        var localConf = info1.Participants.FirstOrDefault(x => x.ID == participant.Id);
+                        var localConf = info.Participants.FirstOrDefault(x => x.ID == participant.Id);
                         switch (participant.Action)
                         {
                             case MyPhone.Notifications.ActionType.Inserted:
@@ -307,9 +303,9 @@ namespace _soldeLin.ViewModel
                 }
 
                 // Same id , but after removing of which there is a good status
-                var sameIdPesierver =
+                var sameNumberParticipants =
                     info.Participants.Where(x => x.Number == item.Number);
-                var isShouldHide = sameIdPesierver.Any(x => IsGoodStatus(x.Status));
+                var isShouldHide = sameNumberParticipants.Any(x => IsGoodStatus(x.Status));
                 if (isShouldHide)
                 {
                     item.IsVisible = false;
@@ -317,7 +313,7 @@ namespace _soldeLin.ViewModel
                 else
                 {
                     // Last() cannot be empty here, because the group always contains item itself.
-                    item.IsVisible = sameIdPesierver.Last() == item;
+                    item.IsVisible = sameNumberParticipants.Last() == item;
                 }
             }
         }
@@ -438,16 +434,16 @@ namespace _soldeLin.ViewModel
         /// <param name="message">The message.</param>
         public void ProcessNotification(IMyPhoneClientChannel channel, IExtensible message)
         {
-            var msg1 = message as MyExtensionInfo;
-            var msg = message as MyPhone.Notifications.Conferences;
-            if (msg1 != null)
+            var extensionInfo = message as MyExtensionInfo;
+            var conferences = message as MyPhone.Notifications.Conferences;
+            if (extensionInfo != null)
             {
-                ProcessPrivateConference(msg1);
+                ProcessPrivateConference(extensionInfo);
             }
 
-            if (msg != null)
+            if (conferences != null)
             {
-                ProcessPublicConferences(msg);
+                ProcessPublicConferences(conferences);
             }
         }
         #endregion
@@ -703,8 +699,8 @@ namespace _soldeLin.ViewModel
                 // The pin is cleared before dialing, so a later update for the same conference
                 // does not dial it a second time.
                 DialPadOperationsVM.Instance.CurrentUserProfileInfo.Conferences.StartNowConferencePin = null;
-                var dpd = (DialPadView)App.GetMainWindow().GetControl(ControlInView.DialPad);
-                dpd.MakeConferenceCall(startNowPin);
+                var dialPad = (DialPadView)App.GetMainWindow().GetControl(ControlInView.DialPad);
+                dialPad.MakeConferenceCall(startNowPin);
                 var params1 = new ControlInViewEventArgs(ControlInView.PrivateConferenceParticipants);
                 Biz.Instance.OnControlInViewChanged(params1);
             }
@@ -883,7 +879,7 @@ namespace _soldeLin.ViewModel
                 var deleted =
                     oldWebMeetings.Where(old => newWebMeetings.All(m => m.Id != old.Id));
                 var added =
-                    newWebMeetings.Where(old => oldWebMeetings.All(m => m.Id != old.Id));
+                    newWebMeetings.Where(meeting => oldWebMeetings.All(m => m.Id != meeting.Id));
                 var updated =
                     oldWebMeetings.Where(old => newWebMeetings.Any(m => m.Id == old.Id)).Select(m => m.Id);
 
@@ -900,9 +896,8 @@ namespace _soldeLin.ViewModel
 
                 foreach (int id in updated)
                 {
-                    int localId = id;
-                    var oldItem = _conferences.FirstOrDefault(c => c.IsWebMeeting && c.Id == localId);
-                    var newItem = newWebMeetings.FirstOrDefault(c => c.Id == localId);
+                    var oldItem = _conferences.FirstOrDefault(c => c.IsWebMeeting && c.Id == id);
+                    var newItem = newWebMeetings.FirstOrDefault(c => c.Id == id);
                     // An updated meeting is replaced by adding the new object and then removing
                     // the old one. As a result it moves to the end of the list.
                     _conferences.Add(newItem);

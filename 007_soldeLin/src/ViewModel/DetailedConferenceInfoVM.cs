@@ -451,19 +451,19 @@ namespace _soldeLin.ViewModel
 			// carry this collection. It is then put back and the items are added to the copy's
 			// collection, so both objects hold the same participant objects in separate
 			// collections.
-			var p = Participants;
+			var participants = Participants;
 
 			Participants = null;
 
 			var result = CloneHelper.Clone(this);
 
-			Participants = p;
+			Participants = participants;
 						
 			// This relies on the clone having a non-null Participants collection. The copy's
 			// collection is filled here, and the original gets its own collection back unchanged.
-			foreach (var j in Participants)
+			foreach (var participant in Participants)
 			{
-				result.Participants.Add(j);
+				result.Participants.Add(participant);
 			}
 			
 			// Mcu and VideoBandwidth are set again after cloning, so the copy points to the same

@@ -92,13 +92,13 @@ namespace _soldeLin.ViewModel
                 return displayName;
             return null;
         }
-        private static void RegisterContactNumber(Dictionary<string,global::ExternalContacts.IExternalContact> dict, global::ExternalContacts.IExternalContact ext, string someOfExtensionNumbers)
+        private static void RegisterContactNumber(Dictionary<string,global::ExternalContacts.IExternalContact> dict, global::ExternalContacts.IExternalContact ext, string number)
         {
-            AddIfNotEmpty(dict, ext, someOfExtensionNumbers);
-            string sanitizedNumber = Utils.SanitizeNumberContact(someOfExtensionNumbers);
+            AddIfNotEmpty(dict, ext, number);
+            string sanitizedNumber = Utils.SanitizeNumberContact(number);
             // Registers the sanitized form as well, so a lookup matches whether the incoming
             // number arrives raw or sanitized; skipped when sanitizing changes nothing.
-            if (sanitizedNumber!=someOfExtensionNumbers)
+            if (sanitizedNumber!=number)
             {
                 AddIfNotEmpty(dict, ext, sanitizedNumber);
             }

@@ -223,7 +223,7 @@ namespace _soldeLin.ViewModel
             var presenseItems = new ValueObservableCollection<UserPresenceInfo>();
             foreach (var grpMember in grp.Members.Items)
             {
-                UserPresenceInfo mi = new UserPresenceInfo(_switchboard.SortMode, contactsGroup, grpMember, (int)grp.Id, bridge.BridgeNumber);
+                UserPresenceInfo mi = new UserPresenceInfo(_switchboard.SortMode, contactsGroup, grpMember, id, bridge.BridgeNumber);
                 // The user's own extension sorts first ("a" before the default "b"), but only on
                 // the local bridge, which has a null bridge number.
                 if (mi.ExtensionNumber == _myNumber && bridge.BridgeNumber == null)

@@ -25,7 +25,7 @@ namespace _soldeLin.ViewModel
         /// <summary>
         /// Both local and UTC times are stored; keep them consistent when setting either one.
         /// </summary>
-        DateTime ReceivedAtUTC { get; set; }
+        DateTime ReceivedAtLocal { get; set; }
         UsersFolder UserFolder { get; set; }
 
         /// <summary>

@@ -183,16 +183,16 @@ namespace _soldeLin.ViewModel
 			}
 		}
 
-		private void ApplyPreviewSettings(string _selectedCaptureDevice)
+		private void ApplyPreviewSettings(string captureDeviceGuid)
 		{
 			// The logo source has no live preview. Only a camera preview is mirrored; desktop and
 			// logo sources are shown unflipped.
-			if (_selectedCaptureDevice == "Logo")
+			if (captureDeviceGuid == "Logo")
 				Preview.Stop();
 
 			// This throws if the device string is null; SelectCaptureDevice checks for null before
 			// calling here.
-			Preview.FlipHorizontal = !_selectedCaptureDevice.StartsWith("Desktop") && !_selectedCaptureDevice.Equals("Logo");
+			Preview.FlipHorizontal = !captureDeviceGuid.StartsWith("Desktop") && !captureDeviceGuid.Equals("Logo");
 		}
 
 		private void StopVideo_Execute()

@@ -115,29 +115,29 @@ namespace _soldeLin.ViewModel
         }
 
         /// <summary>
-        /// Fills ReceivedAtUTC with the local-time form of ReceivedAt; on failure the current time
+        /// Fills ReceivedAtLocal with the local-time form of ReceivedAt; on failure the current time
         /// is used, so the value is always set.
         /// </summary>
-        private void SetUTCTime()
+        private void SetLocalTime()
         {
             try
             {
-                ReceivedAtUTC = ReceivedAt.ToLocalTime();
+                ReceivedAtLocal = ReceivedAt.ToLocalTime();
             }
             catch (Exception exp)
             {
                 Log.Error("Error occurred when converting UTC time to local time in converter");
                 Log.Exception(exp);
-                ReceivedAtUTC = DateTime.Now.ToLocalTime();
+                ReceivedAtLocal = DateTime.Now.ToLocalTime();
             }
         }
 
-        private DateTime _receivedAtUTC;
+        private DateTime _receivedAtLocal;
 
-        public DateTime ReceivedAtUTC
+        public DateTime ReceivedAtLocal
         {
-            get { return _receivedAtUTC; }
-            set { _receivedAtUTC = value; OnPropertyChanged("ReceivedAtUTC"); }
+            get { return _receivedAtLocal; }
+            set { _receivedAtLocal = value; OnPropertyChanged("ReceivedAtLocal"); }
         }
 
 
@@ -146,9 +146,9 @@ namespace _soldeLin.ViewModel
         public DateTime ReceivedAt
         {
             get { return _receivedAt; }
-            // Runs on every set, including the one in the constructor, which keeps ReceivedAtUTC
+            // Runs on every set, including the one in the constructor, which keeps ReceivedAtLocal
             // in step with ReceivedAt.
-            set { _receivedAt = value; OnPropertyChanged("ReceivedAt"); SetUTCTime(); }
+            set { _receivedAt = value; OnPropertyChanged("ReceivedAt"); SetLocalTime(); }
         }
 
 

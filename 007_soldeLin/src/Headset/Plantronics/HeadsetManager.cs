@@ -176,16 +176,16 @@ namespace _soldeLin.Headset.Plantronics
 
                 // Read the key before unregistering, because it can no longer be found once the
                 // call is removed.
-                var nullable = _calls.GetKey(call);
+                var headsetCallId = _calls.GetKey(call);
 
-                if (nullable == null)
+                if (headsetCallId == null)
                     return;
 
                 // Unregister even while inactive, so that ended calls never stay in the registry.
                 _calls.UnregisterCall(call);
 
                 if (IsActive)
-                    _spokes.EndCall(nullable.Value);
+                    _spokes.EndCall(headsetCallId.Value);
             }
             catch (Exception exc)
             {

@@ -186,7 +186,7 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
                     int slotIndex = Biz.Instance.GetSlot(call);
                     // The connection must own a dialpad slot that is not already an attended
                     // transfer source, so one slot never starts two transfers.
-                    if (slotIndex != -1 && Biz.Instance.GetAttendedTransferToSlot(slotIndex) == -1)
+                    if (slotIndex != Biz.INVALID_INDEX && Biz.Instance.GetAttendedTransferToSlot(slotIndex) == Biz.INVALID_INDEX)
                     {
                         return call;
                     }

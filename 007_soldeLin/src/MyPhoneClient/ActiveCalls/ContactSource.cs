@@ -22,7 +22,7 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
             }
             else if (dnType == DnType.SpecialMenu)
             {
-                string contactCreated;
+                string callerLabel;
                 // A special-menu call whose number differs from the menu's own number is treated
                 // as a voicemail call for that number.
                 if (dn != num)
@@ -31,32 +31,32 @@ namespace _soldeLin.MyPhoneClient.ActiveCalls
                     {
                         // A missing resource makes ToString throw on null, which lands in the
                         // fallback below.
-                        contactCreated = Application.Current.TryFindResource("VoiceMail").ToString() + " - ";
+                        callerLabel = Application.Current.TryFindResource("VoiceMail").ToString() + " - ";
                     }
                     catch
                     {
-                        contactCreated = "[Voice Mail] - ";
+                        callerLabel = "[Voice Mail] - ";
                     }
                     // Both branches above already end with " - ", so this appends a second
                     // separator.
-                    contactCreated += " - ";
+                    callerLabel += " - ";
 
-                    contactCreated += App.Channel.LookupContactName(num, num);
+                    callerLabel += App.Channel.LookupContactName(num, num);
                 }
                 else
                 {
                     try
                     {
                         // The resource key is built from the enum name, e.g. "DNType_SpecialMenu".
-                        contactCreated = Application.Current.TryFindResource("DNType_" + dnType.ToString()).ToString();
+                        callerLabel = Application.Current.TryFindResource("DNType_" + dnType.ToString()).ToString();
                     }
                     catch
                     {
-                        contactCreated = "Special Menu";
+                        callerLabel = "Special Menu";
                     }
                 }
 
-                return contactCreated;
+                return callerLabel;
             }
 
             return App.Channel.LookupContactName(num, defaultName);

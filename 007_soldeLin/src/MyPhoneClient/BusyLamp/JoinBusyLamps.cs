@@ -69,8 +69,7 @@ namespace _soldeLin.MyPhoneClient.BusyLamp
 			UserPresenceInfo res = allUserPresence.Get(lamp.Number);
 			if (res != null)
 				return res;
-			var num = lamp.DisplayName;
-			return AllUserPresenceInfoVM._CreateFakeUserPresence(lamp.Number, num, string.Empty);
+			return AllUserPresenceInfoVM._CreateFakeUserPresence(lamp.Number, lamp.DisplayName, string.Empty);
 		}
 
 		/// <summary>

@@ -200,7 +200,7 @@ namespace _soldeLin.MyPhoneClient.CallHistory
                 var brush = DealStatus == QueueCallDealStatus.NotDealt
                     ? MainGlobalOperationsVM.Instance.MissedCallsBrush
                     : MainGlobalOperationsVM.Instance.AlternateTextColorBrush;
-                return brush as SolidColorBrush;
+                return brush;
             }
         }
 

@@ -80,22 +80,22 @@ namespace _soldeLin.MyPhoneClient.CallHistory
 		{
 				// The comparison is made in local time, so "today" follows the user's clock rather
 				// than UTC.
-				DateTime n = d.ToLocalTime();
+				DateTime localDate = d.ToLocalTime();
 				DateTime now = DateTime.Now;
 				string res;
-				if (n.Year == now.Year && n.Month == now.Month && n.Day == now.Day)
+				if (localDate.Year == now.Year && localDate.Month == now.Month && localDate.Day == now.Day)
 				{
-					res = GetTimeString(n); //time only
+					res = GetTimeString(localDate); //time only
 				}
-				else if ((now - n).Days <= 7)
+				else if ((now - localDate).Days <= 7)
 				{
 					// day of week and time
-					res = CultureInfo.CurrentCulture.DateTimeFormat.DayNames[(int)n.DayOfWeek].Substring(0, 3) + " " + GetTimeString(n);
+					res = CultureInfo.CurrentCulture.DateTimeFormat.DayNames[(int)localDate.DayOfWeek].Substring(0, 3) + " " + GetTimeString(localDate);
 				}	
 				else
 				{
 					// date and time
-					res = n.ToString("d", Thread.CurrentThread.CurrentCulture) + " " + GetTimeString(n);
+					res = localDate.ToString("d", Thread.CurrentThread.CurrentCulture) + " " + GetTimeString(localDate);
 				}
 
 				return res;
@@ -156,13 +156,13 @@ namespace _soldeLin.MyPhoneClient.CallHistory
 					return;
 				}
 
-				Tuple<GroupMember, string> rext = LookUpRemoteExtension(OtherPartyNumber);
-				if (rext != null)
+				Tuple<GroupMember, string> remoteExtension = LookUpRemoteExtension(OtherPartyNumber);
+				if (remoteExtension != null)
 				{
-					GroupMember groupMember1 = rext.Item1;
-					string bridge = rext.Item2;
+					GroupMember remoteMember = remoteExtension.Item1;
+					string bridge = remoteExtension.Item2;
 
-					Contact = new PhoneBookContact(-1, groupMember1.FirstName, groupMember1.LastName, groupMember1.MobileNumber, OtherPartyNumber, groupMember1.ExtensionNumber, bridge);
+					Contact = new PhoneBookContact(-1, remoteMember.FirstName, remoteMember.LastName, remoteMember.MobileNumber, OtherPartyNumber, remoteMember.ExtensionNumber, bridge);
 					
 					// A remote match sets the text directly without the special-menu suffix, and
 					// the contact stays known, so Resolve will not query the phone book for it.

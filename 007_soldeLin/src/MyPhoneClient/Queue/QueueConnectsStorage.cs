@@ -132,13 +132,13 @@ namespace _soldeLin.MyPhoneClient.Queue
             if(agent.ActiveCalls != null)
             {
                 // Add throws if one message lists the same connection id twice for an agent.
-                foreach(LocalConnection ag in agent.ActiveCalls.Items)
+                foreach(LocalConnection connection in agent.ActiveCalls.Items)
                 {
                     // Stored connections are marked Replace, so later code treats them as full
                     // records rather than partial updates.
-                    ag.Action = ActionType.FullUpdate;
-                    agentConns.Add(ag.Id.Value, ag);
-                    accum.AddAgentConnection(agent.Id.Value, ag);
+                    connection.Action = ActionType.FullUpdate;
+                    agentConns.Add(connection.Id.Value, connection);
+                    accum.AddAgentConnection(agent.Id.Value, connection);
                 }
             }
         }
@@ -150,32 +150,32 @@ namespace _soldeLin.MyPhoneClient.Queue
             // that agent has to come first.
             if(_agentsConnections.TryGetValue(agent.Id.Value, out agentConns))
             {
-                foreach(LocalConnection ag in agent.ActiveCalls.Items)
+                foreach(LocalConnection connection in agent.ActiveCalls.Items)
                 {
-                    if(ag.Action == ActionType.FullUpdate)
+                    if(connection.Action == ActionType.FullUpdate)
                     {
-                        agentConns[ag.Id.Value] = ag;
-                        accum.AddAgentConnection(agent.Id.Value, ag);
+                        agentConns[connection.Id.Value] = connection;
+                        accum.AddAgentConnection(agent.Id.Value, connection);
                     }
-                    else if(ag.Action == ActionType.Updated)
+                    else if(connection.Action == ActionType.Updated)
                     {
                         LocalConnection existing;
-                        if(agentConns.TryGetValue(ag.Id.Value, out existing))
+                        if(agentConns.TryGetValue(connection.Id.Value, out existing))
                         {
                             // Merges the partial update into the stored instance. The merged
                             // object is what gets reported, marked Replace because it is now
                             // complete.
-                            JoinTool.Merge(ref existing, ag);
+                            JoinTool.Merge(ref existing, connection);
                             existing.Action = ActionType.FullUpdate;
                             accum.AddAgentConnection(agent.Id.Value, existing);
                         }
                     }
-                    else if(ag.Action == ActionType.Deleted)
+                    else if(connection.Action == ActionType.Deleted)
                     {
                         LocalConnection existing;
-                        if(agentConns.TryGetValue(ag.Id.Value, out existing))
+                        if(agentConns.TryGetValue(connection.Id.Value, out existing))
                         {
-                            agentConns.Remove(ag.Id.Value);
+                            agentConns.Remove(connection.Id.Value);
                             accum.RemoveAgentConnection(agent.Id.Value, existing);
                         }
                     }

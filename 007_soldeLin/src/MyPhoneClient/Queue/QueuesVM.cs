@@ -218,8 +218,8 @@ namespace _soldeLin.MyPhoneClient.Queue
                 }
                 // Each storage is cleared so the active calls view drops the connections it
                 // reported.
-                foreach (var accum in _queuesConnects.Values)
-                    accum.Clear();
+                foreach (var storage in _queuesConnects.Values)
+                    storage.Clear();
                 _queuesConnects.Clear();
             }
             if (queues.Items == null)
@@ -269,24 +269,24 @@ namespace _soldeLin.MyPhoneClient.Queue
         /// </summary>
         private void UpdateStorage(QueueStat queueStat)
         {
-            QueueConnectsStorage accum;
-            if (!_queuesConnects.TryGetValue(queueStat.Id.Value, out accum))
+            QueueConnectsStorage storage;
+            if (!_queuesConnects.TryGetValue(queueStat.Id.Value, out storage))
             {
-                accum = new QueueConnectsStorage(_activeCalls);
-                _queuesConnects.Add(queueStat.Id.Value, accum);
+                storage = new QueueConnectsStorage(_activeCalls);
+                _queuesConnects.Add(queueStat.Id.Value, storage);
             }
             else if (queueStat.Action == ActionType.FullUpdate)
-                accum.Clear();
+                storage.Clear();
 
-            accum.Update(queueStat);
+            storage.Update(queueStat);
         }
 
         private void RemoveStorage(QueueStat queueStat)
         {
-            QueueConnectsStorage accum;
-            if (_queuesConnects.TryGetValue(queueStat.Id.Value, out accum))
+            QueueConnectsStorage storage;
+            if (_queuesConnects.TryGetValue(queueStat.Id.Value, out storage))
             {
-                accum.Clear();
+                storage.Clear();
                 _queuesConnects.Remove(queueStat.Id.Value);
             }
         }

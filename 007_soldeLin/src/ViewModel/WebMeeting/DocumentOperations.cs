@@ -112,14 +112,14 @@ namespace _soldeLin.ViewModel.WebMeeting
 
 			// The list is refreshed even after a failed step, because documents handled before the
 			// failure have already changed on the server.
-			var willBeRemovedResult = ForeachDocument(masterKeyParameter, busyIndicator, documents, method, weight);
+			var documentsResult = ForeachDocument(masterKeyParameter, busyIndicator, documents, method, weight);
 
 			busyIndicator.IsIndeterminate = true;
 			var refreshResult = RefreshMeetingDocuments(masterKeyParameter);
 			// A failure in the document loop is reported ahead of the refresh result.
-			if (!willBeRemovedResult.Success)
+			if (!documentsResult.Success)
 			{
-				return willBeRemovedResult;
+				return documentsResult;
 			}
 
 			return refreshResult;
@@ -130,7 +130,7 @@ namespace _soldeLin.ViewModel.WebMeeting
 			busyIndicator.Message = String.Format(Application.Current.TryFindResource("WebMeeting_Upload_Message").ToString(), document.Filename);
 			// Uploads get a 120000 ms timeout against 15000 ms for removal and listing, as they
 			// send whole files.
-			var requestParams = new WebMeetingRequestParameters("uploadfile", 120000, new List<IParameter>() { 
+			var requestParams = new WebMeetingRequestParameters("uploadfile", WebMeetingApi.UPLOAD_FILE_TIMEOUT, new List<IParameter>() { 
 				masterKeyParameter,
 				new Parameter("file", document)
 			});
@@ -142,7 +142,7 @@ namespace _soldeLin.ViewModel.WebMeeting
 
 		private static Response RemoveDocument(IDocument document, IBusyIndicator busyIndicator, IParameter masterKeyParameter)
 		{
-			var requestParams = new WebMeetingRequestParameters("removefile", 15000, new List<IParameter>() { 
+			var requestParams = new WebMeetingRequestParameters("removefile", WebMeetingApi.NORMAL_TIMEOUT, new List<IParameter>() { 
 				masterKeyParameter,
 				new Parameter("hashname", document.Hashname)
 			});
@@ -166,7 +166,7 @@ namespace _soldeLin.ViewModel.WebMeeting
 
 		private Response RefreshMeetingDocuments(IParameter masterKeyParameter)
 		{
-			Response response = WebMeetingApi.ProcessWebRequest("meetingfilelist", 15000, new IParameter[] { masterKeyParameter });
+			Response response = WebMeetingApi.ProcessWebRequest("meetingfilelist", WebMeetingApi.NORMAL_TIMEOUT, new IParameter[] { masterKeyParameter });
 			if (response.Success)
 			{
 				// The default document is found before the list is replaced, since the new objects

@@ -23,16 +23,16 @@ namespace _soldeLin.ViewModel.WebMeeting
 
         public Response AddParticipants(string masterKey, IEnumerable<IWebMeetingParticipantInfo> participants)
         {
-            var online = participants.Where(NotOrganizerByEmail).ToList();
+            var invitees = participants.Where(NotOrganizerByEmail).ToList();
             // If the list is empty or holds only the organizer, no request is sent and success is
             // returned with an empty XmlDocument.
-            if (online.Count == 0)
+            if (invitees.Count == 0)
                 return new Response { Success = true, Value = new XmlDocument() };
 
-            var xml = GetXmlRequestForAddingParticipants(masterKey, online);
+            var xml = GetXmlRequestForAddingParticipants(masterKey, invitees);
 
             if (!string.IsNullOrEmpty(xml))
-                return WebMeetingApi.ProcessWebRequest("createkey", 15000,
+                return WebMeetingApi.ProcessWebRequest("createkey", WebMeetingApi.NORMAL_TIMEOUT,
                     new Parameter("request", xml));
 
             // An empty xml string comes from an empty master key or a failure while building, and
@@ -159,7 +159,7 @@ namespace _soldeLin.ViewModel.WebMeeting
             if (toDel.Count == 0)
                 return new Response { Success = true, Value = new XmlDocument() };
 
-            return WebMeetingApi.ProcessWebRequest("deletekey", 15000,
+            return WebMeetingApi.ProcessWebRequest("deletekey", WebMeetingApi.NORMAL_TIMEOUT,
                                           new Parameter("masterkey", masterKey),
                                           ParticipantsToParticipantKey(toDel));
         }

@@ -80,8 +80,8 @@ namespace _soldeLin.ViewModel.WebMeeting
 
             // The list is built before the loop, so items are not changed while Documents is being
             // enumerated.
-            var willSEwitch = Documents.Where(x => x != sender && x.IsDefault).ToList();
-            foreach (var item in willSEwitch)
+            var otherDefaults = Documents.Where(x => x != sender && x.IsDefault).ToList();
+            foreach (var item in otherDefaults)
                 item.IsDefault = false;
 
             _documents.ItemPropertyChanged += _documents_ItemPropertyChanged;

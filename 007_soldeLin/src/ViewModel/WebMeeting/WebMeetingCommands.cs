@@ -102,15 +102,15 @@ namespace _soldeLin.ViewModel.WebMeeting
 
             // -1 means the limit could not be fetched, and in that case files of any size are
             // allowed.
-            var importtoobig = GetMaxUploadSize();
-            if (importtoobig != -1)
+            var maxUploadSize = GetMaxUploadSize();
+            if (maxUploadSize != -1)
             {
-                doc = files.FirstOrDefault(x => x.Size > importtoobig);
+                doc = files.FirstOrDefault(x => x.Size > maxUploadSize);
                 if (doc != null)
                 {
                     Notify(
                         string.Format(Application.Current.TryFindResource("WebMeeting_Upload_Toobig").ToString(), doc.Filename,
-                                      FormatBytes(doc.Size), FormatBytes(importtoobig)));
+                                      FormatBytes(doc.Size), FormatBytes(maxUploadSize)));
                     return false;
                 }
             }
@@ -124,10 +124,10 @@ namespace _soldeLin.ViewModel.WebMeeting
         /// </summary>
         private static string FormatBytes(long bytes)
         {
-            string[] Suffix = { "Gb", "Mb", "Kb", "Bytes" };
+            string[] suffixes = { "Gb", "Mb", "Kb", "Bytes" };
             // Starts at 1024^3 and divides by 1024 on each step through Gb, Mb, Kb and Bytes.
-            long baseValue = (long)Math.Pow(1024, Suffix.Length - 1);
-            foreach (string suffix in Suffix)
+            long baseValue = (long)Math.Pow(1024, suffixes.Length - 1);
+            foreach (string suffix in suffixes)
             {
                 if (bytes > baseValue)
                 {
@@ -146,7 +146,7 @@ namespace _soldeLin.ViewModel.WebMeeting
         {
             // Blocking server call with a 15000 ms timeout, so the UI thread waits on it while
             // files are being added.
-            Response response = WebMeetingApi.ProcessWebRequest("maxfilesize", 15000);
+            Response response = WebMeetingApi.ProcessWebRequest("maxfilesize", WebMeetingApi.NORMAL_TIMEOUT);
 
             if (!response.Success)
             {

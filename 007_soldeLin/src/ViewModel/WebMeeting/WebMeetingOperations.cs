@@ -242,7 +242,7 @@ namespace _soldeLin.ViewModel.WebMeeting
         private Response CreateMainMeetingRequest()
         {
             return WebMeetingApi.ProcessWebRequest("createmasterKey",
-                                                     15000,
+                                                     WebMeetingApi.NORMAL_TIMEOUT,
                                                      StartDateParameter(Conference.StartDate.Value.DateTime.ToUniversalTime()),
                                                      UserNameParameter(WebMeetingCredentials.UserName),
                                                      UserIdParameter(WebMeetingCredentials.UserName),
@@ -255,7 +255,7 @@ namespace _soldeLin.ViewModel.WebMeeting
         private Response SetAdvancedParameters(string masterKey)
         {
             return WebMeetingApi.ProcessWebRequest("setparameters",
-                                                     15000,
+                                                     WebMeetingApi.NORMAL_TIMEOUT,
                                                      MasterKeyParameter(masterKey),
                                                      MeetingStartDateParameter(Conference.StartDate.Value.DateTime.ToUniversalTime()),
                                                      new Parameter("activedocument", Conference.ActiveDocument),
@@ -427,7 +427,7 @@ namespace _soldeLin.ViewModel.WebMeeting
         {
             // Runs in the background with a 120 s timeout. Failures only reach the log through
             // ProcessEmailInviteResponse and never reach the caller.
-            WebMeetingApi.ProcessWebRequestInBackGroundWorker(new WebMeetingRequestParameters("sendmeetinginvite", 120000, otherParameters.ToList()), ProcessEmailInviteResponse);
+            WebMeetingApi.ProcessWebRequestInBackGroundWorker(new WebMeetingRequestParameters("sendmeetinginvite", WebMeetingApi.EMAIL_INVITE_TIMEOUT, otherParameters.ToList()), ProcessEmailInviteResponse);
         }
 
         public static void SendEmailInviteToAll(string masterkey)
@@ -506,12 +506,12 @@ namespace _soldeLin.ViewModel.WebMeeting
         {
             IParameter masterKeyParameter = MasterKeyParameter(meeting.MasterKey);
 
-            Response setParamsResponse = WebMeetingApi.ProcessWebRequest("getparameters", 15000, masterKeyParameter);
+            Response getParamsResponse = WebMeetingApi.ProcessWebRequest("getparameters", WebMeetingApi.NORMAL_TIMEOUT, masterKeyParameter);
 
-            if (!setParamsResponse.Success)
-                return setParamsResponse;
+            if (!getParamsResponse.Success)
+                return getParamsResponse;
 
-            ParseMeetingParameters(meeting, setParamsResponse.Value);
+            ParseMeetingParameters(meeting, getParamsResponse.Value);
             return new Response { Success = true };
         }
 
@@ -529,7 +529,7 @@ namespace _soldeLin.ViewModel.WebMeeting
                 if (!getParamsResponse.Success)
                     return getParamsResponse;
 
-                Response participantsResponse = WebMeetingApi.ProcessWebRequest("retrieveparticipants", 15000, masterKeyParameter);
+                Response participantsResponse = WebMeetingApi.ProcessWebRequest("retrieveparticipants", WebMeetingApi.NORMAL_TIMEOUT, masterKeyParameter);
 
                 if (!participantsResponse.Success)
                     return participantsResponse;
@@ -721,7 +721,7 @@ namespace _soldeLin.ViewModel.WebMeeting
         public static Response GetAllMeetings(object argument, IBusyIndicator busyIndicator)
         {
             Response webResponse = WebMeetingApi.ProcessWebRequest("getmeetinglist",
-                                                                    15000,
+                                                                    WebMeetingApi.NORMAL_TIMEOUT,
                                                                     new Parameter("userid", WebMeetingCredentials.UserName));
 
             if (webResponse.Success)
@@ -748,7 +748,7 @@ namespace _soldeLin.ViewModel.WebMeeting
             {
                 // The master key is passed both as the master key and as the key to disable.
                 return WebMeetingApi.ProcessWebRequest("disablekey",
-                                                         15000,
+                                                         WebMeetingApi.NORMAL_TIMEOUT,
                                                          MasterKeyParameter(masterKey),
                                                          ParticipantKeyParameter(masterKey));
             }

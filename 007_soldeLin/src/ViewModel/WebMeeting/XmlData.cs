@@ -14,17 +14,17 @@ namespace _soldeLin.ViewModel.WebMeeting
         /// </summary>
         public XmlData(IParameter masterKeyParameter)
         {
-            _parameters = WebMeetingApi.ProcessWebRequest("getparameters", 15000, new IParameter[] { masterKeyParameter });
+            _parameters = WebMeetingApi.ProcessWebRequest("getparameters", WebMeetingApi.NORMAL_TIMEOUT, new IParameter[] { masterKeyParameter });
             if (!_parameters.Success)
             {
                 return;
             }
-            _users = WebMeetingApi.ProcessWebRequest("retrieveparticipants", 15000, new IParameter[] { masterKeyParameter });
+            _users = WebMeetingApi.ProcessWebRequest("retrieveparticipants", WebMeetingApi.NORMAL_TIMEOUT, new IParameter[] { masterKeyParameter });
             if (!_users.Success)
             {
                 return;
             }
-            _documents = WebMeetingApi.ProcessWebRequest("meetingfilelist", 15000, new IParameter[] { masterKeyParameter });
+            _documents = WebMeetingApi.ProcessWebRequest("meetingfilelist", WebMeetingApi.NORMAL_TIMEOUT, new IParameter[] { masterKeyParameter });
             if (!_documents.Success)
             {
                 return;
