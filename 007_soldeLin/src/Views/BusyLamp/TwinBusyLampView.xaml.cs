@@ -42,7 +42,7 @@ namespace _soldeLin.Views.BusyLamp
             // Without an authenticated channel, no settings window opens.
             if (App.Channel == null || !App.Channel.IsAuthenticated)
                 return;
-            // Only users who hold at least queueExtensions local system queue extension may open lamp
+            // Only users who hold at least one local system queue extension may open lamp
             // settings.
             var queueExtensions = DialPadOperationsVM.Instance.CurrentUserProfileInfo.Extensions.AllLocalExtensions.Where(x => x.Type == MyPhone.Notifications.DnType.Queue);
             if (!queueExtensions.Any()) return;
