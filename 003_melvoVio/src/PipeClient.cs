@@ -95,7 +95,7 @@ namespace _melvoVio
 
 					arr.CopyTo(buff, 2);
 					// Returning true means the write started, not that it finished.
-					_stream.BeginWrite(buff, 0, sz, this.SendFinished, null);
+					_stream.BeginWrite(buff, 0, sz, this.SendFinished, _stream);
 				}
 				catch
 				{
@@ -105,9 +105,19 @@ namespace _melvoVio
 			}
 		}
 
+		/// <summary>
+		/// Ends the write on the stream that began it; a broken pipe is left to the loop, which
+		/// sees the stream disconnected.
+		/// </summary>
 		void SendFinished(IAsyncResult asyncResult)
 		{
-			_stream.EndWrite(asyncResult);
+			try
+			{
+				((NamedPipeClientStream)asyncResult.AsyncState).EndWrite(asyncResult);
+			}
+			catch
+			{
+			}
 		}
 
 		void OnConnected()

@@ -65,6 +65,12 @@ namespace _soldeLin.Collections
             base.ClearItems();
         }
 
+        protected override void OnItemsSilentlyChanged(IEnumerable<T> oldItems, IEnumerable<T> newItems)
+        {
+            Unsubscribe(oldItems);
+            Subscribe(newItems);
+        }
+
         private void Subscribe(IEnumerable list)
         {
             if (list != null)

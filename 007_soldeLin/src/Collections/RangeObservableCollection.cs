@@ -51,11 +51,13 @@ namespace _soldeLin.Collections
 				throw new ArgumentNullException("collection");
 			}
 
+			OnItemsSilentlyChanged(Items, null);
 			Items.Clear();
 			foreach (var item in collection)
 			{
 				Items.Add(item); //notification is turned off, so we can do it in this way
 			}
+			OnItemsSilentlyChanged(null, Items);
 
 			OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 		}
@@ -78,12 +80,14 @@ namespace _soldeLin.Collections
                 // In the hashed path every copy of a matching value is removed, while the per-item
                 // path removes only the first copy per entry.
                 var hash = new HashSet<T>(collection);
+                var removed = new List<T>();
                 //slow                
                 var i = 0;
                 while (i < Items.Count)
                 {
                     if (hash.Contains(Items[i]))
                     {
+                        removed.Add(Items[i]);
                         Items.RemoveAt(i);
                         // The index is not advanced after a removal because the next item has
                         // shifted into position i.
@@ -92,10 +96,17 @@ namespace _soldeLin.Collections
                     i++;
                 }
 
+                OnItemsSilentlyChanged(removed, null);
                 OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             }
         }
 
-
+        /// <summary>
+        /// Told of the items that AssignRange and the bulk RemoveRange take out or put in without
+        /// per-item events, as their Reset carries no items.
+        /// </summary>
+        protected virtual void OnItemsSilentlyChanged(IEnumerable<T> oldItems, IEnumerable<T> newItems)
+        {
+        }
     }
 }

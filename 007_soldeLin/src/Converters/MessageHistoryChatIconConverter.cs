@@ -12,7 +12,7 @@ namespace _soldeLin.Converters
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             Collection<UserPresenceInfo> participants = value as Collection<UserPresenceInfo>;
-            if (participants != null)
+            if (participants != null && participants.Count > 0)
             {
                 // More than one participant always shows the group icon, whatever their status.
                 if(participants.Count > 1)

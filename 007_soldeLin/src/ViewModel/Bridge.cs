@@ -195,9 +195,8 @@ namespace _soldeLin.ViewModel
                 group.GroupName = grp.Name;
             }
 
-            // group is dereferenced here even when the lookup found nothing, so a members update
-            // for an unknown group id throws.
-            if (grp.Members != null)
+            // Members of a group id this bridge does not hold are left alone.
+            if (grp.Members != null && group != null)
                 foreach (GroupMember m in grp.Members.Items)
                     ProcessGroupMember(group, gid, m, group.GroupName);
         }
@@ -224,6 +223,7 @@ namespace _soldeLin.ViewModel
                 {
                     if (grpMember.Action == ActionType.Deleted)
                     {
+                        group.GroupPresenceMembers.Remove(upres);
                         AllUserPresenceInfoVM.Instance.Remove(upres);
                         GroupMembers.Remove(upres);
                     }

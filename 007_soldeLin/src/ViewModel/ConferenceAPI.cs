@@ -98,9 +98,8 @@ namespace _soldeLin.ViewModel
             if (state == null)
             {
                 // A new meeting starts from an empty state whose Participants list must exist
-                // before the loops below read Items.
+                // before the loops below read Items; it is held only once the server returns it.
                 state = new WebMeetingState();
-                details.WebMeetingState = state;
                 state.Participants = new WebMeetingParticipants();
             }
             else
@@ -162,6 +161,7 @@ namespace _soldeLin.ViewModel
                         Action = ActionType.Inserted,
                         Email = p.Email
                     };
+                    state.Participants.Items.Add(item);
                 }
                 else
                 {
@@ -183,8 +183,6 @@ namespace _soldeLin.ViewModel
                     var pos = p.Email.IndexOf("@", StringComparison.Ordinal);
                     item.Name = p.Email.Substring(0, pos);
                 }
-
-                state.Participants.Items.Add(item);
             }
 
             // Every entry not marked above gets NOACTION, so each participant the server receives

@@ -87,7 +87,7 @@ namespace _soldeLin.ViewModel
         {
             get
             {
-                return _conferences.Count(c => c.IsActive) > 2;
+                return _conferences.Count(c => c.IsActive) > 1;
             }
         }
 
@@ -179,7 +179,7 @@ namespace _soldeLin.ViewModel
         /// <param name="participants">
         /// The participants.
         /// </param>
-        private static async void ProcessConferenceParticipants(
+        private static async Task ProcessConferenceParticipants(
             ConferenceInfo info, ConferenceParticipants participants)
         {
             // With no participant data, the list and its visibility stay as they were.
@@ -279,8 +279,8 @@ namespace _soldeLin.ViewModel
         /// <returns></returns>
         private static bool IsGoodStatus(ConferenceParticipantStatus status)
         {
-            // Returns true for every status except Hold and Connected.
-            return status != MyPhone.Notifications.ConferenceParticipantStatus.HELDBYCONFERENCE && status != MyPhone.Notifications.ConferenceParticipantStatus.CONNECTED;
+            // Returns true for Hold and Connected only.
+            return status == MyPhone.Notifications.ConferenceParticipantStatus.HELDBYCONFERENCE || status == MyPhone.Notifications.ConferenceParticipantStatus.CONNECTED;
         }
 
         /// <summary>
@@ -292,8 +292,8 @@ namespace _soldeLin.ViewModel
             // Visibility rule. An entry whose status passes IsGoodStatus is always shown. Any
             // other entry is grouped with all entries that have the same Number. It is hidden if
             // any entry in that group passes IsGoodStatus. Otherwise only the last entry of the
-            // group is shown. Example: two Hold entries for number 201 give one visible row, the
-            // later one.
+            // group is shown. Example: two Disconnected entries for number 201 give one visible row,
+            // the later one.
             foreach (var item in info.Participants)
             {
                 if (IsGoodStatus(item.Status))
@@ -383,9 +383,9 @@ namespace _soldeLin.ViewModel
 
         #region Methods
 
-        private void ProcessPrivateConference(MyExtensionInfo extension)
+        private async void ProcessPrivateConference(MyExtensionInfo extension)
         {
-            ProcessConferenceParticipants(_privateConference, extension.PrivateConference);
+            await ProcessConferenceParticipants(_privateConference, extension.PrivateConference);
             // The private conference joins the list only when it has participants. It is inserted
             // at position 0 so it stays first. It is taken out again as soon as its participant
             // list becomes empty.

@@ -624,11 +624,11 @@ namespace _soldeLin.Views
                     {
                         e.Handled = true;
                         txtDialledNumberBox.SearchResultVisibility = Visibility.Collapsed;
-                        // Declining does not return, so the same Escape press can also run the
-                        // first matching action below. The order of checks sets which action wins.
+                        // The checks run in priority order, and only the first match acts.
                         if (IncomingCallGrid.IsVisible)
                         {
                             IncomingCallDecline(this._currentCallSlot);
+                            return;
                         }
                         if (this.btnEndLine.IsVisible && this.btnEndLine.IsEnabled)
                         {

@@ -314,41 +314,48 @@ namespace _soldeLin.Views.Queue
         private void menuPark_Click(object sender, RadRoutedEventArgs e)
         {
             // The connection comes from the Tag set when the menu opened, not from
-            // _selectedQueueActiveCall; nothing in this method catches exceptions, so a null Tag
-            // or missing mask is not handled here.
+            // _selectedQueueActiveCall; a null Tag or missing mask lands in the catch, as in the
+            // other actions.
             MyPhone.Notifications.LocalConnection localConnection = ((HeaderedItemsControl)sender).Tag as MyPhone.Notifications.LocalConnection;
-            if (((localConnection.CallCapabilitiesMask.Value & CapabilityTransfer) == CapabilityTransfer) && (App.Channel != null) && App.Channel.IsAuthenticated)
+            try
             {
-                MyPhone.Notifications.RequestTransferCall request = new MyPhone.Notifications.RequestTransferCall();
-                request.IsLocal = false;
-                request.LocalConnectionId = localConnection.Id;
-                if (localConnection.OwnerType == MyPhone.Notifications.DnType.Parking)
+                if (((localConnection.CallCapabilitiesMask.Value & CapabilityTransfer) == CapabilityTransfer) && (App.Channel != null) && App.Channel.IsAuthenticated)
                 {
-                    request.Destination = _soldeLin.ViewModel.DialPadOperationsVM.Instance.CurrentUserProfileInfo.ExtensionNumber;
-                }
-                else
-                {
-                    var availableParkings = App.Channel.Parkings.Items;
-                    // Picks the first parking number starting with "SP" that holds no waiting
-                    // calls; a null WaitingCalls counts as empty.
-                    MyPhone.Notifications.ParkingInfo parkingInfo = availableParkings.FirstOrDefault(x => x.Number.StartsWith("SP") && (x.WaitingCalls == null || x.WaitingCalls.Items.Count == 0));
-                    if (parkingInfo == null)
+                    MyPhone.Notifications.RequestTransferCall request = new MyPhone.Notifications.RequestTransferCall();
+                    request.IsLocal = false;
+                    request.LocalConnectionId = localConnection.Id;
+                    if (localConnection.OwnerType == MyPhone.Notifications.DnType.Parking)
                     {
-                        // With no free parking slot the request is silently not sent.
-                        return;
+                        request.Destination = _soldeLin.ViewModel.DialPadOperationsVM.Instance.CurrentUserProfileInfo.ExtensionNumber;
+                    }
+                    else
+                    {
+                        var availableParkings = App.Channel.Parkings.Items;
+                        // Picks the first parking number starting with "SP" that holds no waiting
+                        // calls; a null WaitingCalls counts as empty.
+                        MyPhone.Notifications.ParkingInfo parkingInfo = availableParkings.FirstOrDefault(x => x.Number.StartsWith("SP") && (x.WaitingCalls == null || x.WaitingCalls.Items.Count == 0));
+                        if (parkingInfo == null)
+                        {
+                            // With no free parking slot the request is silently not sent.
+                            return;
+                        }
+
+                        request.Destination = parkingInfo.Number;
                     }
 
-                    request.Destination = parkingInfo.Number;
-                }
-
-                ResponseAcknowledge op = App.Channel.Request(request) as ResponseAcknowledge;
-                if (op != null)
-                {
-                    if ((op.Success.HasValue) && (!op.Success.Value))
+                    ResponseAcknowledge op = App.Channel.Request(request) as ResponseAcknowledge;
+                    if (op != null)
                     {
-                        Log.Error(op.Message);
+                        if ((op.Success.HasValue) && (!op.Success.Value))
+                        {
+                            Log.Error(op.Message);
+                        }
                     }
                 }
+            }
+            catch (Exception exception)
+            {
+                Log.Error(exception.ToString());
             }
         }
 
